@@ -1,0 +1,18 @@
+using UnityEngine;
+
+//This helper script is attached to the prefabs made with this asset
+
+public class CFX_InspectorHelp : MonoBehaviour
+{
+	public bool Locked;
+	
+	public string Title;
+	public string HelpText;
+	public int MsgType;
+	
+	/// <summary>
+	/// Inspector context menu entry that clears Locked.
+	/// </summary>
+	[ContextMenu("Unlock editing")]
+	void Unlock () {Locked = false;}
+}
