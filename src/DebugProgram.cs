@@ -72,7 +72,7 @@ public class DebugProgram : MonoBehaviour
 		for(int i = 0; i < 6; i++)
 		{
 			if(PlayerPrefs.HasKey("unitLevel" + i))
-				PlayerPrefs.SetInt("unitLevel" + i , PlayerPrefs.GetInt("unitLevel" + i) + 1);
+				PlayerPrefs.SetString("unitLevel" + i , (GlobalParam.ChangeStringNum("unitLevel" + i) + 1).ToString());
 		}
 	}
 
@@ -81,7 +81,7 @@ public class DebugProgram : MonoBehaviour
 		for(int i = 0; i < 6; i++)
 		{
 			if(PlayerPrefs.HasKey("unitLevel" + i))
-				PlayerPrefs.SetInt("unitLevel" + i , PlayerPrefs.GetInt("unitLevel" + i) - 1);
+				PlayerPrefs.SetString("unitLevel" + i , (GlobalParam.ChangeStringNum("unitLevel" + i) - 1).ToString());
 		}
 	}
 

@@ -9,7 +9,7 @@ public class ShotMaster : MonoBehaviour
     /// always looked up on the collider's parent object, so the collider must sit on a child of a
     /// CharacterControoler object.
     /// </summary>
-    public static bool ShotEffectDo(int shotID, Collider other, double koukaNum, CharacterControoler me)
+    public static bool ShotEffectDo(int shotID, Collider other, double koukaNum, CharacterControoler me = null)
     {
         bool dele = false;
         // A null collider does nothing and returns false.

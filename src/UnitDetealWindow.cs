@@ -227,7 +227,7 @@ public class UnitDetealWindow : MonoBehaviour
         itemWindowControoler.backSeet.SetActive(false);
         itemWindowOpenFlg = false;
         gameObject.SetActive(true);
-        int[] beforeItem = GetState.GetUnitQuietItem(unitIndex, itemPos);
+        int[] beforeItem = { PlayerPrefs.GetInt("UnitItem" + unitIndex + "_0"), PlayerPrefs.GetInt("UnitItem" + unitIndex + "_1") };
         // The removed item is returned to stock with SetItemData(..., 1). A type-6 item also takes
         // its column-1 value back out of goldPlus.
         if (beforeItem[itemPos] != -1)

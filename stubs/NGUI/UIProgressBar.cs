@@ -1,0 +1,10 @@
+// Stand-in for NGUI's UIProgressBar and UISlider: a value clamped to 0..1.
+using UnityEngine;
+
+public class UIProgressBar : MonoBehaviour
+{
+	[SerializeField] float mValue = 1f;
+	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+}
+
+public class UISlider : UIProgressBar { }

@@ -1,0 +1,10 @@
+// Stand-in for NGUI's UISprite and UIAtlas: a sprite is a name in an atlas; nothing is drawn.
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+	public UIAtlas atlas;
+	public string spriteName = "";
+}
+
+public class UIAtlas : MonoBehaviour { }
