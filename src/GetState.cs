@@ -187,32 +187,20 @@ public static class GetState {
 
 	//パーティー（スロット毎のユニットID、-1は空き）
 	public static int[] GetStartMember(int num){
-		string[] data = PlayerPrefs.GetString("StartMemberID").Split(',');
-		int[] member = new int[num];
-		for(int i = 0; i < num; i++){
-			member[i] = int.Parse(data[i]);
-		}
-		return member;
+		return LoadInts("StartMemberID", num);
 	}
 
 	public static void SetAdventureMenber(int[] member){
-		string data = member[0].ToString();
-		for(int i = 1; i < member.Length; i++){
-			data += "," + member[i];
-		}
-		PlayerPrefs.SetString("StartMemberID", data);
+		SaveInts("StartMemberID", member);
 	}
 
 	//アイテムのレコード：無い時は[0]が-1
 	public static int[] ItemIndexData(int itemIndex){
+		if(PlayerPrefs.HasKey("ItemData" + itemIndex)){
+			return LoadInts("ItemData" + itemIndex, 16);
+		}
 		int[] itemData = new int[16];
 		itemData[0] = -1;
-		if(PlayerPrefs.HasKey("ItemData" + itemIndex)){
-			string[] data = PlayerPrefs.GetString("ItemData" + itemIndex).Split(',');
-			for(int i = 0; i < itemData.Length; i++){
-				itemData[i] = int.Parse(data[i]);
-			}
-		}
 		return itemData;
 	}
 
@@ -225,11 +213,7 @@ public static class GetState {
 			}
 			haveItemDataList.Add(new HaveItemDataList(itemIndex));
 		}
-		string data = itemData[0].ToString();
-		for(int i = 1; i < itemData.Length; i++){
-			data += "," + itemData[i];
-		}
-		PlayerPrefs.SetString("ItemData" + itemIndex, data);
+		SaveInts("ItemData" + itemIndex, itemData);
 		return itemIndex;
 	}
 
@@ -245,15 +229,15 @@ public static class GetState {
 	// Rebuilds haveItemDataList and itemHaveNum from the store: every item no slot has equipped.
 	// Every caller passes (-1, true, -1).
 	public static void GetItemData(int a, bool b, int c){
+		List<int> quietItem = new List<int>();
+		for(int i = 0; i < 12; i++){
+			if(PlayerPrefs.HasKey("UnitItem" + i / 2 + "_" + i % 2)){
+				quietItem.Add(PlayerPrefs.GetInt("UnitItem" + i / 2 + "_" + i % 2));
+			}
+		}
 		haveItemDataList.Clear();
 		for(int i = 0; i < GlobalParam.maxItemDataNum; i++){
-			bool quietFlg = false;
-			for(int j = 0; j < 12; j++){
-				if(PlayerPrefs.HasKey("UnitItem" + j / 2 + "_" + j % 2) && PlayerPrefs.GetInt("UnitItem" + j / 2 + "_" + j % 2) == i){
-					quietFlg = true;
-				}
-			}
-			if(PlayerPrefs.HasKey("ItemData" + i) && !quietFlg){
+			if(PlayerPrefs.HasKey("ItemData" + i) && !quietItem.Contains(i)){
 				haveItemDataList.Add(new HaveItemDataList(i));
 			}
 		}
@@ -269,5 +253,23 @@ public static class GetState {
 	public static void SetUnitQuietItem(int itemIndex, int itemPos, int unitIndex){
 		PlayerPrefs.SetInt("UnitItem" + unitIndex + "_" + itemPos, itemIndex);
 		GetItemData(-1, true, -1);
+	}
+
+	//int配列をカンマ区切りの文字列で保存する
+	static void SaveInts(string key, int[] data){
+		string text = data[0].ToString();
+		for(int i = 1; i < data.Length; i++){
+			text += "," + data[i];
+		}
+		PlayerPrefs.SetString(key, text);
+	}
+
+	static int[] LoadInts(string key, int num){
+		string[] text = PlayerPrefs.GetString(key).Split(',');
+		int[] data = new int[num];
+		for(int i = 0; i < num; i++){
+			data[i] = int.Parse(text[i]);
+		}
+		return data;
 	}
 }
