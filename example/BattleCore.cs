@@ -79,20 +79,20 @@ public static class BattleCore {
 		battleView.gameTimeLavel = UiKit.Label(hud, "TimeLabel");
 		battleView.gameTimeLavel.gameObject.SetActive(false);
 		battleView.costLavel = UiKit.Label(hud, "Cost");
-		battleView.costLavel.gameObject.AddComponent<TweenScale>().to = new Vector3(1.3f, 1.3f, 1.3f);
+		Tween<TweenScale>(battleView.costLavel.gameObject).to = new Vector3(1.3f, 1.3f, 1.3f);
 		UISlider costBar = Bar(hud, "CostBar", "cost_bar");
 		UISprite spellIcon = UiKit.Sprite(hud, "SpellIcon", "magic1");
 		battleView.gameTextPlate = UiKit.Sprite(hud, "GameTextPlate", "text_plate").gameObject;
-		battleView.gameTextPlate.AddComponent<TweenScale>().from = new Vector3(1f, 0f, 1f);
+		Tween<TweenScale>(battleView.gameTextPlate).from = new Vector3(1f, 0f, 1f);
 		battleView.gameTextPlate.SetActive(false);
 		UILabel gameText = UiKit.Label(hud, "GameText");
-		gameText.gameObject.AddComponent<TweenScale>().from = new Vector3(0.5f, 0.5f, 0.5f);
+		Tween<TweenScale>(gameText.gameObject).from = new Vector3(0.5f, 0.5f, 0.5f);
 		gameText.gameObject.SetActive(false);
 		battleView.GameText = gameText.gameObject;
 		battleView.textColor = new Color[] { white, new Color(1f, 0.8f, 0f, 1f), new Color(1f, 0.3f, 0.3f, 1f), new Color(0.6f, 0f, 0f, 1f) };
 		battleView.gametextDurationTime = new float[] { 0.5f, 0.3f };
 		GameObject blackSeet = UiKit.Sprite(hud, "BlackSeet", "black").gameObject;
-		TweenAlpha fadeIn = blackSeet.AddComponent<TweenAlpha>();
+		TweenAlpha fadeIn = blackSeet.AddComponent<TweenAlpha>();	// plays when GameReady shows the sheet
 		fadeIn.from = 1f;
 		fadeIn.to = 0f;
 		fadeIn.duration = 0.5f;
@@ -123,7 +123,7 @@ public static class BattleCore {
 		for (int i = 0; i < 7; i++) {
 			UIButton button = UiKit.Button(units, "Unit" + i, "", unitHandlers[i]);
 			button.transform.localPosition = new Vector3(-120f + i * 40f, -200f, 0f);
-			TweenPosition raise = button.gameObject.AddComponent<TweenPosition>();
+			TweenPosition raise = Tween<TweenPosition>(button.gameObject);
 			raise.from = button.transform.localPosition;
 			raise.to = button.transform.localPosition + new Vector3(0f, 20f, 0f);
 			raise.duration = 0.2f;
@@ -134,7 +134,7 @@ public static class BattleCore {
 				unitGenerate.unitSprite[i] = UiKit.Sprite(button.transform, "Portrait", "Unit_" + i);
 				unitGenerate.unitChargeBar[i] = Bar(button.transform, "ChargeBar", "charge_bar");
 				UILabel stanby = UiKit.Label(button.transform, "Stanby");
-				stanby.gameObject.AddComponent<TweenScale>().from = new Vector3(2f, 2f, 2f);
+				Tween<TweenScale>(stanby.gameObject).from = new Vector3(2f, 2f, 2f);
 				stanby.gameObject.SetActive(false);
 				unitGenerate.stanbyLabel[i] = stanby.gameObject;
 			}
@@ -195,7 +195,7 @@ public static class BattleCore {
 		}
 		UiKit.Button(gameControoler.AreaSkipWindow.transform, "OkButton", "OK", gameControoler.AreaSkipButton);
 		UIButton fairy = UiKit.Button(ui, "FairyButton", "Fairy", gameControoler.OpenYouseiButton);
-		fairy.gameObject.AddComponent<TweenScale>().from = new Vector3(0f, 0f, 0f);
+		Tween<TweenScale>(fairy.gameObject).from = new Vector3(0f, 0f, 0f);
 		fearyAnimation fairyAnimation = fairy.gameObject.AddComponent<fearyAnimation>();
 		fairyAnimation.texture = UiKit.Sprite(fairy.transform, "Sprite", "yousei0");
 		fairyAnimation.spriteName = new string[] { "yousei0", "yousei1", "yousei2" };
@@ -303,6 +303,14 @@ public static class BattleCore {
 
 		adController.gameControoler = gameControoler;
 		adController.battleControoler = battleControoler;
+	}
+
+	// A tween that waits for the code to play it (NGUI tweens play while enabled).
+	public static T Tween<T>(GameObject obj) where T : UITweener
+	{
+		T tween = obj.AddComponent<T>();
+		tween.enabled = false;
+		return tween;
 	}
 
 	// A slider with two sprites: [0] background, [1] the bar the code tints.

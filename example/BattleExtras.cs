@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -126,7 +125,7 @@ public static class BattleExtras {
 
 		tyutoreal.soundController = sound;
 		tyutoreal.menuWindow = menuWindow;
-		tyutoreal.magicIcon = MagicIcons();
+		tyutoreal.magicIcon = EngineHost.Find<MagicControoler>().magicIcon;
 
 		arrat.soundController = sound;
 		arrat.adMob = EngineHost.Find<ADController>().gameObject;
@@ -156,18 +155,6 @@ public static class BattleExtras {
 			}
 		}
 		return null;
-	}
-
-	// The three great magic icons, by ID.
-	static MagicIcon[] MagicIcons()
-	{
-		MagicIcon[] icons = new MagicIcon[3];
-		foreach (GameObject obj in EngineHost.RootObjects()) {
-			foreach (MagicIcon icon in obj.GetComponentsInChildren<MagicIcon>(true)) {
-				icons[icon.ID] = icon;
-			}
-		}
-		return icons;
 	}
 
 	// A Japanese caption that locaraizeText turns English outside Japanese.

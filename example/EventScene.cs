@@ -73,7 +73,7 @@ public static class EventScene {
 		ev.blackEff = Fade(ui, "BlackEff", "black", 0, 1, 1);
 
 		UIButton skip = UiKit.Button(ui, "SkipButton", "スキップ", ev.SkipButton);
-		skip.transform.Find("Label").gameObject.AddComponent<locaraizeText>().enText = "Skip";
+		English(skip, "Skip");
 		ev.skipButton = skip.gameObject;
 		ev.SkipButtonObj = skip.gameObject;
 		ev.soundButton = UiKit.Sprite(ui, "SoundButton", "sound").gameObject;
@@ -81,8 +81,14 @@ public static class EventScene {
 		// The last story ends here instead of going back to Battle: share the clear, or go on.
 		ev.socialWindow = UiKit.Obj(ui, "SocialWindow", false);
 		ShearButtonScript share = ev.socialWindow.AddComponent<ShearButtonScript>();
-		UiKit.Button(ev.socialWindow.transform, "ShareButton", "Share", share.ClearShearButton);
-		UiKit.Button(ev.socialWindow.transform, "CloseButton", "Close", ev.EventEnd);
+		English(UiKit.Button(ev.socialWindow.transform, "ShareButton", "シェア", share.ClearShearButton), "Share");
+		English(UiKit.Button(ev.socialWindow.transform, "CloseButton", "閉じる", ev.EventEnd), "Close");
+	}
+
+	// A Japanese caption that locaraizeText turns English outside Japanese.
+	static void English(UIButton button, string enText)
+	{
+		button.transform.Find("Label").gameObject.AddComponent<locaraizeText>().enText = enText;
 	}
 
 	// A full-screen sprite with a TweenAlpha from -> to, inactive until the story shows it.

@@ -14,6 +14,7 @@ public static class GameHost {
 		Scenes.Register();
 		EngineHost.LoadScene("Battle");
 		EngineHost.Frame();
+		EngineHost.Frame();
 	}
 
 	public static void Stop()

@@ -47,6 +47,7 @@ public static class Prefabs {
 		rise.speed = 1;
 		rise.rotation = Vector3.zero;
 		rise.axis = Vector3.up;
+		sleepGoldEff.GetComponent<ParticleSystem>().loop = true;
 		sleepGoldEff.AddComponent<CFX_AutoStopLoopedEffect>().effectDuration = 1.5f;
 
 		skillCollider = UiKit.Prefab("SkillCollider");
@@ -65,7 +66,7 @@ public static class Prefabs {
 		capsule.direction = 0;
 		capsule.height = 40f;
 		capsule.radius = 3f;
-		beam.AddComponent<ParticleSystem>();
+		beam.AddComponent<ParticleSystem>().loop = true;
 		beam.AddComponent<WideRangeAttack>();
 		beam.AddComponent<CFX_AutoStopLoopedEffect>();
 
@@ -125,7 +126,7 @@ public static class Prefabs {
 		hand.transform.localPosition = new Vector3(0.3f, 0.6f, 0f);
 		GameObject mount = UiKit.Obj(hand.transform, "WeaponMount");
 		GameObject healBall = UiKit.Obj(obj.transform, "HealBall", false);
-		healBall.AddComponent<ParticleSystem>();
+		healBall.AddComponent<ParticleSystem>().loop = true;
 		healBall.AddComponent<CFX2_AutoRotate>();
 
 		CharacterControoler chara = obj.AddComponent<CharacterControoler>();
@@ -161,7 +162,7 @@ public static class Prefabs {
 		GameObject obj = UiKit.Prefab("NumberText");
 		obj.AddComponent<UILabel>().fontSize = 20;
 		obj.AddComponent<UnitHUD>();
-		obj.AddComponent<TweenScale>().from = new Vector3(1.5f, 1.5f, 1.5f);
+		BattleCore.Tween<TweenScale>(obj).from = new Vector3(1.5f, 1.5f, 1.5f);
 		obj.AddComponent<PoolObjDell>().poolObjID = 1;
 		obj.AddComponent<TextLavel>().color = new Color[] {
 			new Color(1f, 1f, 1f, 1f), new Color(0.3f, 1f, 0.36f, 1f), new Color(1f, 0.8f, 0f, 1f), new Color(0.5f, 0.5f, 1f, 1f),
@@ -230,7 +231,7 @@ public static class Prefabs {
 	static GameObject Chest(string name)
 	{
 		GameObject obj = UiKit.Prefab(name);
-		obj.AddComponent<TweenPosition>().duration = 0.5f;
+		BattleCore.Tween<TweenPosition>(obj).duration = 0.5f;
 		obj.AddComponent<Animator>();
 		obj.AddComponent<TorejyarBox>();
 		return obj;

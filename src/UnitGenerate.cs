@@ -372,7 +372,7 @@ public class UnitGenerate : MonoBehaviour {
                         // area.
                         if (Random.Range(0, 100) < 5) {
                             unitObjct = Instantiate(torejyarBoxEnemy, pos, torejyarBoxEnemy.transform.rotation) as GameObject;
-                            unitObjct.GetComponent<CharacterControoler>().resprnNum = objID;
+                            unitObjct.GetComponent<CharacterControoler>().freeEnemyIndex = objID;
                             unitObjct.GetComponent<CharacterControoler>().unitID = torejyarEnemyID;
                         } else {
                             unitObjct = Instantiate(enemyObj[objID], pos, enemyObj[objID].transform.rotation) as GameObject;
