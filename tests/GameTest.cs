@@ -21,6 +21,13 @@ public abstract class GameTest : IDisposable {
 	{
 		prefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".txt");
 		Environment.SetEnvironmentVariable("GAME_PREFS_PATH", prefsPath);
+		FreshStart();
+	}
+
+	// What a new start of the app has: the game's statics at their initial values, the engine
+	// reset with the save file read again, the scenes registered.
+	static void FreshStart()
+	{
 		if (initial == null) {
 			initial = new List<KeyValuePair<FieldInfo, object>>();
 			foreach (Type type in typeof(GlobalParam).Assembly.GetTypes()) {
@@ -56,11 +63,46 @@ public abstract class GameTest : IDisposable {
 		return value;
 	}
 
+	// Quits the game as the start's quit does and starts it again on the same save file.
+	protected static void Restart()
+	{
+		EngineHost.Quit();
+		FreshStart();
+		EngineHost.LoadScene("Battle");
+		EngineHost.Frame();
+	}
+
 	// Boots the game as the start does: Battle, then the frames that follow.
 	protected void Boot()
 	{
 		EngineHost.LoadScene("Battle");
 		EngineHost.Frame();
+	}
+
+	// A save past the first run at the given area: the opening story and the stories of the
+	// areas before it seen, every tutorial closed once.
+	protected static void SavedGame(int area)
+	{
+		GetState.GameDataInstance();
+		PlayerPrefs.SetInt("OpningEvenEndFlg", 1);
+		PlayerPrefs.SetInt("checkTyutorealFlg", 1);
+		PlayerPrefs.SetInt("prestagePointAddFlg", 1);
+		PlayerPrefs.SetInt("EndWinCount", 1);
+		PlayerPrefs.SetInt("ClearArea", area);
+		PlayerPrefs.SetInt("GiftMissonProgress8", area);
+		int seen = 0;
+		while (seen < EventData.eventCntorrolData.GetLength(0) && EventData.eventCntorrolData[seen, 2] < area) {
+			seen++;
+		}
+		PlayerPrefs.SetInt("EndEventID", seen);
+		for (int i = 0; i < 14; i++) {
+			PlayerPrefs.SetInt("TrainingTyutorealFlg" + i, 1);
+		}
+	}
+
+	protected static string Text(string path)
+	{
+		return LabelAt(path).text;
 	}
 
 	protected static void Wait(float seconds)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player itself: the host-facing API (notes/HOST_API.md) that builds scenes,
+// Stand-in for the Unity player itself: the host-facing API that builds scenes,
 // registers prefabs, runs frames and feeds input. Prefab assets (NewPrefab and what is parented under
 // one) are kept out of the scene: never awoken, never updated, kept across scene loads. Parent a
 // child under a prefab before adding components to it, so its scripts are never awoken.
