@@ -259,6 +259,7 @@ public class GameControoler : MonoBehaviour
                 // Recharging and draining must not overlap, or burstTime would rise and fall in
                 // the same period.
                 StopCoroutine("BurstRechageCount");
+                CancelInvoke("StartBurstRetyage");
                 BurstFlg = true;
                 if (GlobalParam.langage == 0) {
                     BurstButtonLabel.text = "ブースト中\n残り\n" + ((int)GlobalParam.burstTime / 60).ToString("D2") + ":" + ((int)GlobalParam.burstTime % 60).ToString("D2");

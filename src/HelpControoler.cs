@@ -111,7 +111,6 @@ public class HelpControoler : MonoBehaviour {
 
 
 		{"Spirit Stars are used for upgrading your spirit powers.", "6"},
-		{"When you use the prestige system, you gain Spirit Stars based on the number of areas you have completed.", "6"},
 		{"You can gain Spirit Stars each time you defeat the Boss.", "6"},
 		{"In the area retreated by prestage\nFrom the defeated the Boss\nYou can not gain Spirit Stars.", "6"},
 

@@ -79,8 +79,8 @@ public abstract class GameTest : IDisposable {
 		EngineHost.Frame();
 	}
 
-	// A save past the first run at the given area: the opening story and the stories of the
-	// areas before it seen, every tutorial closed once.
+	// A save past the first run at the given area: the opening story and the stories up to that
+	// area seen, every tutorial closed once.
 	protected static void SavedGame(int area)
 	{
 		GetState.GameDataInstance();
@@ -91,7 +91,7 @@ public abstract class GameTest : IDisposable {
 		PlayerPrefs.SetInt("ClearArea", area);
 		PlayerPrefs.SetInt("GiftMissonProgress8", area);
 		int seen = 0;
-		while (seen < EventData.eventCntorrolData.GetLength(0) && EventData.eventCntorrolData[seen, 2] < area) {
+		while (seen < EventData.eventCntorrolData.GetLength(0) && EventData.eventCntorrolData[seen, 2] <= area) {
 			seen++;
 		}
 		PlayerPrefs.SetInt("EndEventID", seen);
