@@ -169,7 +169,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Shop/BuyAttackBoostButton"));
 	}
 
-	// J32: help lists the topics, opens one, goes back to the list, and closing resumes the battle.
+	// J32: help lists the topics, opens them on their own first line, goes back to the list, and closing resumes the battle.
 	[Fact]
 	public void HelpShowsATopicAndClosesBackToTheBattle()
 	{
@@ -185,6 +185,9 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal("After you have completed Area 50, you will be able to use the prestige system.", Text("UI Root/Help/Page/Text"));
 		Click("UI Root/Help/Page/CloseButton");
 		Assert.Null(GameHost.FindActive("UI Root/Help/Page"));
+		Click("UI Root/Help/List/Topic7");
+		Assert.Equal("Each unit has four titles.", Text("UI Root/Help/Page/Text"));
+		Click("UI Root/Help/Page/CloseButton");
 		Click("UI Root/Help/List/CloseButton");
 		Assert.Null(GameHost.FindActive("UI Root/Help"));
 		Assert.False(GlobalParam.menuOpenFlg);

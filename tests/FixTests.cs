@@ -1,0 +1,52 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The mended slips: boost recharge while boosting, free-slot chest enemies' respawn (the help row: ProgressTests J32).
+public class FixTests : GameTest {
+
+	// Boost turned on before the boot's pending recharge start: after "off" it refills 1 s per 20 s, starting 20 s later.
+	[Fact]
+	public void BoostRefillsOnlyTwentySecondsAfterTurnedOff()
+	{
+		SavedGame(30);
+		PlayerPrefs.SetFloat("BurstTime", 60f);
+		PlayerPrefs.SetString("BurstRetyageTime", DateTime.Now.Ticks.ToString());
+		Boot();
+		Wait(0.5f);
+		Click("UI Root/BoostButton");
+		Wait(12);
+		Click("UI Root/BoostButton");
+		Assert.Equal("Boost\n00:47", Text("UI Root/BoostButton/Label"));
+		Wait(19);
+		Assert.Equal("Boost\n00:47", Text("UI Root/BoostButton/Label"));
+		Wait(2);
+		Assert.Equal("Boost\n00:48", Text("UI Root/BoostButton/Label"));
+	}
+
+	// Area 2 has chest enemies only in free slots (the seeded run's first in slot 0): once it dies, slot 0 spawns again.
+	[Fact]
+	public void FreeSlotChestEnemyRespawnsInItsSlot()
+	{
+		SavedGame(2);
+		PlayerPrefs.SetString("unitLevel0", "300");
+		Boot();
+		Func<Predicate<CharacterControoler>, CharacterControoler> enemy = p => Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Enemy"), g => g.GetComponent<CharacterControoler>()), c => c != null && !c.bossFlg && p(c));
+		Predicate<CharacterControoler> inSlot0 = c => c.resprnNum == -1 && c.freeEnemyIndex == 0 && !c.deadFlg;
+		CharacterControoler chest = null;
+		for (int t = 0; t < 400 && chest == null; t++) {
+			Wait(0.1f);
+			chest = enemy(c => c.unitID >= 39 && c.unitID <= 41);
+		}
+		Assert.NotNull(chest);
+		for (int t = 0; t < 300 && !chest.deadFlg; t++) {
+			Wait(0.1f);
+		}
+		Assert.True(chest.deadFlg);
+		Assert.Null(enemy(inSlot0));
+		for (int t = 0; t < 400 && enemy(inSlot0) == null; t++) {
+			Wait(0.1f);
+		}
+		Assert.NotNull(enemy(inSlot0));
+	}
+}
