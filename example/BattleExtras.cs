@@ -17,7 +17,7 @@ public static class BattleExtras {
 
 	public static void Create()
 	{
-		Transform root = UiRoot();
+		Transform root = EngineHost.Find<UIRoot>().transform;
 
 		// Tutorial pages: the text window pages with Next/Back; paging out of the group closes it.
 		tyutoreal = UiKit.Add<TyutorealControoler>(root, "TyutorealControoler");
@@ -144,17 +144,6 @@ public static class BattleExtras {
 		debug.parkWindowControoler = park;
 
 		itemIcon.resultControoler = EngineHost.Find<ResultController>();
-	}
-
-	// The "UI Root" BattleCore.Create made.
-	static Transform UiRoot()
-	{
-		foreach (GameObject obj in EngineHost.RootObjects()) {
-			if (obj.name == "UI Root") {
-				return obj.transform;
-			}
-		}
-		return null;
 	}
 
 	// A Japanese caption that locaraizeText turns English outside Japanese.

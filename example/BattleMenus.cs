@@ -15,7 +15,7 @@ public static partial class BattleMenus {
 
 	public static void Create()
 	{
-		Transform ui = EngineHost.RootObjects().Find(o => o.name == "UI Root").transform;
+		Transform ui = EngineHost.Find<UIRoot>().transform;
 
 		MenuControoler menu = UiKit.Obj(ui, "Menu", false).AddComponent<MenuControoler>();
 		menu.menuWindow = menu.gameObject;
