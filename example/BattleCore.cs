@@ -67,6 +67,7 @@ public static class BattleCore {
 		battleControoler = UiKit.Add<BattleControoler>(null, "BattleControoler");
 		unitGenerate = battleControoler.gameObject.AddComponent<UnitGenerate>();
 		adController = UiKit.Add<ADController>(null, "ADController");
+		adController.gameObject.AddComponent<AdBanner>();
 		PoolManerger pool = UiKit.Add<PoolManerger>(null, "PoolManerger");
 		SPAttackControoler spAttack = UiKit.Add<SPAttackControoler>(null, "SPAttackControoler");
 
@@ -105,6 +106,7 @@ public static class BattleCore {
 		itemPlate.text = UiKit.Label(itemPlate.transform, "Text");
 		itemPlate.itemIcon = UiKit.Sprite(itemPlate.transform, "Icon");
 		itemPlate.newLavel = UiKit.Label(itemPlate.transform, "New", "NEW").gameObject;
+		itemPlate.newLavel.SetActive(false);
 		itemPlate.soundControoler = sound;
 		battleView.getItemShowPlate = itemPlate.gameObject;
 		battleView.battleControoler = battleControoler;

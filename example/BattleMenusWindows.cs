@@ -19,12 +19,13 @@ public static partial class BattleMenus {
 		w.soulLabel = UiKit.Label(t, "Soul");
 		UiKit.Button(t, "CloseButton", "Close", w.CloseItemWindow);
 		// The rows move themselves only above world y 101.2 or below 98.8 (a scroll); at rest the
-		// first rows sit from y 100 down.
-		w.startPlate = UiKit.Obj(t, "StartPlate");
+		// first rows sit from y 100 down. A drag moves the List object with the rows and StartPlate.
+		Transform list = UiKit.Obj(t, "List").transform;
+		w.startPlate = UiKit.Obj(list, "StartPlate");
 		w.startPlate.transform.position = new Vector3(0, 100, 0);
 		w.itemPlate = new ItemPlate[5];
 		for (int i = 0; i < 5; i++) {
-			ItemPlate p = UiKit.Add<ItemPlate>(t, "Item" + i, false);
+			ItemPlate p = UiKit.Add<ItemPlate>(list, "Item" + i, false);
 			Transform pt = p.transform;
 			p.itemWindowControoler = w;
 			p.unitDetealWindow = d;

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// What the start and the tests share: booting the game as Unity would, and the player's commands
-/// (show, click PATH, wait SECONDS, tap X Y, key NAME, pause, resume, quit).
+/// (show, click PATH, type PATH TEXT, drag PATH DY, wait SECONDS, tap X Y, key NAME, pause, resume,
+/// quit).
 /// </summary>
 public static class GameHost {
 
@@ -35,6 +36,12 @@ public static class GameHost {
 			break;
 		case "click":
 			output.WriteLine(Click(line.Trim().Substring(5).Trim()));
+			break;
+		case "type":
+			output.WriteLine(Type(line.Trim().Substring(4).Trim()));
+			break;
+		case "drag":
+			output.WriteLine(Drag(line.Trim().Substring(4).Trim()));
 			break;
 		case "wait":
 			EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -98,6 +105,33 @@ public static class GameHost {
 		}
 		EngineHost.Frame();
 		return "clicked " + path;
+	}
+
+	// Sets the text of the active input whose path begins the line, as the keyboard would.
+	public static string Type(string pathAndText)
+	{
+		for (int i = pathAndText.IndexOf(' '); i > 0; i = pathAndText.IndexOf(' ', i + 1)) {
+			GameObject obj = FindActive(pathAndText.Substring(0, i));
+			UIInput input = obj == null ? null : obj.GetComponent<UIInput>();
+			if (input != null) {
+				input.value = pathAndText.Substring(i + 1);
+				return "typed " + EngineHost.PathOf(obj);
+			}
+		}
+		return "no active input " + pathAndText;
+	}
+
+	// Moves the active object at PATH up by DY, as dragging a list does, and runs a frame.
+	public static string Drag(string pathAndDy)
+	{
+		int cut = pathAndDy.LastIndexOf(' ');
+		GameObject obj = cut > 0 ? FindActive(pathAndDy.Substring(0, cut)) : null;
+		if (obj == null) {
+			return "no active object " + pathAndDy;
+		}
+		obj.transform.position += new Vector3(0, float.Parse(pathAndDy.Substring(cut + 1), CultureInfo.InvariantCulture), 0);
+		EngineHost.Frame();
+		return "dragged " + EngineHost.PathOf(obj);
 	}
 
 	public static GameObject FindActive(string path)

@@ -112,7 +112,8 @@ public static class Prefabs {
 	{
 		GameObject obj = UiKit.Prefab(name);
 		obj.AddComponent<Rigidbody>().isKinematic = true;
-		obj.AddComponent<Animator>();
+		// The Run clip's animation event sets the HP bar's draw depth from the unit's z.
+		obj.AddComponent<Animator>().clipEvents["Run"] = new string[] { "SetDesp" };
 		UiKit.Obj(obj.transform, "Body").AddComponent<SkinnedMeshRenderer>();
 		GameObject hit = UiKit.Obj(obj.transform, "HitCollider");
 		hit.transform.localPosition = new Vector3(0f, 0.5f, 0f);

@@ -64,16 +64,14 @@ public class BonusTests : GameTest {
 		Assert.NotNull(EngineHost.Find<TorejyarBox>());
 	}
 
-	// J11: 30 min away adds power ratio x minutes x enemy gold; collecting moves it into the gold.
+	// J11: 30 min away adds power ratio x minutes x enemy gold at launch; collecting moves it into the gold.
 	[Fact]
-	public void IdleGoldOnReturnIsCollectedIntoTheGold()
+	public void IdleGoldAtLaunchIsCollectedIntoTheGold()
 	{
 		SavedGame(10);
 		PlayerPrefs.SetString("SleepBunasTime", Ago(30.2));
 		Boot();
-		Wait(1.2f);
-		Assert.False(Shown("UI Root/IdleGoldButton"));
-		Resume();
+		Wait(0.2f);
 		UnitGenerate units = EngineHost.Find<UnitGenerate>();
 		double per = Math.Min(6, GetState.GetSPWeaponATK(units.startMemberID) * 6 / GetState.GetUnitHP(GetState.GetEnemyLevel(10), 0, -1));
 		double idle = double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
@@ -150,7 +148,7 @@ public class BonusTests : GameTest {
 		}
 	}
 
-	// J14: the fifth count preloads an interstitial; the next menu close shows it and resets the count.
+	// J14: the banner hides while the menu is open; the fifth count preloads an interstitial; the next menu close shows it and resets the count.
 	[Fact]
 	public void FifthCountPreloadsAnInterstitialShownAtTheNextMenuClose()
 	{
@@ -160,8 +158,12 @@ public class BonusTests : GameTest {
 		Wait(1.2f);
 		Assert.Equal(5, PlayerPrefs.GetInt("ADCount"));
 		Assert.True(GoogleMobileAd.IsInterstitialReady);
+		AdBanner banner = EngineHost.Find<AdBanner>();
+		Assert.True(banner.shown);
 		Click("UI Root/MenuBar/MenuButton");
+		Assert.False(banner.shown);
 		Click("UI Root/Menu/CloseButton");
+		Assert.True(banner.shown);
 		Assert.Equal(0, PlayerPrefs.GetInt("ADCount"));
 		Assert.False(GoogleMobileAd.IsInterstitialReady);
 		Assert.False(GlobalParam.interSticalFlg);

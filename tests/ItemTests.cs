@@ -5,7 +5,7 @@ using Xunit;
 public class ItemTests : GameTest {
 
 	const string Detail = "UI Root/UnitDetail/";
-	const string List = "UI Root/ItemWindow/";
+	const string List = "UI Root/ItemWindow/List/";
 
 	// Holds a sword (index 2, ATK +50 %, 5 soul) and a bow (index 3) besides the starter gear; boots to the open menu.
 	void BootWithItemsToMenu()
@@ -74,7 +74,7 @@ public class ItemTests : GameTest {
 		Assert.Equal("x5", Text(List + "Item0/ChoiceButton/Sell/Price"));
 		Assert.Equal("Sale", Text(List + "Item0/ChoiceButton/Sell/Label"));
 		Click(List + "Item0/ChoiceButton");
-		Assert.Equal("5", Text(List + "Soul"));
+		Assert.Equal("5", Text("UI Root/ItemWindow/Soul"));
 		Assert.Equal(5, PlayerPrefs.GetInt("HaveSoul"));
 		Assert.False(PlayerPrefs.HasKey("ItemData2"));
 		Assert.Equal("[Bow] Lv.1 Bronze Bow", Text(List + "Item0/Name"));
@@ -99,6 +99,24 @@ public class ItemTests : GameTest {
 		Assert.True(GameHost.FindActive(List + "Item0/ChoiceButton").GetComponent<UIButton>().enabled);
 	}
 
+	// A list longer than its five rows: a drag moves the top row on to the sixth item, which then sells.
+	[Fact]
+	public void DraggingTheListBringsLaterItemsIntoItsRows()
+	{
+		SavedGame(30);
+		for (int level = 1; level <= 8; level++) {
+			GetState.SetGetItemData(new int[]{1, 0, 5000, 0, 0, level, -1, -1, -1, -1, -1, -1, 1, 0, 5, 0}, -1);
+		}
+		Boot();
+		Wait(1.2f);
+		Click("UI Root/MenuBar/MenuButton");
+		Click("UI Root/Menu/SellItemsButton");
+		Assert.Equal("dragged UI Root/ItemWindow/List", GameHost.Drag("UI Root/ItemWindow/List 1.3"));
+		Assert.Equal("[Sword] Lv.6 Iron Sword", Text(List + "Item0/Name"));
+		Click(List + "Item0/ChoiceButton");
+		Assert.False(PlayerPrefs.HasKey("ItemData7"));
+	}
+
 	[Fact]
 	public void ItemListRefusesOtherJobsItemsAndWindowsAlreadyOpen()
 	{
@@ -110,12 +128,12 @@ public class ItemTests : GameTest {
 		Assert.True(Shown("UI Root/UnitDetail"));
 		Assert.Equal("[Sword] Lv.0 Bronze Sword", Text(List + "Item0/Name"));
 		Click(List + "Item1/ChoiceButton");
-		Click(List + "CloseButton");
+		Click("UI Root/ItemWindow/CloseButton");
 		Click(List + "Item0/EquippedMark");
-		Assert.True(Shown(List + "CloseButton"));
+		Assert.True(Shown("UI Root/ItemWindow/CloseButton"));
 		Assert.Equal(0, PlayerPrefs.GetInt("UnitItem0_0"));
 		Click("UI Root/EquipCheck/NoButton");
-		Click(List + "CloseButton");
+		Click("UI Root/ItemWindow/CloseButton");
 		Assert.False(Shown("UI Root/ItemWindow"));
 		Assert.False(GlobalParam.WindowOpenFlg3);
 	}

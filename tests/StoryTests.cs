@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -249,7 +251,7 @@ public class StoryTests : GameTest {
 		Assert.True(dead == null);
 	}
 
-	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, the gold label rolls up.
+	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, the gold label rolls up, HP bars take depths from their units' z.
 	[Fact]
 	public void SceneHelpersFitTheScreenDriftCloudsAnimateTheFairyAndRollTheGold()
 	{
@@ -268,9 +270,14 @@ public class StoryTests : GameTest {
 		Assert.NotEqual(GlobalParam.NumChangeString(GlobalParam.haveGold), Text("UI Root/Gold/GoldLabel"));
 		Wait(8f);
 		Assert.Equal(GlobalParam.NumChangeString(GlobalParam.haveGold), Text("UI Root/Gold/GoldLabel"));
+		List<int> depths = new List<int>();
+		foreach (CharacterControoler unit in EngineHost.RootObjects().ConvertAll(g => g.GetComponent<CharacterControoler>()).FindAll(c => c != null)) {
+			depths.Add(unit.HPBar.GetComponent<DespChenger>().sprite[0].depth);
+		}
+		Assert.True(depths.Distinct().Count() > 1);
 	}
 
-	// Rule: a tutorial called while another is open (idle gold's first one) is dropped; the open one keeps its page.
+	// Rule: a tutorial called while another is open (the first battle's, while idle gold's opens at launch) is dropped; the open one keeps its page.
 	[Fact]
 	public void TutorialCalledWhileOneIsOpenIsIgnored()
 	{
@@ -280,17 +287,13 @@ public class StoryTests : GameTest {
 		PlayerPrefs.SetString("SleepBunasTime", DateTime.Now.AddMinutes(-30.2).Ticks.ToString());
 		Boot();
 		Wait(2.2f);
-		EngineHost.Pause(true);
-		EngineHost.Pause(false);
-		Wait(1.2f);
 		Assert.NotEqual("0", PlayerPrefs.GetString("SleepBunasGold"));
-		Assert.StartsWith("Ready?", Text(Tutorial + "TextLabel"));
-		Click(Tutorial + "NextButton");
+		Assert.StartsWith("Your heroes will continue", Text(Tutorial + "TextLabel"));
 		Click(Tutorial + "NextButton");
 		Click(Tutorial + "NextButton");
 		Assert.False(Shown(Tutorial));
-		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg0"));
-		Assert.Equal(0, PlayerPrefs.GetInt("TrainingTyutorealFlg11"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg11"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TrainingTyutorealFlg0"));
 	}
 
 	// Rule: Skip acts once; a second tap plays no click and the load still follows the first tap.

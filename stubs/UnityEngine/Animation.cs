@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's Animator and legacy Animation: they remember what they were asked to play
-// (readable as Animator.currentState / Animation.currentClip); every state or clip lasts 1 second.
+// (readable as Animator.currentState / Animation.currentClip); every state or clip lasts 1 second. A state's
+// clip calls its animation events when it plays.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,9 +17,19 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public string currentState { get; private set; }
 
-		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { currentState = stateName; }
-		public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) { currentState = stateName; }
-		public void CrossFadeInFixedTime(string stateName, float transitionDuration, int layer = -1, float fixedTime = 0f) { currentState = stateName; }
+		// Animation events: the methods a state's clip calls on its object (through SendMessage) when it plays.
+		public Dictionary<string, string[]> clipEvents = new Dictionary<string, string[]>();
+
+		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { Enter(stateName); }
+		public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) { Enter(stateName); }
+		public void CrossFadeInFixedTime(string stateName, float transitionDuration, int layer = -1, float fixedTime = 0f) { Enter(stateName); }
+		void Enter(string stateName)
+		{
+			currentState = stateName;
+			string[] events;
+			if (clipEvents.TryGetValue(stateName, out events))
+				foreach (string e in events) gameObject.SendMessage(e);
+		}
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = currentState }; }

@@ -25,12 +25,12 @@ namespace UnityEngine
 		internal virtual void OnInactive() { }
 
 		// Brings Awake/OnEnable/OnDisable up to date with the object's active state (no-op for prefab
-		// assets and while a scene is being built).
+		// assets and while a scene is being built). As in Unity, OnApplicationPause(false) follows Awake.
 		internal void Refresh()
 		{
 			if (destroyed || gameObject.isAsset || Engine.building) return;
 			if (!gameObject.activeInHierarchy) { SetOn(false); OnInactive(); return; }
-			if (!awoken) { awoken = true; MonoBehaviour b = this as MonoBehaviour; if (b != null) Engine.Message(b, "Awake"); }
+			if (!awoken) { awoken = true; MonoBehaviour b = this as MonoBehaviour; if (b != null) { Engine.Message(b, "Awake"); Engine.Message(b, "OnApplicationPause", false); } }
 			SetOn(!destroyed && IsEnabled && gameObject.activeInHierarchy);
 		}
 		internal void SetOn(bool v)
