@@ -49,13 +49,7 @@ public static class BattleCore {
 			cloud.speed = new Vector3(0.01f + i * 0.01f, 0f, 0f);
 		}
 
-		SoundController sound = UiKit.Add<SoundController>(null, "SoundController");
-		sound.gameObject.tag = "SoundController";
-		sound.seAudio = new AudioSource[37];
-		for (int i = 0; i < sound.seAudio.Length; i++) {
-			sound.seAudio[i] = sound.gameObject.AddComponent<AudioSource>();
-		}
-		sound.bgmAudio = new AudioSource[] { sound.gameObject.AddComponent<AudioSource>(), sound.gameObject.AddComponent<AudioSource>() };
+		SoundController sound = Sound();
 
 		GameObject root = UiKit.Obj(null, "UI Root");
 		root.layer = 5;
@@ -305,6 +299,19 @@ public static class BattleCore {
 
 		adController.gameControoler = gameControoler;
 		adController.battleControoler = battleControoler;
+	}
+
+	// The sound controller: an AudioSource per sound effect and per music track.
+	public static SoundController Sound()
+	{
+		SoundController sound = UiKit.Add<SoundController>(null, "SoundController");
+		sound.gameObject.tag = "SoundController";
+		sound.seAudio = new AudioSource[37];
+		for (int i = 0; i < sound.seAudio.Length; i++) {
+			sound.seAudio[i] = sound.gameObject.AddComponent<AudioSource>();
+		}
+		sound.bgmAudio = new AudioSource[] { sound.gameObject.AddComponent<AudioSource>(), sound.gameObject.AddComponent<AudioSource>() };
+		return sound;
 	}
 
 	// A tween that waits for the code to play it (NGUI tweens play while enabled).

@@ -147,7 +147,7 @@ public static class BattleExtras {
 	}
 
 	// A Japanese caption that locaraizeText turns English outside Japanese.
-	static void English(UIButton button, string enText)
+	public static void English(UIButton button, string enText)
 	{
 		button.transform.Find("Label").gameObject.AddComponent<locaraizeText>().enText = enText;
 	}

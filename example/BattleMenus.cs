@@ -19,11 +19,12 @@ public static partial class BattleMenus {
 
 		MenuControoler menu = UiKit.Obj(ui, "Menu", false).AddComponent<MenuControoler>();
 		menu.menuWindow = menu.gameObject;
-		TweenPosition menuTween = Tween<TweenPosition>(menu.gameObject);
+		TweenPosition menuTween = BattleCore.Tween<TweenPosition>(menu.gameObject);
+		menuTween.duration = 0.25f;
 		menuTween.onFinished.Add(new EventDelegate(menu.HideMenuWindow));
 
 		menu.uiButton = UiKit.Obj(ui, "MenuBar");
-		Tween<TweenPosition>(menu.uiButton);
+		BattleCore.Tween<TweenPosition>(menu.uiButton).duration = 0.25f;
 		UiKit.Button(menu.uiButton.transform, "MenuButton", "Menu", menu.OpenMenuWindow);
 		UiKit.Button(menu.uiButton.transform, "TrainingButton", "Training", menu.OpenUnitWindow_Shot);
 		// Help opens from the battle only (BATTLE step, no menu), so its button sits on the bar.
@@ -201,19 +202,10 @@ public static partial class BattleMenus {
 		return button.transform.Find("Label").GetComponent<UILabel>();
 	}
 
-	// A tween the code plays by hand: off until PlayForward/PlayReverse, as a scene holds it.
-	static T Tween<T>(GameObject obj) where T : UITweener
-	{
-		T tween = obj.AddComponent<T>();
-		tween.duration = 0.25f;
-		tween.enabled = false;
-		return tween;
-	}
-
 	// An effect object the code switches on and plays: hidden, with its tween.
 	static GameObject Effect<T>(GameObject obj) where T : UITweener
 	{
-		Tween<T>(obj);
+		BattleCore.Tween<T>(obj).duration = 0.25f;
 		obj.SetActive(false);
 		return obj;
 	}

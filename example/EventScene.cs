@@ -15,15 +15,8 @@ public static class EventScene {
 		camera.AddComponent<AudioListener>();
 		camera.transform.position = new Vector3(0, 1.5f, -10);
 
-		GameObject sound = UiKit.Obj(null, "SoundController");
-		sound.tag = "SoundController";
-		SoundController soundController = sound.AddComponent<SoundController>();
-		soundController.seAudio = new AudioSource[37];
-		for (int i = 0; i < soundController.seAudio.Length; i++) {
-			soundController.seAudio[i] = sound.AddComponent<AudioSource>();
-		}
 		// Story music: 0 the journey, 1 the demon lord (EventData.eventCntorrolData column 4).
-		soundController.bgmAudio = new AudioSource[]{sound.AddComponent<AudioSource>(), sound.AddComponent<AudioSource>()};
+		SoundController soundController = BattleCore.Sound();
 
 		EventController ev = UiKit.Add<EventController>(null, "EventController");
 		ev.soundControoler = soundController;
@@ -73,7 +66,7 @@ public static class EventScene {
 		ev.blackEff = Fade(ui, "BlackEff", "black", 0, 1, 1);
 
 		UIButton skip = UiKit.Button(ui, "SkipButton", "スキップ", ev.SkipButton);
-		English(skip, "Skip");
+		BattleExtras.English(skip, "Skip");
 		ev.skipButton = skip.gameObject;
 		ev.SkipButtonObj = skip.gameObject;
 		ev.soundButton = UiKit.Sprite(ui, "SoundButton", "sound").gameObject;
@@ -81,14 +74,8 @@ public static class EventScene {
 		// The last story ends here instead of going back to Battle: share the clear, or go on.
 		ev.socialWindow = UiKit.Obj(ui, "SocialWindow", false);
 		ShearButtonScript share = ev.socialWindow.AddComponent<ShearButtonScript>();
-		English(UiKit.Button(ev.socialWindow.transform, "ShareButton", "シェア", share.ClearShearButton), "Share");
-		English(UiKit.Button(ev.socialWindow.transform, "CloseButton", "閉じる", ev.EventEnd), "Close");
-	}
-
-	// A Japanese caption that locaraizeText turns English outside Japanese.
-	static void English(UIButton button, string enText)
-	{
-		button.transform.Find("Label").gameObject.AddComponent<locaraizeText>().enText = enText;
+		BattleExtras.English(UiKit.Button(ev.socialWindow.transform, "ShareButton", "シェア", share.ClearShearButton), "Share");
+		BattleExtras.English(UiKit.Button(ev.socialWindow.transform, "CloseButton", "閉じる", ev.EventEnd), "Close");
 	}
 
 	// A full-screen sprite with a TweenAlpha from -> to, inactive until the story shows it.

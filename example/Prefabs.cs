@@ -62,7 +62,6 @@ public static class Prefabs {
 		beam = UiKit.Prefab("Beam");
 		beam.transform.position = new Vector3(-9f, 0.5f, 3.8f);
 		CapsuleCollider capsule = beam.AddComponent<CapsuleCollider>();
-		capsule.isTrigger = true;
 		capsule.direction = 0;
 		capsule.height = 40f;
 		capsule.radius = 3f;
@@ -80,7 +79,7 @@ public static class Prefabs {
 			UiKit.Obj(backObj[i].transform, "Mesh").AddComponent<MeshRenderer>();
 		}
 
-		List<int> models = new List<int>(new int[] { 0, 2, 4, 6, 8, 10, 33, 78 });
+		List<int> models = new List<int>(new int[] { 33 });	// the story's extra model (EventData.exEventNum)
 		for (int i = 0; i < UnitData.UnitDatas.GetLength(0); i++) {
 			if (!models.Contains(UnitData.UnitDatas[i, 0])) {
 				models.Add(UnitData.UnitDatas[i, 0]);
@@ -95,14 +94,10 @@ public static class Prefabs {
 		UiKit.Obj(dragon.transform, "Body").AddComponent<SkinnedMeshRenderer>();
 		EngineHost.RegisterPrefab("Event/ch111", dragon);
 
-		List<int> weapons = new List<int>();
 		for (int i = 0; i < ItemData.ItemDatas.GetLength(0); i++) {
-			if (!weapons.Contains(ItemData.ItemDatas[i, 0])) {
-				weapons.Add(ItemData.ItemDatas[i, 0]);
-				GameObject weapon = UiKit.Prefab("Weapon" + ItemData.ItemDatas[i, 0]);
-				weapon.AddComponent<MeshRenderer>();
-				EngineHost.RegisterPrefab("Weapon/" + ItemData.ItemDatas[i, 0], weapon);
-			}
+			GameObject weapon = UiKit.Prefab("Weapon" + i);
+			weapon.AddComponent<MeshRenderer>();
+			EngineHost.RegisterPrefab("Weapon/" + i, weapon);
 		}
 	}
 
@@ -111,18 +106,16 @@ public static class Prefabs {
 	static GameObject Character(string name)
 	{
 		GameObject obj = UiKit.Prefab(name);
-		obj.AddComponent<Rigidbody>().isKinematic = true;
+		obj.AddComponent<Rigidbody>();
 		// The Run clip's animation event sets the HP bar's draw depth from the unit's z.
 		obj.AddComponent<Animator>().clipEvents["Run"] = new string[] { "SetDesp" };
 		UiKit.Obj(obj.transform, "Body").AddComponent<SkinnedMeshRenderer>();
 		GameObject hit = UiKit.Obj(obj.transform, "HitCollider");
 		hit.transform.localPosition = new Vector3(0f, 0.5f, 0f);
 		SphereCollider hitSphere = hit.AddComponent<SphereCollider>();
-		hitSphere.isTrigger = true;
 		hitSphere.radius = 0.4f;
 		GameObject attack = UiKit.Obj(obj.transform, "AttackCollider", false);
 		SphereCollider sarch = attack.AddComponent<SphereCollider>();
-		sarch.isTrigger = true;
 		GameObject hand = UiKit.Obj(obj.transform, "Hand");
 		hand.transform.localPosition = new Vector3(0.3f, 0.6f, 0f);
 		GameObject mount = UiKit.Obj(hand.transform, "WeaponMount");
@@ -209,7 +202,6 @@ public static class Prefabs {
 	{
 		GameObject obj = UiKit.Prefab(name);
 		SphereCollider sphere = obj.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
 		sphere.radius = radius;
 		obj.AddComponent<ParticleSystem>();
 		ShotAttacks shotAttacks = obj.AddComponent<ShotAttacks>();
@@ -222,7 +214,6 @@ public static class Prefabs {
 	{
 		GameObject obj = UiKit.Prefab(name);
 		SphereCollider sphere = obj.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
 		sphere.radius = radius;
 		obj.AddComponent<ParticleSystem>();
 		obj.AddComponent<WideRangeAttack>().trailObjFlg = true;

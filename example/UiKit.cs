@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Plain builders for scene objects: a named child, a label, a sprite (a name only: no art), a
-/// slider and a labelled button wired to its handler.
+/// Plain builders for scene objects: a named child, a label, a sprite (a name only: no art) and a
+/// labelled button wired to its handler.
 /// </summary>
 public static class UiKit {
 
@@ -34,13 +34,6 @@ public static class UiKit {
 		UISprite sprite = Add<UISprite>(parent, name);
 		sprite.spriteName = spriteName;
 		return sprite;
-	}
-
-	public static UISlider Slider(Transform parent, string name)
-	{
-		UISlider slider = Add<UISlider>(parent, name);
-		Sprite(slider.transform, "Foreground", "bar");
-		return slider;
 	}
 
 	public static UIButton Button(Transform parent, string name, string caption, Action onClick)

@@ -7,14 +7,11 @@ using UnityEngine;
 
 public class TypewriterEffect : MonoBehaviour
 {
-	public static TypewriterEffect current;
 	public int charsPerSecond = 20;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	bool mActive, mReset = true;
 	float mShown;
 	string mFullText = "";
-
-	public bool isActive { get { return mActive; } }
 
 	void OnEnable() { mReset = true; mActive = true; }
 
@@ -49,10 +46,5 @@ public class TypewriterEffect : MonoBehaviour
 		if (mShown >= mFullText.Length) { mActive = false; Fire(); }
 	}
 
-	void Fire()
-	{
-		current = this;
-		EventDelegate.Execute(onFinished);
-		current = null;
-	}
+	void Fire() { EventDelegate.Execute(onFinished); }
 }

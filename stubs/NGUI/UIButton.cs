@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButtonColor and UIButton: the default colour (applied to the target widget),
+// Stand-in for NGUI's UIButtonColor and UIButton: the default colour (applied to the widget on its object),
 // the normal sprite, and the onClick handlers. The host clicks through OnClick(), which fires only
 // while the button is enabled and its object active in the hierarchy.
 using System.Collections.Generic;
@@ -6,24 +6,21 @@ using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
 {
-	public GameObject tweenTarget;
 	[SerializeField] Color mDefaultColor = Color.white;
 	[SerializeField] bool mColorSet;
-
-	protected GameObject Target { get { return tweenTarget != null ? tweenTarget : gameObject; } }
 
 	public Color defaultColor
 	{
 		get
 		{
-			UIWidget w = Target.GetComponent<UIWidget>();
+			UIWidget w = GetComponent<UIWidget>();
 			return mColorSet || w == null ? mDefaultColor : w.color;
 		}
 		set
 		{
 			mDefaultColor = value;
 			mColorSet = true;
-			UIWidget w = Target.GetComponent<UIWidget>();
+			UIWidget w = GetComponent<UIWidget>();
 			if (w != null) w.color = value;
 		}
 	}
@@ -31,7 +28,6 @@ public class UIButtonColor : MonoBehaviour
 
 public class UIButton : UIButtonColor
 {
-	public static UIButton current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	[SerializeField] string mNormalSprite;
 
@@ -41,7 +37,7 @@ public class UIButton : UIButtonColor
 		set
 		{
 			mNormalSprite = value;
-			UISprite s = Target.GetComponent<UISprite>();
+			UISprite s = GetComponent<UISprite>();
 			if (s != null) s.spriteName = value;
 		}
 	}
@@ -49,9 +45,7 @@ public class UIButton : UIButtonColor
 	public bool OnClick()
 	{
 		if (!enabled || !gameObject.activeInHierarchy) return false;
-		current = this;
 		EventDelegate.Execute(onClick);
-		current = null;
 		return true;
 	}
 }

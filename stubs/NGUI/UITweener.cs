@@ -6,27 +6,20 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public static UITweener current;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	float mFactor;
 	bool mForward = true;
 
-	public float tweenFactor { get { return mFactor; } }
-
 	void Update()
 	{
-		float delta = ignoreTimeScale ? EngineHost.FrameSeconds : Time.deltaTime;
-		float step = duration > 0f ? delta / duration : 1f;
+		float step = duration > 0f ? EngineHost.FrameSeconds / duration : 1f;
 		mFactor = Mathf.Clamp01(mFactor + (mForward ? step : -step));
 		OnUpdate(mFactor);
 		if (mForward ? mFactor >= 1f : mFactor <= 0f)
 		{
 			enabled = false;
-			current = this;
 			EventDelegate.Execute(onFinished);
-			current = null;
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget: colour (with alpha), depth, size and pivot of a UI element; no drawing.
+// Stand-in for NGUI's UIWidget: colour (with alpha), depth, height and pivot of a UI element; no drawing.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -7,7 +7,6 @@ public class UIWidget : MonoBehaviour
 
 	public Color color = Color.white;
 	public int depth;
-	public int width = 100;
 	public int height = 100;
 	public Pivot pivot = Pivot.Center;
 

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public int cullingMask = -1;
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		public static Camera main
 		{

@@ -21,7 +21,6 @@ namespace UnityEngine
 		internal static HashSet<long> touching = new HashSet<long>();
 		internal static bool building, inFrame, inEndOfFrame, quit;
 		internal static int frame;
-		internal static double realTime;
 		internal static string pendingLoad;
 		internal static Camera renderingCamera;
 
@@ -103,7 +102,6 @@ namespace UnityEngine
 			catch (Exception e) { LogException(e, c.owner.GetType().Name + " coroutine " + c.name); c.done = true; return; }
 			c.readyFrame = frame + 1;
 			c.readyTime = 0;
-			c.waitFor = y as Coroutine;
 			c.endOfFrame = y is WaitForEndOfFrame;
 			if (c.endOfFrame && inFrame && !inEndOfFrame) c.readyFrame = frame;
 			WaitForSeconds w = y as WaitForSeconds;
@@ -114,7 +112,7 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && c.endOfFrame == endOfFrame && frame >= c.readyFrame && Time.now >= c.readyTime - 1e-6
-				    && (c.waitFor == null || c.waitFor.done) && Object.Alive(c.owner))
+				    && Object.Alive(c.owner))
 					Step(c);
 			coroutines.RemoveAll(c => c.done || !Object.Alive(c.owner));
 		}
@@ -126,7 +124,6 @@ namespace UnityEngine
 			inFrame = true;
 			Time.deltaTime = EngineHost.FrameSeconds * Time.timeScale;
 			Time.now += Time.deltaTime;
-			realTime += EngineHost.FrameSeconds;
 			Input.BeginFrame();
 			List<Action> plugin = pluginQueue;
 			pluginQueue = new List<Action>();

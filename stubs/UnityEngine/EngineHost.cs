@@ -106,7 +106,6 @@ namespace UnityEngine
 			SceneName = null;
 			Engine.building = Engine.inFrame = Engine.quit = false;
 			Engine.frame = 0;
-			Engine.realTime = 0;
 			Engine.pluginQueue.Clear();
 			Time.now = 0;
 			Time.timeScale = 1f;

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32
-	}
+	public enum KeyCode { Escape = 27, Space = 32 }
 
 	public static class Input
 	{

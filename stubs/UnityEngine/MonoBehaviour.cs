@@ -18,11 +18,10 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.name == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCo(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
 			bool found;
-			object r = value == null ? Engine.Message(this, methodName, out found) : Engine.Message(this, methodName, out found, value);
+			object r = Engine.Message(this, methodName, out found);
 			if (!found || !(r is IEnumerator))
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started! (" + GetType().Name + ")");
@@ -50,7 +49,6 @@ namespace UnityEngine
 		internal bool done, endOfFrame;
 		internal int readyFrame;
 		internal double readyTime;
-		internal Coroutine waitFor;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction

@@ -7,9 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	// A serializable value holding Object references that Instantiate must point at the copies.
-	internal interface IRemappable { object Remap(Func<Object, Object> map); }
-
 	public class Object
 	{
 		static int nextId;
@@ -41,7 +38,6 @@ namespace UnityEngine
 		}
 		public static bool operator ==(Object a, Object b) { return Same(a, b); }
 		public static bool operator !=(Object a, Object b) { return !Same(a, b); }
-		public static implicit operator bool(Object o) { return Alive(o); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -126,8 +122,6 @@ namespace UnityEngine
 		{
 			Object o = v as Object;
 			if (!ReferenceEquals(o, null)) { Object m; return map.TryGetValue(o, out m) ? m : o; }
-			IRemappable r = v as IRemappable;
-			if (r != null) return r.Remap(x => (Object)CopyValue(x, map));
 			Array a = v as Array;
 			if (a != null)
 			{

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.ParticleSystem: no particles, only the play state. A system plays when its
-// object becomes active (playOnAwake) or on Play(), and is alive until Stop() or, unless it loops,
+// object becomes active or on Play(), and is alive until Stop() or, unless it loops,
 // until `duration` (1 s) of game time has passed.
 namespace UnityEngine
 {
@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public float duration = 1f;
 		public bool loop;
-		public bool playOnAwake = true;
 		public bool enableEmission = true;
 		public int maxParticles = 1000;
 		bool playing;
@@ -34,7 +33,7 @@ namespace UnityEngine
 
 		internal override void OnStateChanged(bool nowOn)
 		{
-			if (nowOn && playOnAwake) Play(false);
+			if (nowOn) Play(false);
 			if (!nowOn) playing = false;
 		}
 	}

@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	[Serializable]
@@ -57,7 +56,7 @@ namespace UnityEngine
 				if (col == null || !col.enabled || col.destroyed || !col.gameObject.activeInHierarchy) continue;
 				if (((layerMask >> col.gameObject.layer) & 1) == 0) continue;
 				float d = Hit(ray, col.Volume());
-				if (d >= 0 && d <= best) { best = d; hitInfo = new RaycastHit { collider = col, point = ray.GetPoint(d), distance = d }; }
+				if (d >= 0 && d <= best) { best = d; hitInfo = new RaycastHit { collider = col, point = ray.GetPoint(d) }; }
 			}
 			return hitInfo.collider != null;
 		}

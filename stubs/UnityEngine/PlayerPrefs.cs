@@ -71,11 +71,8 @@ namespace UnityEngine
 		static T Get<T>(string key, T defaultValue) { object v; return V.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 
 		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { V[key] = value; }
 		public static void SetFloat(string key, float value) { V[key] = value; }
 		public static void SetString(string key, string value) { V[key] = value ?? ""; }

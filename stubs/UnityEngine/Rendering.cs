@@ -13,11 +13,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 
-	public class Material : Object
-	{
-		public Material() { }
-		public Material(string name) { this.name = name; }
-	}
+	public class Material : Object { }
 
 	public class Texture : Object
 	{

@@ -9,7 +9,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> registry = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { Object o; return registry.TryGetValue(path, out o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 }
