@@ -82,6 +82,7 @@ public class FormationControoler : MonoBehaviour {
 			GlobalParam.formationAbirty[43] = 10;
 			break;
 		}
+		GetState.GetPrestageAbirty();
 	}
 
 	public void CloseFormation(){

@@ -217,13 +217,14 @@ public static class GetState {
 		return itemIndex;
 	}
 
-	// Puts a stored item back among the held ones (flag is always 1): an unequipped item, or the
-	// id typed on the debug panel.
+	// Puts a stored item among the held ones unless a slot wears it (flag is always 1): an unequipped
+	// item, or the number typed on the debug panel, which with no item stored under it gets a new
+	// item of that item-table row, made as a chest makes one.
 	public static void SetItemData(int itemIndex, int flag){
-		if(PlayerPrefs.HasKey("ItemData" + itemIndex) && !haveItemDataList.Exists(x => x.itemIndex == itemIndex)){
-			haveItemDataList.Add(new HaveItemDataList(itemIndex));
-			GlobalParam.itemHaveNum++;
+		if(!PlayerPrefs.HasKey("ItemData" + itemIndex)){
+			ItemDataGenerate.ItemGenerate(itemIndex, GetDoropItem.DropItemData[itemIndex, 3], PlayerPrefs.GetInt("GiftMissonProgress8"));
 		}
+		GetItemData(-1, true, -1);
 	}
 
 	// Rebuilds haveItemDataList and itemHaveNum from the store: every item no slot has equipped.

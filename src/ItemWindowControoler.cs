@@ -22,6 +22,13 @@ public class ItemWindowControoler : MonoBehaviour {
 		itemPos = _itemPos;
 		unitIndex = _unitIndex;
 		type = _type;
+		// The list is read again from the store, which an auto-sold chest item has left; an equip
+		// slot (posNum 0 weapon, 1 armour) lists only its kind: equip groups 0-5 weapons, 6-8 armour.
+		GetState.GetItemData(-1, true, -1);
+		if( type != 2 )
+		{
+			GetState.haveItemDataList.RemoveAll(x => ( ItemData.ItemDatas[GetState.ItemIndexData(x.itemIndex)[0], 16] < 6 ? 0 : 1 ) != posNum);
+		}
 		backSeet.SetActive(true);
 		ShowItemList();
 	}

@@ -76,6 +76,7 @@ public class PreStageWindow : MonoBehaviour {
 		PlayerPrefs.SetInt("EnemyDataGetFlg3", 0);
 		PlayerPrefs.SetInt("TmpBackObjID", PlayerPrefs.GetInt("BackObjID"));
 		PlayerPrefs.SetInt("BackObjID", -1);
+		PlayerPrefs.SetInt("LoseBattleFlg", 0);
 
 		GlobalParam.prestageFlg = true;
 		GlobalParam.WindowOpenFlg = false;

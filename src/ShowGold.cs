@@ -23,14 +23,14 @@ public class ShowGold : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // Values are compared as N0 strings, so the counter stops once the shown value rounds to
-        // the real one and never chases a fractional remainder.
-        if(GlobalParam.haveGold.ToString("N0") != tmpGetGold.ToString("N0"))
+        // Values are compared floored, as the labels show them, so the counter stops once the
+        // shown value is the real one and never chases a fractional remainder.
+        if(System.Math.Floor(GlobalParam.haveGold) != System.Math.Floor(tmpGetGold))
         {
             GetGoldCounter();
         }
 
-        if(GlobalParam.haveSkillPoint.ToString("N0") != tmpDevelopPoint.ToString("N0"))
+        if(System.Math.Floor(GlobalParam.haveSkillPoint) != System.Math.Floor(tmpDevelopPoint))
         {
             GetDevelopCounter();
         }

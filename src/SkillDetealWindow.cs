@@ -145,12 +145,11 @@ public class SkillDetealWindow : MonoBehaviour {
 
             if (GlobalParam.langage == 0)
             {
-                // The ability title always shows level/max, even when the max is -1.
-                label[0].text = UnitData.UnitAbrtyNameJp[ID] + " (" + level + "/" + maxSkillNum + ")";
+                label[0].text = UnitData.UnitAbrtyNameJp[ID] + (maxSkillNum == -1 ? "" : " (" + level + "/" + maxSkillNum + ")");
             }
             else
             {
-                label[0].text = UnitData.UnitAbrtyNameEn[ID] + " (" + level + "/" + maxSkillNum + ")";
+                label[0].text = UnitData.UnitAbrtyNameEn[ID] + (maxSkillNum == -1 ? "" : " (" + level + "/" + maxSkillNum + ")");
             }
             icon.spriteName = "abirty_" + UnitData.ClassAbirtyDetealData[ID, 5];
         }

@@ -244,6 +244,10 @@ public class UnitDetealWindow : MonoBehaviour
         InstanceDetealPlate(unitID, unitIndex);
         soundControoler.SoundPlay(7);
         GlobalParam.WindowOpenFlg3 = false;
+        if (unitWindowControoler.unitGenerate.playerCharacterControoler[unitIndex] != null)
+        {
+            unitWindowControoler.unitGenerate.playerCharacterControoler[unitIndex].UnitDataUpData();
+        }
     }
 
     private void QuiteItemShow()
