@@ -159,7 +159,7 @@ public class BattleTests : GameTest {
 		Assert.Equal("Boost\n01:58", Text("UI Root/BoostButton/Label"));
 	}
 
-	// J09: a kill drops a chest (the seeded run: before 30 kills) that opens into a new item; with auto-sell on, a special chest's item becomes gold.
+	// J09: a kill drops a chest (the seeded run: before 30 kills) that opens into a new item; with auto-sell on, a special chest's item becomes gold and is not in the sell list.
 	[Fact]
 	public void TreasureChestDropsAnItemAndAutoSellSellsIt()
 	{
@@ -182,6 +182,9 @@ public class BattleTests : GameTest {
 		Assert.False(PlayerPrefs.HasKey("ItemData3"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SpecialTorejyar"));
 		Assert.InRange(GlobalParam.haveGold - gold, 780, 2400);
+		Click("UI Root/MenuBar/MenuButton");
+		Click("UI Root/Menu/SellItemsButton");
+		Assert.Null(GameHost.FindActive("UI Root/ItemWindow/Item1"));
 	}
 
 	// Step machine: a timed area has two boss waves (deaths set as a boss's death sets them); only the second clears it and pays a star.

@@ -58,6 +58,7 @@ public class ItemTests : GameTest {
 		Assert.Equal("[Sword] Lv.0 Bronze Sword", Text(List + "Item0/Name"));
 		Click(List + "Item0/EquippedMark");
 		Assert.Equal("None", Text(Detail + "WeaponButton/Label"));
+		Assert.Equal(20, EngineHost.Find<UnitGenerate>().playerCharacterControoler[0].Atk, 6);
 		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_0"));
 		Assert.False(Shown("UI Root/ItemWindow"));
 		Click(Detail + "WeaponButton");
@@ -118,5 +119,8 @@ public class ItemTests : GameTest {
 		Click(List + "CloseButton");
 		Assert.False(Shown("UI Root/ItemWindow"));
 		Assert.False(GlobalParam.WindowOpenFlg3);
+		Click(Detail + "ArmorButton");
+		Assert.Equal("[Heavy Armor] Lv.0 Bronze Armor", Text(List + "Item0/Name"));
+		Assert.False(Shown(List + "Item1"));
 	}
 }

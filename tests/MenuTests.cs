@@ -206,6 +206,7 @@ public class MenuTests : GameTest {
 		Click("UI Root/SkillDetail/CloseButton");
 		// Uncapped ability at level 3: 5 + 4*9 = 41, plus 9 % = 44.69 medals.
 		Click(Detail + "Title0/Skill1");
+		Assert.Equal("Vitality", Text("UI Root/SkillDetail/Name"));
 		Assert.Equal("44", Text("UI Root/SkillDetail/Cost"));
 		Assert.StartsWith("button disabled", GameHost.Click("UI Root/SkillDetail/LearnButton"));
 		Click("UI Root/SkillDetail/CloseButton");

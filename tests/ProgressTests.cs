@@ -17,11 +17,12 @@ public abstract class ProgressTestBase : GameTest {
 // J26-J32: prestige, prestige powers, formation, settings, gift missions, the diamond shop, help.
 public class ProgressTests : ProgressTestBase {
 
-	// J26 (issue 6): prestige at area 60 lands on area 35, pays medals and stars, opens area skip.
+	// J26 (issue 6): prestige at area 60 (a time over saved) lands on area 35 without it, pays medals and stars, opens area skip.
 	[Fact]
 	public void PrestigeAtArea60GoesBackToArea35WithMedalsAndStars()
 	{
 		SavedGame(60);
+		PlayerPrefs.SetInt("LoseBattleFlg", 1);
 		Menu();
 		Click("UI Root/Menu/PrestigeButton");
 		Assert.Equal("AREA 35", Text("UI Root/Prestige/BackArea"));
@@ -39,6 +40,7 @@ public class ProgressTests : ProgressTestBase {
 		Wait(0.1f);
 		Assert.Equal("Prestige Complete!", Text("UI Root/Battle/GameText"));
 		Assert.Equal("AREA 35", Text("UI Root/Battle/AreaLabel"));
+		Assert.Null(GameHost.FindActive("UI Root/Battle/RebattleButton"));
 		Assert.False(GlobalParam.prestageFlg);
 		Wait(1.2f);
 		Click("UI Root/MenuBar/MenuButton");
@@ -74,19 +76,21 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(GetState.GetPrestageAbirtyNum(0, 1), GlobalParam.prestageAbrty[30]);
 	}
 
-	// J28: a formation sets its bonuses and is kept; blessing taps wait until the window closes.
+	// J28: a formation sets its bonuses (the Spirit one's magic charge from launch until switched away) and is kept; blessing taps wait until the window closes.
 	[Fact]
 	public void PickingAFormationSetsItsBonuses()
 	{
 		SavedGame(10);
+		PlayerPrefs.SetInt("FromationID", 5);
 		Menu();
+		Assert.Equal(10, GlobalParam.prestageAbrty[43]);
 		Click("UI Root/Menu/FormationButton");
-		Assert.Equal(UnitData.FormerTionNameEn[0], Text("UI Root/Formation/Name"));
+		Assert.Equal(UnitData.FormerTionNameEn[5], Text("UI Root/Formation/Name"));
 		Click("UI Root/Formation/Formation3");
 		Assert.Equal(UnitData.FormerTionNameEn[3], Text("UI Root/Formation/Name"));
 		Assert.Equal(UnitData.FormerTionTextEn[3], Text("UI Root/Formation/Text"));
 		Assert.Equal(3, PlayerPrefs.GetInt("FromationID"));
-		Assert.Equal(new int[]{ 0, 25, 25 }, new int[]{ GlobalParam.formationAbirty[1], GlobalParam.formationAbirty[3], GlobalParam.formationAbirty[5] });
+		Assert.Equal(new int[]{ 0, 25, 25, 0 }, new int[]{ GlobalParam.formationAbirty[1], GlobalParam.formationAbirty[3], GlobalParam.formationAbirty[5], GlobalParam.prestageAbrty[43] });
 		Click("UI Root/Battle/Units/Unit0");
 		Assert.Equal(-1, GlobalParam.choiceUnit);
 		Click("UI Root/Formation/CloseButton");

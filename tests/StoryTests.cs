@@ -158,7 +158,7 @@ public class StoryTests : GameTest {
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
 	}
 
-	// J38: the panel hides and shows, adds 400B gold, sets 100000 diamonds, turns the page and raises saved levels only.
+	// J38: the panel hides and shows, adds 400B gold, sets 100000 diamonds, turns the page, raises saved levels only and gives a typed row's item (a worn one's index lists nothing).
 	[Fact]
 	public void DebugPanelTogglesAddsGoldDiamondsAndLevels()
 	{
@@ -178,6 +178,14 @@ public class StoryTests : GameTest {
 		Click("UI Root/DebugProgram/DebugPanel/Page1/LevelUpButton");
 		Assert.Equal("2", PlayerPrefs.GetString("unitLevel0"));
 		Assert.False(PlayerPrefs.HasKey("unitLevel1"));
+		UIInput input = GameHost.FindActive("UI Root/DebugProgram/DebugPanel/Page1/ItemInput").GetComponent<UIInput>();
+		input.value = "0";
+		Click("UI Root/DebugProgram/DebugPanel/Page1/ItemGetButton");
+		Assert.Equal(0, GlobalParam.itemHaveNum);
+		input.value = "12";
+		Click("UI Root/DebugProgram/DebugPanel/Page1/ItemGetButton");
+		Assert.Equal(1, GlobalParam.itemHaveNum);
+		Assert.Equal(12, GetState.ItemIndexData(GetState.haveItemDataList[0].itemIndex)[0]);
 	}
 
 	// J39: Space saves a time-stamped PNG under the data folder.
@@ -249,7 +257,7 @@ public class StoryTests : GameTest {
 		Assert.True(dead == null);
 	}
 
-	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, the gold label rolls up.
+	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, the gold label rolls up, then (the menu stops the income) down and settles at 0.
 	[Fact]
 	public void SceneHelpersFitTheScreenDriftCloudsAnimateTheFairyAndRollTheGold()
 	{
@@ -268,6 +276,12 @@ public class StoryTests : GameTest {
 		Assert.NotEqual(GlobalParam.NumChangeString(GlobalParam.haveGold), Text("UI Root/Gold/GoldLabel"));
 		Wait(8f);
 		Assert.Equal(GlobalParam.NumChangeString(GlobalParam.haveGold), Text("UI Root/Gold/GoldLabel"));
+		Click("UI Root/MenuBar/MenuButton");
+		Click("UI Root/DebugProgram/DebugPanel/Page0/GoldResetButton");
+		Wait(8f);
+		Assert.Equal("0", Text("UI Root/Gold/GoldLabel"));
+		EngineHost.Frame();
+		Assert.Equal("0", Text("UI Root/Gold/GoldLabel"));
 	}
 
 	// Rule: a tutorial called while another is open (idle gold's first one) is dropped; the open one keeps its page.
