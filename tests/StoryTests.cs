@@ -160,7 +160,7 @@ public class StoryTests : GameTest {
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
 	}
 
-	// J38: the panel hides and shows, adds 400B gold, sets 100000 diamonds, turns the page and raises saved levels only.
+	// J38: the panel hides and shows, adds 400B gold, sets 100000 diamonds, turns the page, raises saved levels only and gives a typed row's item (a worn one's index lists nothing).
 	[Fact]
 	public void DebugPanelTogglesAddsGoldDiamondsAndLevels()
 	{
@@ -180,6 +180,13 @@ public class StoryTests : GameTest {
 		Click("UI Root/DebugProgram/DebugPanel/Page1/LevelUpButton");
 		Assert.Equal("2", PlayerPrefs.GetString("unitLevel0"));
 		Assert.False(PlayerPrefs.HasKey("unitLevel1"));
+		GameHost.Type("UI Root/DebugProgram/DebugPanel/Page1/ItemInput 0");
+		Click("UI Root/DebugProgram/DebugPanel/Page1/ItemGetButton");
+		Assert.Equal(0, GlobalParam.itemHaveNum);
+		GameHost.Type("UI Root/DebugProgram/DebugPanel/Page1/ItemInput 12");
+		Click("UI Root/DebugProgram/DebugPanel/Page1/ItemGetButton");
+		Assert.Equal(1, GlobalParam.itemHaveNum);
+		Assert.Equal(12, GetState.ItemIndexData(GetState.haveItemDataList[0].itemIndex)[0]);
 	}
 
 	// J39: Space saves a time-stamped PNG under the data folder.
@@ -251,7 +258,7 @@ public class StoryTests : GameTest {
 		Assert.True(dead == null);
 	}
 
-	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, the gold label rolls up, HP bars take depths from their units' z.
+	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, HP bars take depths from their units' z, the gold label rolls up, then (the menu stops the income) down and settles at 0.
 	[Fact]
 	public void SceneHelpersFitTheScreenDriftCloudsAnimateTheFairyAndRollTheGold()
 	{
@@ -275,6 +282,12 @@ public class StoryTests : GameTest {
 			depths.Add(unit.HPBar.GetComponent<DespChenger>().sprite[0].depth);
 		}
 		Assert.True(depths.Distinct().Count() > 1);
+		Click("UI Root/MenuBar/MenuButton");
+		Click("UI Root/DebugProgram/DebugPanel/Page0/GoldResetButton");
+		Wait(8f);
+		Assert.Equal("0", Text("UI Root/Gold/GoldLabel"));
+		EngineHost.Frame();
+		Assert.Equal("0", Text("UI Root/Gold/GoldLabel"));
 	}
 
 	// Rule: a tutorial called while another is open (the first battle's, while idle gold's opens at launch) is dropped; the open one keeps its page.
