@@ -176,13 +176,9 @@ public static class GetState {
 	}
 
 	//次のレベルまでのゴールド
-	public static double GetLevelUpNeedGold(double level, int unitID, bool flg){
-		return System.Math.Floor(10 * System.Math.Pow(1.09, level - 1));
-	}
-
 	// The party level-up passes the party's average level too; the price is the same.
-	public static double GetLevelUpNeedGold(double level, int unitID, bool flg, double averageLevel){
-		return GetLevelUpNeedGold(level, unitID, flg);
+	public static double GetLevelUpNeedGold(double level, int unitID, bool flg, double averageLevel = 0){
+		return System.Math.Floor(10 * System.Math.Pow(1.09, level - 1));
 	}
 
 	//パーティー（スロット毎のユニットID、-1は空き）

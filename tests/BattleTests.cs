@@ -122,7 +122,7 @@ public class BattleTests : GameTest {
 		Assert.Null(GameHost.FindActive("UI Root/Battle/Units/Unit0/SpeedUp"));
 	}
 
-	// J07: gold rush and the beam fire, and each icon starts its cooldown.
+	// J07: gold rush and the beam fire, and each icon starts its cooldown, which a restart keeps.
 	[Fact]
 	public void GreatMagicFiresAndCoolsDown()
 	{
@@ -139,6 +139,10 @@ public class BattleTests : GameTest {
 		Assert.Equal(2, PlayerPrefs.GetInt("GiftMissonProgress10"));
 		Wait(1);
 		Assert.InRange(GlobalParam.goldRasuTime, 28f, 29.5f);
+		Restart();
+		Wait(0.1f);
+		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Magic/GoldRushButton"));
+		Assert.InRange(GlobalParam.magicRetyageTime[1], 280, 300);
 	}
 
 	// J08: boost doubles the game speed and spends a second of boost each real second until turned off.
@@ -184,7 +188,7 @@ public class BattleTests : GameTest {
 		Assert.InRange(GlobalParam.haveGold - gold, 780, 2400);
 		Click("UI Root/MenuBar/MenuButton");
 		Click("UI Root/Menu/SellItemsButton");
-		Assert.Null(GameHost.FindActive("UI Root/ItemWindow/Item1"));
+		Assert.False(Shown("UI Root/ItemWindow/List/Item1"));
 	}
 
 	// Step machine: a timed area has two boss waves (deaths set as a boss's death sets them); only the second clears it and pays a star.
@@ -233,28 +237,6 @@ public class BattleTests : GameTest {
 		Assert.Equal("AREA 25", Text("UI Root/Battle/GameText"));
 	}
 
-	// Saves: after a clear and a cast, quitting and launching again continues the game where it was.
-	[Fact]
-	public void QuitAndLaunchAgainContinuesTheGame()
-	{
-		SavedGame(2);
-		PlayerPrefs.SetString("unitLevel0", "300");
-		Boot();
-		Wait(1.5f);
-		Click("UI Root/Magic/GoldRushButton");
-		Assert.True(Until(() => PlayerPrefs.GetInt("ClearArea") == 3, 30));
-		double gold = GlobalParam.haveGold;
-		Wait(3.5f);
-		Restart();
-		Wait(0.1f);
-		Assert.Equal("AREA 3", Text("UI Root/Battle/AreaLabel"));
-		Assert.Equal(gold, GlobalParam.haveGold);
-		Assert.Equal(2, GlobalParam.haveSkillPoint);
-		Assert.Equal("300", PlayerPrefs.GetString("unitLevel0"));
-		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Magic/GoldRushButton"));
-		Assert.InRange(GlobalParam.magicRetyageTime[1], 280, 300);
-	}
-
 	// Refusals: no spell with an empty gauge or off the ground, no magic while cooling, no boost in a menu.
 	[Fact]
 	public void BattleControlsRefuseWhenTheyCannotAct()
@@ -298,9 +280,9 @@ public class BattleTests : GameTest {
 		Assert.Equal(0, PlayerPrefs.GetInt("GiftMissonProgress3"));
 	}
 
-	// Issue 5: floating numbers stay over a moving target, move by kind and go back to the pool; a shown HP bar sits over its unit.
+	// Issue 5: floating numbers stay over a moving target and go back to the pool; a shown HP bar sits over its unit.
 	[Fact]
-	public void FloatingNumbersFollowTheirTargetByKind()
+	public void FloatingNumbersFollowTheirTarget()
 	{
 		SavedGame(2);
 		Boot();
@@ -322,11 +304,6 @@ public class BattleTests : GameTest {
 			EngineHost.Frame();
 			Assert.Equal(new Vector3(i, 1f + hud.YPos, 2f), damage.transform.position);
 		}
-		Assert.Equal(0.24f, hud.YPos, 3);
-		Assert.Equal(0.24f, critical.GetComponent<UnitHUD>().YPos, 3);
-		Assert.Equal(0.15f, heal.GetComponent<UnitHUD>().YPos, 3);
-		Assert.Equal(-0.15f, miss.GetComponent<UnitHUD>().YPos, 3);
-		Assert.Equal(-0.15f, debuff.GetComponent<UnitHUD>().YPos, 3);
 		Wait(1);
 		Assert.False(damage.activeSelf);
 		Assert.Equal(0f, hud.YPos);

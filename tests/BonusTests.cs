@@ -5,11 +5,6 @@ using Xunit;
 // Login bonus, idle gold, area skip, fairy and ads (J10-J14), the checks that refuse them and their time gates.
 public class BonusTests : GameTest {
 
-	static bool Shown(string path)
-	{
-		return GameHost.FindActive(path) != null;
-	}
-
 	static string Ago(double minutes)
 	{
 		return DateTime.Now.AddMinutes(-minutes).Ticks.ToString();

@@ -115,6 +115,11 @@ public abstract class GameTest : IDisposable {
 		Assert.StartsWith("clicked", GameHost.Click(path));
 	}
 
+	protected static bool Shown(string path)
+	{
+		return GameHost.FindActive(path) != null;
+	}
+
 	protected static UILabel LabelAt(string path)
 	{
 		GameObject obj = GameHost.FindActive(path);

@@ -27,11 +27,6 @@ public class ItemTests : GameTest {
 		Click(Detail + "WeaponButton");
 	}
 
-	static bool Shown(string path)
-	{
-		return GameHost.FindActive(path) != null;
-	}
-
 	[Fact]
 	public void EquipFromListChangesLabelAndStats()
 	{

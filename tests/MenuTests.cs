@@ -22,11 +22,6 @@ public class MenuTests : GameTest {
 		Click(Training + "Unit0/EquipmentButton");
 	}
 
-	static bool Shown(string path)
-	{
-		return GameHost.FindActive(path) != null;
-	}
-
 	[Fact]
 	public void MenuOpensWithMissionBadgeAndCloses()
 	{
@@ -92,9 +87,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(100, window.levelUpNum);
 		Click(Training + "CloseButton");
 		Click("UI Root/Menu/CloseButton");
-		EngineHost.Quit();
-		EngineHost.Reset();
-		Scenes.Register();
+		Restart();
 		BootToTraining();
 		window = EngineHost.Find<UnitWindowController>();
 		Assert.Equal(2, PlayerPrefs.GetInt("rajioButton"));

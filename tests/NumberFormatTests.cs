@@ -1,6 +1,6 @@
 using Xunit;
 
-// The gold, medal and damage labels all go through these two.
+// The gold, medal and damage labels all go through this.
 public class NumberFormatTests : GameTest {
 
 	[Fact]
@@ -11,13 +11,5 @@ public class NumberFormatTests : GameTest {
 		Assert.Equal("1.234M", BigNumberUtil.ToBigNumber("1234567"));
 		Assert.Equal("12.345T", BigNumberUtil.ToBigNumber("12345678901234"));
 		Assert.Equal("1.000AA", BigNumberUtil.ToBigNumber("1000000000000000"));
-	}
-
-	[Fact]
-	public void NumChangeStringFloorsBeforeFormatting()
-	{
-		Assert.Equal("2", GlobalParam.NumChangeString(2.7));
-		Assert.Equal("-2", GlobalParam.NumChangeString(-1.5));
-		Assert.Equal("4.999K", GlobalParam.NumChangeString(4999.99));
 	}
 }

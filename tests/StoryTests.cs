@@ -10,11 +10,6 @@ public class StoryTests : GameTest {
 
 	const string Tutorial = "UI Root/TyutorealControoler/TextWindow/";
 
-	static bool Shown(string path)
-	{
-		return GameHost.FindActive(path) != null;
-	}
-
 	// The newest scene root of that name.
 	static GameObject Root(string name)
 	{
@@ -153,8 +148,7 @@ public class StoryTests : GameTest {
 		Click("UI Root/ScialWindow/CloseButton");
 		Assert.False(Shown("UI Root/ScialWindow"));
 		Assert.False(GlobalParam.menuOpenFlg);
-		EngineHost.Quit();
-		Boot();
+		Restart();
 		Wait(1.2f);
 		Assert.False(Shown("UI Root/ScialWindow"));
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
