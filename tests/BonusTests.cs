@@ -78,6 +78,7 @@ public class BonusTests : GameTest {
 		Assert.Equal("0", PlayerPrefs.GetString("SleepBunasGold"));
 		Assert.True(GlobalParam.haveGold >= gold + idle);
 		Assert.Equal("Receive [ffcc00]" + GlobalParam.NumChangeString(Math.Floor(idle)) + " Gold[-]", Text("UI Root/Battle/GetItemPlate/Text"));
+		Assert.False(Shown("UI Root/Battle/GetItemPlate/New"));
 	}
 
 	// J12: an hour away after a prestige clears areas 41-43 for their medals and 10x gold; OK reloads at 44.
