@@ -20,6 +20,7 @@ public class BattleTests : GameTest {
 		Assert.Equal(30, Application.targetFrameRate);
 		PlayerPrefs.SetString("HaveGold", "77");
 		Restart();
+		Boot();
 		Assert.Equal("Battle", EngineHost.SceneName);
 		Assert.Equal("AREA 1", Text("UI Root/Battle/AreaLabel"));
 		Assert.Equal(77, GlobalParam.haveGold);
@@ -61,13 +62,13 @@ public class BattleTests : GameTest {
 		Assert.Equal("LOSE", Text("UI Root/Result/Lose"));
 		Wait(2.5f);
 		Assert.Equal(25, PlayerPrefs.GetInt("ClearArea"));
-		Assert.Null(GameHost.FindActive("UI Root/Battle/TimeLabel"));
+		Assert.False(Shown("UI Root/Battle/TimeLabel"));
 		Assert.Equal("AREA 25", Text("UI Root/Battle/GameText"));
 		Click("UI Root/Battle/RebattleButton");
 		Assert.Equal(0, PlayerPrefs.GetInt("LoseBattleFlg"));
 		Wait(2.5f);
 		Assert.Equal("Remaining time : 160 sec.", Text("UI Root/Battle/TimeLabel"));
-		Assert.Null(GameHost.FindActive("UI Root/Battle/RebattleButton"));
+		Assert.False(Shown("UI Root/Battle/RebattleButton"));
 	}
 
 	// J04: the win step (set as a boss's death sets it) shows the victory and the medals, keeps the gold and loads the next area.
@@ -83,7 +84,7 @@ public class BattleTests : GameTest {
 		Assert.Equal("VICTORY!", Text("UI Root/Result/Victory"));
 		Assert.Equal("x2", Text("UI Root/Result/Medals/Label"));
 		Wait(2);
-		Assert.Null(GameHost.FindActive("UI Root/Result"));
+		Assert.False(Shown("UI Root/Result"));
 		Assert.Equal("AREA 3", Text("UI Root/Battle/AreaLabel"));
 		Assert.Equal(1234, GlobalParam.haveGold);
 	}
@@ -119,7 +120,7 @@ public class BattleTests : GameTest {
 		Assert.True(EngineHost.Find<UnitGenerate>().playerCharacterControoler[0].healBall.activeSelf);
 		Click("UI Root/Battle/Units/Unit0");
 		Assert.Equal(-1, GlobalParam.choiceUnit);
-		Assert.Null(GameHost.FindActive("UI Root/Battle/Units/Unit0/SpeedUp"));
+		Assert.False(Shown("UI Root/Battle/Units/Unit0/SpeedUp"));
 	}
 
 	// J07: gold rush and the beam fire, and each icon starts its cooldown, which a restart keeps.
@@ -140,6 +141,7 @@ public class BattleTests : GameTest {
 		Wait(1);
 		Assert.InRange(GlobalParam.goldRasuTime, 28f, 29.5f);
 		Restart();
+		Boot();
 		Wait(0.1f);
 		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Magic/GoldRushButton"));
 		Assert.InRange(GlobalParam.magicRetyageTime[1], 280, 300);
@@ -224,7 +226,7 @@ public class BattleTests : GameTest {
 		PlayerPrefs.SetInt("LoseBattleFlg", 1);
 		Boot();
 		Assert.Equal(0, GlobalParam.gameTime);
-		Assert.NotNull(GameHost.FindActive("UI Root/Battle/RebattleButton"));
+		Assert.True(Shown("UI Root/Battle/RebattleButton"));
 		Wait(1.2f);
 		GlobalParam.nextStep = GlobalParam.STEP.BATTLEWIN;
 		Wait(1);

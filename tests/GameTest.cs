@@ -63,13 +63,12 @@ public abstract class GameTest : IDisposable {
 		return value;
 	}
 
-	// Quits the game as the start's quit does and starts it again on the same save file.
+	// Quits the game as the start's quit does and starts the app again on the same save file; Boot
+	// then loads its first scene.
 	protected static void Restart()
 	{
 		EngineHost.Quit();
 		FreshStart();
-		EngineHost.LoadScene("Battle");
-		EngineHost.Frame();
 	}
 
 	// Boots the game as the start does: Battle, then the frames that follow.

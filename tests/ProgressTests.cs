@@ -40,7 +40,7 @@ public class ProgressTests : ProgressTestBase {
 		Wait(0.1f);
 		Assert.Equal("Prestige Complete!", Text("UI Root/Battle/GameText"));
 		Assert.Equal("AREA 35", Text("UI Root/Battle/AreaLabel"));
-		Assert.Null(GameHost.FindActive("UI Root/Battle/RebattleButton"));
+		Assert.False(Shown("UI Root/Battle/RebattleButton"));
 		Assert.False(GlobalParam.prestageFlg);
 		Wait(1.2f);
 		Click("UI Root/MenuBar/MenuButton");
@@ -140,7 +140,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(1, PlayerPrefs.GetInt("GiftMissonClear0"));
 		Assert.Equal("10/100", Text("UI Root/Missions/Mission0/Progress"));
 		Assert.Equal("x10", Text("UI Root/Missions/Mission0/Reward"));
-		Assert.Null(GameHost.FindActive("UI Root/Menu/MissionsButton/Badge"));
+		Assert.False(Shown("UI Root/Menu/MissionsButton/Badge"));
 		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Missions/Mission0/ClaimButton"));
 	}
 
@@ -160,7 +160,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal("100", Text("UI Root/Shop/Diamonds"));
 		Click("UI Root/Shop/BuyChestButton");
 		Assert.Equal(0, PlayerPrefs.GetInt("ParkPoint"));
-		Assert.Null(GameHost.FindActive("UI Root/Shop"));
+		Assert.False(Shown("UI Root/Shop"));
 		Wait(1.6f);
 		Assert.StartsWith("You obtained an ", Text("UI Root/Battle/GetItemPlate/Text"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SpecialTorejyar"));
@@ -188,12 +188,12 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal("About prestige", Text("UI Root/Help/Page/Title"));
 		Assert.Equal("After you have completed Area 50, you will be able to use the prestige system.", Text("UI Root/Help/Page/Text"));
 		Click("UI Root/Help/Page/CloseButton");
-		Assert.Null(GameHost.FindActive("UI Root/Help/Page"));
+		Assert.False(Shown("UI Root/Help/Page"));
 		Click("UI Root/Help/List/Topic7");
 		Assert.Equal("Each unit has four titles.", Text("UI Root/Help/Page/Text"));
 		Click("UI Root/Help/Page/CloseButton");
 		Click("UI Root/Help/List/CloseButton");
-		Assert.Null(GameHost.FindActive("UI Root/Help"));
+		Assert.False(Shown("UI Root/Help"));
 		Assert.False(GlobalParam.menuOpenFlg);
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
 	}

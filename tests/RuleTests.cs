@@ -53,15 +53,15 @@ public class RuleTests : ProgressTestBase {
 		Click("UI Root/MenuBar/HelpButton");
 		Click("UI Root/Help/List/Topic3");
 		Assert.Equal("A boss will appear in each area.", Text("UI Root/Help/Page/Text"));
-		Assert.Null(GameHost.FindActive("UI Root/Help/Page/BackButton"));
+		Assert.False(Shown("UI Root/Help/Page/BackButton"));
 		Click("UI Root/Help/Page/NextButton");
 		Assert.Equal("If you don't defeat the boss within the time limit, you will lose the battle.", Text("UI Root/Help/Page/Text"));
-		Assert.Null(GameHost.FindActive("UI Root/Help/Page/NextButton"));
+		Assert.False(Shown("UI Root/Help/Page/NextButton"));
 		Click("UI Root/Help/Page/BackButton");
 		Assert.Equal("A boss will appear in each area.", Text("UI Root/Help/Page/Text"));
 		Click("UI Root/Help/Page/CloseButton");
 		Click("UI Root/Help/List/Topic0");
-		Assert.Null(GameHost.FindActive("UI Root/Help/Page/BackButton"));
-		Assert.NotNull(GameHost.FindActive("UI Root/Help/Page/NextButton"));
+		Assert.False(Shown("UI Root/Help/Page/BackButton"));
+		Assert.True(Shown("UI Root/Help/Page/NextButton"));
 	}
 }

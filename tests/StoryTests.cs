@@ -149,6 +149,7 @@ public class StoryTests : GameTest {
 		Assert.False(Shown("UI Root/ScialWindow"));
 		Assert.False(GlobalParam.menuOpenFlg);
 		Restart();
+		Boot();
 		Wait(1.2f);
 		Assert.False(Shown("UI Root/ScialWindow"));
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
