@@ -69,7 +69,7 @@ public class PreStageWindow : MonoBehaviour {
 		GlobalParam.areaID -= 25;
 		PlayerPrefs.SetInt("ClearArea", GlobalParam.areaID);
 
-		//	The keys a new area resets, as the boss win does.
+		//	The keys the boss win resets, and LoseBattleFlg, which the boss win leaves as it is.
 		PlayerPrefs.SetInt("EnemyDataGetFlg0", 0);
 		PlayerPrefs.SetInt("EnemyDataGetFlg1", 0);
 		PlayerPrefs.SetInt("EnemyDataGetFlg2", 0);
