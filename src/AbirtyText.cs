@@ -102,9 +102,7 @@ public class AbirtyText : MonoBehaviour {
 				break;
 			case 23://X回攻撃する全体範囲の魔法攻撃
 				koukaNum = 10 - koukaNum;
-				// This reads row 110, the same row as case 22, so both texts always show the same
-				// multiplier.
-				float AttackKoka6 = (100f + ItemData.ShotAttackDatas[110,4]) / 100;
+				float AttackKoka6 = (100f + ItemData.ShotAttackDatas[111,4]) / 100;
 				abirtyText = "[ffee88]"+koukaNum+"[-]回攻撃するたびに、通常攻撃の[ffee88]"+AttackKoka6+"[-]倍のダメージを複数回与える範囲攻撃を放つ";
 				break;
 			case 24://確率でダメージを半減・邪悪特性に効果大
@@ -222,8 +220,7 @@ public class AbirtyText : MonoBehaviour {
 				abirtyText = "Resurrection speed [ffee88]"+(koukaNum)+"%[-]UP";
 				break;
 			case 6://能力発動確率上昇
-				// This English branch still returns Japanese text for ID 6.
-				abirtyText = "スキル発動率 [ffee88]+"+(koukaNum)+"%[-]";
+				abirtyText = "Skill activation rate [ffee88]+"+(koukaNum)+"%[-]";
 				break;
 			case 7://能力クールタイム短縮 // TRANSE ALREADY
 				abirtyText = "Reduces skill recast time by [ffee88]"+(koukaNum)+"%[-]";
@@ -285,7 +282,7 @@ public class AbirtyText : MonoBehaviour {
 				break;
 			case 23://X回攻撃する全体範囲の魔法攻撃 // TRANSE ALREADY
 				koukaNum = 10 - koukaNum;
-				float AttackKoka6 = (100f + ItemData.ShotAttackDatas[110,4]) / 100;
+				float AttackKoka6 = (100f + ItemData.ShotAttackDatas[111,4]) / 100;
 				abirtyText = "Every [ffee88]"+koukaNum+"[-] attacks, makes an area attack that hits multiple times for [ffee88]"+AttackKoka6+"x[-] normal damage";
 				break;
 			case 24://確率でダメージを半減・邪悪特性に効果大 // TRANSE ALREADY
@@ -650,7 +647,7 @@ public class AbirtyText : MonoBehaviour {
 				AbirtyText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 23://範囲混乱スキル // ENG
-				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage in an area and has a chance of paralyze them";
+				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage in an area and has a chance of confusing them";
 				break;
 			}
 

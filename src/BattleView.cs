@@ -64,6 +64,8 @@ public class BattleView : MonoBehaviour {
 		// Rewinds the scale tween before any branch runs so each banner grows from its start
 		// scale, even if the previous one was still playing.
 		GameText.GetComponent<TweenScale>().ResetToBeginning();		
+		// A new banner cancels the previous banner's pending hide, so only its own timer hides it.
+		CancelInvoke("HideText");
 		switch(gameTextNum){
 		case 0:
 			GameText.SetActive(true);
@@ -80,8 +82,6 @@ public class BattleView : MonoBehaviour {
 			}else{
 				GameText.GetComponent<UILabel>().text = "AREA "+GlobalParam.areaID;
 			}
-			// Each banner queues its own HideText; showing a second banner before the first timer
-			// fires leaves both timers pending, so the first one can hide the second banner early.
 			Invoke("HideText",2f);
 			break;
 		case 1:

@@ -415,7 +415,7 @@ public class CharacterControoler : MonoBehaviour
 							}
 							}
 						}
-					} else {
+					} else if (!baseFlg) {
 						nextStep = MODE.DEAD;
 					}
 					break;
@@ -470,7 +470,7 @@ public class CharacterControoler : MonoBehaviour
 							}
 						}
 					}
-					} else {
+					} else if (!baseFlg) {
 						nextStep=MODE.DEAD;
 					}
 					break;
@@ -959,7 +959,7 @@ public class CharacterControoler : MonoBehaviour
 	{
 		if (!deadFlg) {
 			double atkDamageNum = GetDamageNum (atk);
-			if (playerFlg) {	
+			if (playerFlg && !baseFlg) {	
 						// Player units first roll to halve the damage, then, only if that fails,
 						// roll to dodge it entirely.
 						if (GlobalParam.unitAbrty [unitIndex, 24] > Random.Range (0, 100)) {
@@ -989,7 +989,7 @@ public class CharacterControoler : MonoBehaviour
 			// Critical chance is per mille: a base of 10 gives 1%, and ability points add per
 			// mille. A critical triple the damage.
 			int rand = 10;
-			if (playerFlg) {
+			if (playerFlg && !baseFlg) {
 				rand += GlobalParam.unitAbrty [unitIndex, 9];
 						}
 			if (rand > Random.Range (0, 1000)) {
@@ -1001,7 +1001,7 @@ public class CharacterControoler : MonoBehaviour
 			HP -= atkDamageNum;
 			// Below 1 HP counts as dead. Player units may roll a full revive first.
 			if (HP < 1) {
-				if (playerFlg && GlobalParam.unitAbrty [unitIndex, 26] > Random.Range (0, 100)) {
+				if (playerFlg && !baseFlg && GlobalParam.unitAbrty [unitIndex, 26] > Random.Range (0, 100)) {
 					ShowNumberText (0, 19);
 					HP = MaxHP;
 					GameObject instanceEffect = Instantiate (healEff, transform.position, healEff.transform.rotation) as GameObject;
@@ -1166,7 +1166,7 @@ public class CharacterControoler : MonoBehaviour
 		float deffence = 0;
 		dam = ATK;
 
-		if (playerFlg) {
+		if (playerFlg && !baseFlg) {
 			deffence=(GlobalParam.unitAbrty[unitIndex,2]+UpParam[1]+DownParam[1])/100f;
 			deffence+=	GlobalParam.formationAbirty [2] / 100f;
 			if(GlobalParam.choiceUnit == unitIndex){
@@ -1816,9 +1816,9 @@ private UISprite[] statsIcon;
 					// When paralysis ends, the unit re-enters a state so its animation restarts.
 					if (nowStats == STATS.pararaize) {
 						if (target != null) {
-							nextStep = MODE.MOVE;
-						} else {
 							nextStep = MODE.ATTACK;
+						} else {
+							nextStep = MODE.MOVE;
 						}
 					}
 

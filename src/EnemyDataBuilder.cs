@@ -243,6 +243,10 @@ public class EnemyDataBuilder : MonoBehaviour {
 					
 				
 			}
+			// Slots whose roll found no candidate are saved as -1, so a reload leaves them empty.
+			for ( int i = enemyArrayNum; i < areaNum; i ++ ) {
+				PlayerPrefs.SetInt("AreaEnemyID" + i + "_" + GlobalParam.waveNum, -1);
+			}
 			
 			//陣形
 		

@@ -225,6 +225,7 @@ public class EventController : MonoBehaviour
 							TalkEffect(int.Parse(EventData.eventTextEn[nextNum, 1]));
 						}
 					}
+					nextNum = 0;
 				}
 			}
 
@@ -403,7 +404,7 @@ public class EventController : MonoBehaviour
 	{
 		// Always replaces the right-side model with the scaled, lowered ch078 model.
 		int side = 1;
-		instanceCahaID[side] = 1;
+		instanceCahaID[side] = 78;
 
 		if(instanceObj[side] != null)
 		{
@@ -777,9 +778,10 @@ public class EventController : MonoBehaviour
 	public void EndFlashEffect()
 	{
 		// Called at each tween end: first end plays the flash back out, the second end releases
-		// the input lock.
+		// the input lock and readies the next flash.
 		if(flashEffReversFlg)
 		{
+			flashEffReversFlg = false;
 			effectFlg = false;
 		}
 		else
@@ -793,6 +795,7 @@ public class EventController : MonoBehaviour
 	{
 		if(flashSlowEffReversFlg)
 		{
+			flashSlowEffReversFlg = false;
 			effectFlg = false;
 		}
 		else

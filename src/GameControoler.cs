@@ -109,6 +109,7 @@ public class GameControoler : MonoBehaviour
                     break;
                 }
             }
+            PlayerPrefs.SetInt("EndWinCount", 1);
         } else {
             PlayerPrefs.SetInt("EndWinCount", 1);
         }
@@ -377,9 +378,9 @@ public class GameControoler : MonoBehaviour
     void HideYouseiObj()
     {
         CancelInvoke("HideYouseiObj");
+        GlobalParam.adShowFlg = false;
         CallShowYouseiButton();
         youseiObj.SetActive(false);
-        GlobalParam.adShowFlg = false;
     }
 
     public void CallShowYouseiButton()

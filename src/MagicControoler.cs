@@ -103,8 +103,8 @@ public class MagicControoler : MonoBehaviour {
 			goldRasuTime += goldRasuTime * GlobalParam.prestageAbrty[44] / 100f;
 			GlobalParam.goldRasuTime = goldRasuTime;
 			magicSkillLabel[0].SetActive(true);
-			// Casting while the coroutine is already running starts a second one, and each would
-			// then subtract time.
+			// A running countdown is stopped first, so a recast never runs two of them.
+			StopCoroutine ( "GoldRushTimeCount" );
 			StartCoroutine ( "GoldRushTimeCount" );
 		
 			soundController.SoundPlay(13);
@@ -116,6 +116,7 @@ public class MagicControoler : MonoBehaviour {
 			GlobalParam.bomFextivalTime = bomFestivalTime;
 
 			magicSkillLabel[1].SetActive(true);
+			StopCoroutine ( "BomFestivalTimeCount" );
 			StartCoroutine ( "BomFestivalTimeCount" );
 		
 			soundController.SoundPlay(14);

@@ -58,6 +58,7 @@ public class MagicIcon : MonoBehaviour {
 		}
 		
 		retyageLabel.gameObject.SetActive(true);
+		StopCoroutine ( "Retyage" );
 		StartCoroutine ( "Retyage" );
 	}
 	

@@ -72,9 +72,10 @@ public class SettingWindow : MonoBehaviour {
 		}else{
 			LowCostLavel.text = "OFF";
 			PlayerPrefs.SetInt("LowCostFlg" ,0);
-			// With vsync on, the display refresh sets the frame rate instead of targetFrameRate.
+			// With vsync on, the display refresh sets the frame rate; where vsync is ignored,
+			// targetFrameRate gives 60.
 			QualitySettings.vSyncCount = 1;
-			Application.targetFrameRate = 30;
+			Application.targetFrameRate = 60;
 
 			Debug.Log("FPS 60");
 		}

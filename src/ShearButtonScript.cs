@@ -21,9 +21,15 @@ public class ShearButtonScript : MonoBehaviour {
 	public IEnumerator Share(int type)
 	{
 		// On mobile the relative name saves under persistentDataPath, read back via imagePath; the
-		// file appears only after the frame renders.
+		// file appears only after the frame renders, so the old one is removed and the new one
+		// waited for.
+		if (File.Exists(imagePath)) {
+			File.Delete(imagePath);
+		}
 		Application.CaptureScreenshot ("image.png");
-		yield return new WaitForEndOfFrame();
+		do {
+			yield return new WaitForEndOfFrame();
+		} while (!File.Exists(imagePath));
 
 		if (GlobalParam.langage == 0) {
 

@@ -82,7 +82,7 @@ public class ShotMaster : MonoBehaviour
                         num = num + (num * ItemData.ShotAttackDatas[shotID, 5] / 100);
                         other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num, me.gameObject);
                     }
-                    other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 2, shotID);
+                    other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 3, shotID);
                     dele = true;
                     break;
                 // Applies two parameter changes, kinds 0 and 1, with the same amount after the
@@ -132,13 +132,13 @@ public class ShotMaster : MonoBehaviour
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().attackCount = (int)ItemData.ShotAttackDatas[shotID,4];
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().comboAttackPower = ItemData.ShotAttackDatas[shotID, 5]/100;
                     break;
-                // Cases 11 to 13 deal damage only when column 4 is non-zero, and they read
-                // me.gameObject without checking me for null. The status kind passed to
-                // SetStatsChange is 0, 1 or 2 for cases 11, 12 and 13.
+                // Cases 11 to 13 deal damage only when column 4 is non-zero, with no attacker when
+                // the shooter is gone. The status kind passed to SetStatsChange is 0, 1 or 2 for
+                // cases 11, 12 and 13.
                 case 11:
                     if (ItemData.ShotAttackDatas[shotID, 4] != 0)
                     {
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me.gameObject);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(0, shotID);
                     dele = true;
@@ -146,7 +146,7 @@ public class ShotMaster : MonoBehaviour
                 case 12:
                     if (ItemData.ShotAttackDatas[shotID, 4] != 0)
                     {
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me.gameObject);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(1, shotID);
                     dele = true;
@@ -154,7 +154,7 @@ public class ShotMaster : MonoBehaviour
                 case 13:
                     if (ItemData.ShotAttackDatas[shotID, 4] != 0)
                     {
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me.gameObject);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(2, shotID);
                     dele = true;
@@ -172,10 +172,9 @@ public class ShotMaster : MonoBehaviour
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(3, shotID);
                     dele = true;
                     break;
-                // Plain damage that always reads me.gameObject, so it expects a shooter to be
-                // present.
+                // Plain damage, with no attacker when the shooter is gone.
                 case 15:
-                    other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me.gameObject);
+                    other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     dele = true;
                     break;
 

@@ -37,7 +37,12 @@ public class SkillPlate : MonoBehaviour
             for (int i = 0; i < 4; i++)
             { 
                 // Slot 0 is read from the "SkillLevel" key and slots 1 to 3 from
-                // "UnitAbirtyLevel"; the first level of 0 clears the flag and stops the loop.
+                // "UnitAbirtyLevel"; an empty slot (-1) is skipped, and the first level of 0
+                // clears the flag and stops the loop.
+                if (UnitData.ClassSkillData[unitID-1, i * 2] == -1)
+                {
+                    continue;
+                }
                 if (i == 0)
                 {
                     if (PlayerPrefs.GetInt("SkillLevel" + UnitData.ClassSkillData[unitID-1, i * 2]) == 0)

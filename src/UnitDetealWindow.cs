@@ -241,6 +241,10 @@ public class UnitDetealWindow : MonoBehaviour
         }
         // The slot is cleared to -1 even when it was already empty.
         GetState.SetUnitQuietItem(-1, itemPos, unitIndex);
+        if (itemPos == 0)
+        {
+            unitWindowControoler.unitGenerate.UnitWeaponUpData(unitIndex);
+        }
         InstanceDetealPlate(unitID, unitIndex);
         soundControoler.SoundPlay(7);
         GlobalParam.WindowOpenFlg3 = false;
@@ -333,7 +337,7 @@ public class UnitDetealWindow : MonoBehaviour
     {
         // The cap is three levels per country level plus one, so country level 2 allows up to
         // level 9.
-        if (PlayerPrefs.GetInt("unitLevel" + unitID) < (PlayerPrefs.GetInt("CountryLevel") + 1) * 3)
+        if (GlobalParam.ChangeStringNum("unitLevel" + unitIndex) < (PlayerPrefs.GetInt("CountryLevel") + 1) * 3)
         {
             // This asks for confirmation instead of levelling directly; the cost shown is the gold
             // needed at the current level.
@@ -349,7 +353,7 @@ public class UnitDetealWindow : MonoBehaviour
             // charged.
             GlobalParam.haveGold -= GetLevelUpNeedGold();
             PlayerPrefs.SetString("HaveGold", GlobalParam.haveGold.ToString());
-            PlayerPrefs.SetInt("unitLevel" + unitID, PlayerPrefs.GetInt("unitLevel" + unitID)+1);
+            PlayerPrefs.SetString("unitLevel" + unitIndex, (GlobalParam.ChangeStringNum("unitLevel" + unitIndex)+1).ToString());
             // Only the saved develop points go up here; the value in memory rises when
             // HideDevelopEff runs two seconds later.
             PlayerPrefs.SetInt("HaveDeveropPoint", GlobalParam.developPoint+1);
@@ -376,7 +380,7 @@ public class UnitDetealWindow : MonoBehaviour
     {
         // The cost is level squared times 100, so level 3 costs 900 gold. This overflows int once
         // the level goes past about 4634.
-        int returnVal = PlayerPrefs.GetInt("unitLevel" + unitID) * PlayerPrefs.GetInt("unitLevel" + unitID) * 100;
+        int returnVal = (int)(GlobalParam.ChangeStringNum("unitLevel" + unitIndex) * GlobalParam.ChangeStringNum("unitLevel" + unitIndex) * 100);
         return returnVal;
     }
 

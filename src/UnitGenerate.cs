@@ -207,10 +207,12 @@ public class UnitGenerate : MonoBehaviour {
         //Weapon1
         int _rightItemID = PlayerPrefs.GetInt("UnitItem" + unitIndex + "_0");
 
-        // With no item (-1), the previously loaded weapon stays in playerWeapon.
+        // With no item (-1), the unit spawns with no weapon.
         if (_rightItemID != -1) {
             int[] _rightKind = GetState.ItemIndexData(_rightItemID);
             playerWeapon[unitIndex] = Resources.Load("Weapon/" + _rightKind[0]) as GameObject;
+        } else {
+            playerWeapon[unitIndex] = null;
         }
 
         Resources.UnloadUnusedAssets();
@@ -312,6 +314,7 @@ public class UnitGenerate : MonoBehaviour {
                     if (_chainNum > 10) {
                         _chainNum = 10;
                     }
+                    generateCost = GetCost(objID);
                     GlobalParam.nowCost -= generateCost;
                 }
                 // The per-slot spawn count stops at 10.
