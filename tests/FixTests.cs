@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The mended slips: boost recharge while boosting, free-slot chest enemies' respawn (the help row: ProgressTests J32).
+// The mended slips: boost recharge while boosting, free-slot chest enemies' respawn, the fairy's next timer, the win count's end,
+// a status shot with no shooter (the help row: ProgressTests J32; low cost off: J29; unequipping: ItemTests).
 public class FixTests : GameTest {
 
 	// Boost turned on before the boot's pending recharge start: after "off" it refills 1 s per 20 s, starting 20 s later.
@@ -48,5 +49,53 @@ public class FixTests : GameTest {
 			Wait(0.1f);
 		}
 		Assert.NotNull(enemy(inSlot0));
+	}
+
+	// A fairy left alone hides after 40 s and times the next one (70-139 s) instead of showing itself again.
+	[Fact]
+	public void FairyLeftAloneHidesAndTimesTheNext()
+	{
+		SavedGame(10);
+		Boot();
+		GlobalParam.youseiTime = 1;
+		Wait(1.1f);
+		Assert.True(Shown("UI Root/FairyButton"));
+		Wait(40);
+		Assert.False(Shown("UI Root/FairyButton"));
+		Assert.False(GlobalParam.adShowFlg);
+		Assert.InRange(GlobalParam.youseiTime, 69, 139);
+	}
+
+	// A party that beats all 100 checked areas adds 100 wins once; the next launch adds none.
+	[Fact]
+	public void WinCountOfAStrongPartyIsAddedOnce()
+	{
+		SavedGame(30);
+		PlayerPrefs.SetInt("EndWinCount", 0);
+		PlayerPrefs.SetString("unitLevel0", "100000");
+		Boot();
+		Wait(0.2f);
+		Assert.Equal(100, PlayerPrefs.GetInt("WinCount"));
+		Assert.Equal(1, PlayerPrefs.GetInt("EndWinCount"));
+		Restart();
+		Boot();
+		Wait(0.2f);
+		Assert.Equal(100, PlayerPrefs.GetInt("WinCount"));
+	}
+
+	// A paralyze arrow (shot 9) whose shooter is gone still hits and is removed.
+	[Fact]
+	public void StatusShotWithoutAShooterStillHits()
+	{
+		SavedGame(2);
+		Boot();
+		CharacterControoler enemy = null;
+		for (int t = 0; t < 100 && enemy == null; t++) {
+			Wait(0.1f);
+			enemy = Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Enemy"), g => g.GetComponent<CharacterControoler>()), c => c != null && !c.deadFlg);
+		}
+		double hp = enemy.HP;
+		Assert.True(ShotMaster.ShotEffectDo(9, enemy.HitCollider.GetComponent<Collider>(), 1, null));
+		Assert.True(enemy.HP < hp);
 	}
 }

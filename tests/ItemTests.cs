@@ -55,10 +55,16 @@ public class ItemTests : GameTest {
 		Assert.Equal("None", Text(Detail + "WeaponButton/Label"));
 		Assert.Equal(20, EngineHost.Find<UnitGenerate>().playerCharacterControoler[0].Atk, 6);
 		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_0"));
+		Assert.Null(EngineHost.Find<UnitGenerate>().playerWeapon[0]);
 		Assert.False(Shown("UI Root/ItemWindow"));
 		Click(Detail + "WeaponButton");
 		Assert.Equal("[Sword] Lv.0 Bronze Sword", Text(List + "Item0/Name"));
 		Assert.Equal("Equip", Text(List + "Item0/ChoiceButton/Label"));
+		Click("UI Root/ItemWindow/CloseButton");
+		Click(Detail + "ArmorButton");
+		Click(List + "Item0/EquippedMark");
+		Assert.Equal("None", Text(Detail + "ArmorButton/Label"));
+		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_1"));
 	}
 
 	[Fact]

@@ -98,7 +98,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(0, GlobalParam.choiceUnit);
 	}
 
-	// J29: the toggles flip their labels and keys; area skip stays refused before a prestige.
+	// J29: the toggles flip their labels and keys (low cost off: 60 fps); area skip stays refused before a prestige.
 	[Fact]
 	public void SettingsTogglesFlipLabelsAndKeys()
 	{
@@ -111,6 +111,9 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal("ON", Text("UI Root/Options/LowCostButton/Label"));
 		Assert.Equal(0, QualitySettings.vSyncCount);
 		Assert.Equal(1, PlayerPrefs.GetInt("LowCostFlg"));
+		Click("UI Root/Options/LowCostButton");
+		Assert.Equal(60, Application.targetFrameRate);
+		Assert.Equal(0, PlayerPrefs.GetInt("LowCostFlg"));
 		Click("UI Root/Options/DamageNumbersButton");
 		Assert.Equal("OFF", Text("UI Root/Options/DamageNumbersButton/Label"));
 		Assert.Equal(1, PlayerPrefs.GetInt("DamageEffFlg"));
