@@ -380,7 +380,8 @@ public class UnitDetealWindow : MonoBehaviour
     {
         // The cost is level squared times 100, so level 3 costs 900 gold. This overflows int once
         // the level goes past about 4634.
-        int returnVal = (int)(GlobalParam.ChangeStringNum("unitLevel" + unitIndex) * GlobalParam.ChangeStringNum("unitLevel" + unitIndex) * 100);
+        double level = GlobalParam.ChangeStringNum("unitLevel" + unitIndex);
+        int returnVal = (int)(level * level * 100);
         return returnVal;
     }
 

@@ -32,23 +32,22 @@ public class FixTests : GameTest {
 		SavedGame(2);
 		PlayerPrefs.SetString("unitLevel0", "300");
 		Boot();
-		Func<Predicate<CharacterControoler>, CharacterControoler> enemy = p => Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Enemy"), g => g.GetComponent<CharacterControoler>()), c => c != null && !c.bossFlg && p(c));
-		Predicate<CharacterControoler> inSlot0 = c => c.resprnNum == -1 && c.freeEnemyIndex == 0 && !c.deadFlg;
+		Predicate<CharacterControoler> inSlot0 = c => !c.bossFlg && c.resprnNum == -1 && c.freeEnemyIndex == 0 && !c.deadFlg;
 		CharacterControoler chest = null;
 		for (int t = 0; t < 400 && chest == null; t++) {
 			Wait(0.1f);
-			chest = enemy(c => c.unitID >= 39 && c.unitID <= 41);
+			chest = Enemy(c => !c.bossFlg && c.unitID >= 39 && c.unitID <= 41);
 		}
 		Assert.NotNull(chest);
 		for (int t = 0; t < 300 && !chest.deadFlg; t++) {
 			Wait(0.1f);
 		}
 		Assert.True(chest.deadFlg);
-		Assert.Null(enemy(inSlot0));
-		for (int t = 0; t < 400 && enemy(inSlot0) == null; t++) {
+		Assert.Null(Enemy(inSlot0));
+		for (int t = 0; t < 400 && Enemy(inSlot0) == null; t++) {
 			Wait(0.1f);
 		}
-		Assert.NotNull(enemy(inSlot0));
+		Assert.NotNull(Enemy(inSlot0));
 	}
 
 	// A fairy left alone hides after 40 s and times the next one (70-139 s) instead of showing itself again.
@@ -92,10 +91,16 @@ public class FixTests : GameTest {
 		CharacterControoler enemy = null;
 		for (int t = 0; t < 100 && enemy == null; t++) {
 			Wait(0.1f);
-			enemy = Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Enemy"), g => g.GetComponent<CharacterControoler>()), c => c != null && !c.deadFlg);
+			enemy = Enemy(c => !c.deadFlg);
 		}
 		double hp = enemy.HP;
 		Assert.True(ShotMaster.ShotEffectDo(9, enemy.HitCollider.GetComponent<Collider>(), 1, null));
 		Assert.True(enemy.HP < hp);
+	}
+
+	// The first enemy-tagged unit that matches.
+	static CharacterControoler Enemy(Predicate<CharacterControoler> match)
+	{
+		return Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Enemy"), g => g.GetComponent<CharacterControoler>()), c => c != null && match(c));
 	}
 }
