@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// One test per battle job (J01-J09 of JOBS.md), then the rules they rest on (issues 4, 5, 10).
+// One test per battle job, then the rules they rest on.
 public class BattleTests : GameTest {
 
-	// J01: a first launch seeds the save and plays the opening story; a second one loads the save.
+	// A first launch seeds the save and plays the opening story; a second one loads the save.
 	[Fact]
 	public void FirstLaunchCreatesTheSaveAndASecondLoadsIt()
 	{
@@ -27,7 +27,7 @@ public class BattleTests : GameTest {
 		Assert.False(PlayerPrefs.HasKey("ItemData2"));
 	}
 
-	// J02: the party kills enemies for gold, and the boss's death clears the area.
+	// The party kills enemies for gold, and the boss's death clears the area.
 	[Fact]
 	public void AutoBattlePaysGoldAndTheBossClearsTheArea()
 	{
@@ -45,7 +45,7 @@ public class BattleTests : GameTest {
 		Assert.Equal("AREA 3", Text("UI Root/Battle/AreaLabel"));
 	}
 
-	// J03: a timed boss area (clock cut from 160 s to 3 s) runs out, comes back untimed, and rebattle brings the clock back.
+	// A timed boss area (clock cut from 160 s to 3 s) runs out, comes back untimed, and rebattle brings the clock back.
 	[Fact]
 	public void TimedBossAreaTimesOutAndRebattleRestoresTheClock()
 	{
@@ -71,7 +71,7 @@ public class BattleTests : GameTest {
 		Assert.False(Shown("UI Root/Battle/RebattleButton"));
 	}
 
-	// J04: the win step (set as a boss's death sets it) shows the victory and the medals, keeps the gold and loads the next area.
+	// The win step (set as a boss's death sets it) shows the victory and the medals, keeps the gold and loads the next area.
 	[Fact]
 	public void ResultScreenShowsTheWinAndLoadsTheNextArea()
 	{
@@ -89,7 +89,7 @@ public class BattleTests : GameTest {
 		Assert.Equal(1234, GlobalParam.haveGold);
 	}
 
-	// J05: a tap on the ground casts the charged spell with the party's attack and empties the gauge.
+	// A tap on the ground casts the charged spell with the party's attack and empties the gauge.
 	[Fact]
 	public void SpiritSpellTapOnTheGroundSpendsTheGauge()
 	{
@@ -106,7 +106,7 @@ public class BattleTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("GiftMissonProgress0"));
 	}
 
-	// J06: a member's button blesses it (heal ball on); the same button again lifts the blessing.
+	// A member's button blesses it (heal ball on); the same button again lifts the blessing.
 	[Fact]
 	public void BlessingSelectsAndDeselectsAMember()
 	{
@@ -123,7 +123,7 @@ public class BattleTests : GameTest {
 		Assert.False(Shown("UI Root/Battle/Units/Unit0/SpeedUp"));
 	}
 
-	// J07: gold rush and the beam fire, and each icon starts its cooldown, which a restart keeps.
+	// Gold rush and the beam fire, and each icon starts its cooldown, which a restart keeps.
 	[Fact]
 	public void GreatMagicFiresAndCoolsDown()
 	{
@@ -147,7 +147,7 @@ public class BattleTests : GameTest {
 		Assert.InRange(GlobalParam.magicRetyageTime[1], 280, 300);
 	}
 
-	// J08: boost doubles the game speed and spends a second of boost each real second until turned off.
+	// Boost doubles the game speed and spends a second of boost each real second until turned off.
 	[Fact]
 	public void BoostDoublesTheSpeedUntilTurnedOff()
 	{
@@ -165,7 +165,7 @@ public class BattleTests : GameTest {
 		Assert.Equal("Boost\n01:58", Text("UI Root/BoostButton/Label"));
 	}
 
-	// J09: a kill drops a chest (the seeded run: before 30 kills) that opens into a new item; with auto-sell on, a special chest's item becomes gold and is not in the sell list.
+	// A kill drops a chest (the seeded run: before 30 kills) that opens into a new item; with auto-sell on, a special chest's item becomes gold and is not in the sell list.
 	[Fact]
 	public void TreasureChestDropsAnItemAndAutoSellSellsIt()
 	{
@@ -266,7 +266,7 @@ public class BattleTests : GameTest {
 		Assert.Equal("Boost\n02:00", Text("UI Root/BoostButton/Label"));
 	}
 
-	// Refusal: at the item cap no kill drops a chest (J09's battle, whose first chest drops before 30 kills).
+	// Refusal: at the item cap no kill drops a chest (the seeded chest battle, whose first chest drops before 30 kills).
 	[Fact]
 	public void NoChestDropsAtTheItemCap()
 	{
@@ -282,7 +282,7 @@ public class BattleTests : GameTest {
 		Assert.Equal(0, PlayerPrefs.GetInt("GiftMissonProgress3"));
 	}
 
-	// Issue 5: floating numbers stay over a moving target and go back to the pool; a shown HP bar sits over its unit.
+	// Floating numbers stay over a moving target and go back to the pool; a shown HP bar sits over its unit.
 	[Fact]
 	public void FloatingNumbersFollowTheirTarget()
 	{
@@ -317,7 +317,7 @@ public class BattleTests : GameTest {
 		Assert.Equal(unit.transform.position + Vector3.up, unit.HPBar.transform.position);
 	}
 
-	// Issue 4: enemies' level, HP and gold rise with the area, level-ups cost more each level, and the spell hits with the party's average attack.
+	// Enemies' level, HP and gold rise with the area, level-ups cost more each level, and the spell hits with the party's average attack.
 	[Fact]
 	public void BattleFormulasRiseWithAreaAndLevel()
 	{

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Login bonus, idle gold, area skip, fairy and ads (J10-J14), the checks that refuse them and their time gates.
+// Login bonus, idle gold, area skip, fairy and ads, the checks that refuse them and their time gates.
 public class BonusTests : GameTest {
 
 	static string Ago(double minutes)
@@ -37,7 +37,7 @@ public class BonusTests : GameTest {
 		Wait(1.1f);
 	}
 
-	// J10: after 12 h the bonus pays 25 diamonds, and once its interstitial closes, a special chest.
+	// After 12 h the bonus pays 25 diamonds, and once its interstitial closes, a special chest.
 	[Fact]
 	public void LoginBonusAfterTwelveHoursPaysDiamondsAndAChest()
 	{
@@ -59,7 +59,7 @@ public class BonusTests : GameTest {
 		Assert.NotNull(EngineHost.Find<TorejyarBox>());
 	}
 
-	// J11: 30 min away adds power ratio x minutes x enemy gold at launch; collecting moves it into the gold.
+	// 30 min away adds power ratio x minutes x enemy gold at launch; collecting moves it into the gold.
 	[Fact]
 	public void IdleGoldAtLaunchIsCollectedIntoTheGold()
 	{
@@ -81,7 +81,7 @@ public class BonusTests : GameTest {
 		Assert.False(Shown("UI Root/Battle/GetItemPlate/New"));
 	}
 
-	// J12: an hour away after a prestige clears areas 41-43 for their medals and 10x gold; OK reloads at 44.
+	// An hour away after a prestige clears areas 41-43 for their medals and 10x gold; OK reloads at 44.
 	[Fact]
 	public void AreaSkipAfterAPrestigeAdvancesToTheRecord()
 	{
@@ -100,7 +100,7 @@ public class BonusTests : GameTest {
 		Assert.Equal("AREA 44", Text("UI Root/Battle/AreaLabel"));
 	}
 
-	// J13: the fairy pays 15x enemy gold until a roll offers the video, whose reward is the one offered.
+	// The fairy pays 15x enemy gold until a roll offers the video, whose reward is the one offered.
 	[Fact]
 	public void FairyPaysGoldUntilItOffersTheVideoWhichPaysTheOffer()
 	{
@@ -144,7 +144,7 @@ public class BonusTests : GameTest {
 		}
 	}
 
-	// J14: the banner hides while the menu is open; the fifth count preloads an interstitial; the next menu close shows it and resets the count.
+	// The banner hides while the menu is open; the fifth count preloads an interstitial; the next menu close shows it and resets the count.
 	[Fact]
 	public void FifthCountPreloadsAnInterstitialShownAtTheNextMenuClose()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Equip, unequip, sell and lock items through the item list (J22-J25, issue 7) and its refusals.
+// Equip, unequip, sell and lock items through the item list and its refusals.
 public class ItemTests : GameTest {
 
 	const string Detail = "UI Root/UnitDetail/";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The main menu, training, unit detail, titles and skills (J15-J21) and the checks that refuse them.
+// The main menu, training, unit detail, titles and skills and the checks that refuse them.
 public class MenuTests : GameTest {
 
 	const string Training = "UI Root/Training/";

@@ -14,10 +14,10 @@ public abstract class ProgressTestBase : GameTest {
 	}
 }
 
-// J26-J32: prestige, prestige powers, formation, settings, gift missions, the diamond shop, help.
+// Prestige, prestige powers, formation, settings, gift missions, the diamond shop, help.
 public class ProgressTests : ProgressTestBase {
 
-	// J26 (issue 6): prestige at area 60 (a time over saved) lands on area 35 without it, pays medals and stars, opens area skip.
+	// Prestige at area 60 (a time over saved) lands on area 35 without it, pays medals and stars, opens area skip.
 	[Fact]
 	public void PrestigeAtArea60GoesBackToArea35WithMedalsAndStars()
 	{
@@ -50,7 +50,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(1, PlayerPrefs.GetInt("AreaSkipFlg"));
 	}
 
-	// J27: unlocking Boost Time spends a star, then the window offers the upgrade at the next cost.
+	// Unlocking Boost Time spends a star, then the window offers the upgrade at the next cost.
 	[Fact]
 	public void UnlockingAPrestigePowerSpendsStars()
 	{
@@ -76,7 +76,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(GetState.GetPrestageAbirtyNum(0, 1), GlobalParam.prestageAbrty[30]);
 	}
 
-	// J28: a formation sets its bonuses (the Spirit one's magic charge from launch until switched away) and is kept; blessing taps wait until the window closes.
+	// A formation sets its bonuses (the Spirit one's magic charge from launch until switched away) and is kept; blessing taps wait until the window closes.
 	[Fact]
 	public void PickingAFormationSetsItsBonuses()
 	{
@@ -98,7 +98,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(0, GlobalParam.choiceUnit);
 	}
 
-	// J29: the toggles flip their labels and keys (low cost off: 60 fps); area skip stays refused before a prestige.
+	// The toggles flip their labels and keys (low cost off: 60 fps); area skip stays refused before a prestige.
 	[Fact]
 	public void SettingsTogglesFlipLabelsAndKeys()
 	{
@@ -125,7 +125,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.Equal(0, PlayerPrefs.GetInt("AreaSkipFlg"));
 	}
 
-	// J30 (issue 8): a claim is refused below its target and paid at it; the badge follows.
+	// A claim is refused below its target and paid at it; the badge follows.
 	[Fact]
 	public void MissionClaimPaysAtItsTarget()
 	{
@@ -147,7 +147,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Missions/Mission0/ClaimButton"));
 	}
 
-	// J31 (issue 8): diamonds buy attack x1.2 and a special chest; with none left both are refused.
+	// Diamonds buy attack x1.2 and a special chest; with none left both are refused.
 	[Fact]
 	public void ShopSellsAttackBoostAndSpecialChest()
 	{
@@ -176,7 +176,7 @@ public class ProgressTests : ProgressTestBase {
 		Assert.StartsWith("button disabled", GameHost.Click("UI Root/Shop/BuyAttackBoostButton"));
 	}
 
-	// J32: help lists the topics, opens them on their own first line, goes back to the list, and closing resumes the battle.
+	// Help lists the topics, opens them on their own first line, goes back to the list, and closing resumes the battle.
 	[Fact]
 	public void HelpShowsATopicAndClosesBackToTheBattle()
 	{

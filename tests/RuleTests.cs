@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// The rules under J26-J32: the refusals and help paging.
+// The rules under prestige, prestige powers and help: the refusals and help paging.
 public class RuleTests : ProgressTestBase {
 
-	// Issue 6: prestige is refused within 12 hours of the last one.
+	// Prestige is refused within 12 hours of the last one.
 	[Fact]
 	public void PrestigeIsRefusedWithin12Hours()
 	{

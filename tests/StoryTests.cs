@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Tutorial, story, new ally, share, review, debug, screenshot, notice and the helper components (J33-J42), with their refusals.
+// Tutorial, story, new ally, share, review, debug, screenshot, notice and the helper components, with their refusals.
 public class StoryTests : GameTest {
 
 	const string Tutorial = "UI Root/TyutorealControoler/TextWindow/";
@@ -39,7 +39,7 @@ public class StoryTests : GameTest {
 		Wait(5.5f);
 	}
 
-	// J33: tutorial 0 pages with Next/Back, paging out closes and counts it, and tutorial 1 follows 10 s later.
+	// Tutorial 0 pages with Next/Back, paging out closes and counts it, and tutorial 1 follows 10 s later.
 	[Fact]
 	public void TutorialPagesThroughItsGroupAndCountsTheClose()
 	{
@@ -65,7 +65,7 @@ public class StoryTests : GameTest {
 		Assert.Equal("Looks like they're not doing too well.", Text(Tutorial + "TextLabel"));
 	}
 
-	// J34: the first start plays the opening story; a tap shows the next line, Skip fades back to Battle.
+	// The first start plays the opening story; a tap shows the next line, Skip fades back to Battle.
 	[Fact]
 	public void OpeningStoryAdvancesOnATapAndSkipReturnsToBattle()
 	{
@@ -87,7 +87,7 @@ public class StoryTests : GameTest {
 		Assert.Equal("AREA 1", Text("UI Root/Battle/AreaLabel"));
 	}
 
-	// J35: clearing area 3 (story event 1) brings Rachael into slot 1 with starter gear, announced after the reload.
+	// Clearing area 3 (story event 1) brings Rachael into slot 1 with starter gear, announced after the reload.
 	[Fact]
 	public void ClearingArea3BringsRachaelWithHerStarterGear()
 	{
@@ -107,7 +107,7 @@ public class StoryTests : GameTest {
 		Assert.NotNull(Root("ch" + UnitData.UnitDatas[4, 0].ToString("D3") + "(Clone)"));
 	}
 
-	// J36: Share hands the screenshot and the English post to the share sheet; with the menu open it does nothing.
+	// Share hands the screenshot and the English post to the share sheet; with the menu open it does nothing.
 	[Fact]
 	public void ShareSendsTheScreenshotWithThePostButNotUnderTheMenu()
 	{
@@ -133,7 +133,7 @@ public class StoryTests : GameTest {
 		File.Delete(image);
 	}
 
-	// J37 + rule: from area 45 the review prompt opens the store page and closes; after a restart it is not asked again.
+	// From area 45 the review prompt opens the store page and closes; after a restart it is not asked again.
 	[Fact]
 	public void ReviewIsAskedOnceFromArea45()
 	{
@@ -155,7 +155,7 @@ public class StoryTests : GameTest {
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
 	}
 
-	// J38: the panel hides and shows, adds 400B gold, sets 100000 diamonds, turns the page, raises saved levels only and gives a typed row's item (a worn one's index lists nothing).
+	// The panel hides and shows, adds 400B gold, sets 100000 diamonds, turns the page, raises saved levels only and gives a typed row's item (a worn one's index lists nothing).
 	[Fact]
 	public void DebugPanelTogglesAddsGoldDiamondsAndLevels()
 	{
@@ -184,7 +184,7 @@ public class StoryTests : GameTest {
 		Assert.Equal(12, GetState.ItemIndexData(GetState.haveItemDataList[0].itemIndex)[0]);
 	}
 
-	// J39: Space saves a time-stamped PNG under the data folder.
+	// Space saves a time-stamped PNG under the data folder.
 	[Fact]
 	public void SpaceKeySavesATimeStampedScreenshot()
 	{
@@ -199,7 +199,7 @@ public class StoryTests : GameTest {
 		File.Delete(shots[0]);
 	}
 
-	// J40: the notice says prestige is locked before area 51, OK closes it; a failed video load shows notice 4.
+	// The notice says prestige is locked before area 51, OK closes it; a failed video load shows notice 4.
 	[Fact]
 	public void NoticeTellsPrestigeIsLockedAndAFailedVideo()
 	{
@@ -219,7 +219,7 @@ public class StoryTests : GameTest {
 		Assert.False(Shown("UI Root/Yousei/YouseiWindow"));
 	}
 
-	// J41: the heal ball turns 40 deg/s, the idle-gold effect rises then stops at 1.5 s, a death effect goes with its particles.
+	// The heal ball turns 40 deg/s, the idle-gold effect rises then stops at 1.5 s, a death effect goes with its particles.
 	[Fact]
 	public void EffectsRotateStopAndRemoveThemselves()
 	{
@@ -253,7 +253,7 @@ public class StoryTests : GameTest {
 		Assert.True(dead == null);
 	}
 
-	// J42: UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, HP bars take depths from their units' z, the gold label rolls up, then (the menu stops the income) down and settles at 0.
+	// UI height 480 on 640x960, camera raised to fit, clouds drift, the fairy animates, HP bars take depths from their units' z, the gold label rolls up, then (the menu stops the income) down and settles at 0.
 	[Fact]
 	public void SceneHelpersFitTheScreenDriftCloudsAnimateTheFairyAndRollTheGold()
 	{

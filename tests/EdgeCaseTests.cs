@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The mended slips: boost recharge while boosting, free-slot chest enemies' respawn, the fairy's next timer, the win count's end,
-// a status shot with no shooter (the help row: ProgressTests J32; low cost off: J29; unequipping: ItemTests).
-public class FixTests : GameTest {
+// Edge cases: boost recharge while boosting, free-slot chest enemies' respawn, the fairy's next timer, the win count's end,
+// a status shot with no shooter.
+public class EdgeCaseTests : GameTest {
 
 	// Boost turned on before the boot's pending recharge start: after "off" it refills 1 s per 20 s, starting 20 s later.
 	[Fact]
