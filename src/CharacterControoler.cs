@@ -146,8 +146,7 @@ public class CharacterControoler : MonoBehaviour
 			StartCoroutine ("ChackHPBar");	
 		} else {
 			shakeObj = this.gameObject;
-			GameObject instanceHPbar = null;
-			instanceHPbar = Instantiate (HPBar) as GameObject;
+			GameObject instanceHPbar = Instantiate (HPBar) as GameObject;
 			instanceHPbar.GetComponent<UnitHUD> ().target = this.transform;
 			if (playerFlg) {
 				instanceHPbar.transform.parent = unitGenerate.HPPanel [0].transform;
@@ -253,7 +252,7 @@ public class CharacterControoler : MonoBehaviour
 	/// first cast comes sooner.
 	/// </summary>
 	private void GetUnitData(){
-		double[] tmp = new double[8];
+		double[] tmp;
 		if (playerFlg) {
 			double level = GlobalParam.ChangeStringNum ("unitLevel" + unitIndex);
 			tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
@@ -315,7 +314,7 @@ public class CharacterControoler : MonoBehaviour
 
 		MaxHP = HP;
 		tmpHp = MaxHP;
-		shotID = (int)UnitData.UnitDatas [unitID, 7];
+		shotID = UnitData.UnitDatas [unitID, 7];
 	}
 	private float[] UpParam=new float[4];
 	private float[] DownParam=new float[4];
@@ -777,8 +776,7 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	public double GetAtk ()
 	{
-		double tmpAtk = 0;
-		tmpAtk = Atk;
+		double tmpAtk = Atk;
 		tmpAtk += Atk * (UpParam [0] + DownParam [0]) / 100;
 		if (playerFlg) {
 			tmpAtk += tmpAtk * GlobalParam.formationAbirty [1] / 100;
@@ -1162,9 +1160,8 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	public double GetDamageNum (double ATK)
 	{
-		double dam = 0;
+		double dam = ATK;
 		float deffence = 0;
-		dam = ATK;
 
 		if (playerFlg && !baseFlg) {
 			deffence=(GlobalParam.unitAbrty[unitIndex,2]+UpParam[1]+DownParam[1])/100f;
@@ -1319,7 +1316,7 @@ public class CharacterControoler : MonoBehaviour
 						nimberPos = 1;
 				}
 		if(PlayerPrefs.GetInt("DamageEffFlg")==0||(type!=0&&type!=15)){
-			GameObject	instanceNumberObj=	battleControoler.poolManerger.InstangeObj1(transform.position,unitGenerate.numberText.transform.rotation, transform,num,type,nimberPos);
+			battleControoler.poolManerger.InstangeObj1(transform.position,unitGenerate.numberText.transform.rotation, transform,num,type,nimberPos);
 		}
 		if (type == 0 ||type == 15) {
 			// The position before shaking is captured only when none is stored (x == 0), so
@@ -1467,7 +1464,7 @@ private UISprite[] statsIcon;
 				instanceSkillCollider.transform.parent=this.transform;
 				// Table radius and offset are stored in tenths of a unit. Example: a value of 35
 				// gives a radius of 3.5. The offset is negated along local x.
-				instanceSkillCollider.GetComponent<SphereCollider>().radius=(float)SkillData.SkillDatas[skillID[doSkillDataIndex],4]/10f;
+				instanceSkillCollider.GetComponent<SphereCollider>().radius=SkillData.SkillDatas[skillID[doSkillDataIndex],4]/10f;
 				instanceSkillCollider.GetComponent<SphereCollider>().gameObject.transform.localPosition=new Vector3(SkillData.SkillDatas[skillID[doSkillDataIndex],6]/10f*-1,0,0);
 			}else{
 				instanceSkillCollider.SetActive(true);
@@ -1504,9 +1501,9 @@ private UISprite[] statsIcon;
 		bool checkSkillTarget = false;
 		GameObject[] skillTargets;
 		if(playerFlg){
-			skillTargets=(GameObject[]) GameObject.FindGameObjectsWithTag("Player");
+			skillTargets=GameObject.FindGameObjectsWithTag("Player");
 		}else{
-			skillTargets=(GameObject[]) GameObject.FindGameObjectsWithTag("Enemy");
+			skillTargets=GameObject.FindGameObjectsWithTag("Enemy");
 		}
 		for (int i = 0; i < skillTargets.Length; i++) {
 			if (skillTargets [i].GetComponent<CharacterControoler> () != null) {
@@ -1566,7 +1563,7 @@ private UISprite[] statsIcon;
 					if(GlobalParam.choiceUnit == unitIndex){
 						// The chosen unit's bonus is divided by 50, not 100, so it counts double.
 						// Example: PerRate 40 with ability 10 gives 40 + 8 = 48.
-						PerRate+=(int)(PerRate*GlobalParam.unitAbrty[unitIndex,17]/50);
+						PerRate+=PerRate*GlobalParam.unitAbrty[unitIndex,17]/50;
 					}
 				}
 				if (PerRate > rand) {
@@ -1660,8 +1657,7 @@ private UISprite[] statsIcon;
 			break;
 				case 2:
 					if (target != null) {
-							double atk;
-							atk = 0;
+							double atk = 0;
 							if (SkillData.SkillDatas [index, 0] == -1) {
 									Debug.Log ("CAll no attaku");
 							} else {
@@ -1871,10 +1867,9 @@ private UISprite[] statsIcon;
 	/// </summary>
 	public void UnitDataUpData ()
 	{
-		double[] tmp = new double[8];
 		unitID = unitGenerate.startMemberID[unitIndex];
 		double level = GlobalParam.ChangeStringNum ("unitLevel" + unitIndex);
-		tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
+		double[] tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
 		maxSkillNum = PlayerPrefs.GetInt ("unitSkillMaxNum"+unitIndex);
 		Atk = tmp [1];
 		Def = tmp [2];
@@ -1893,7 +1888,7 @@ private UISprite[] statsIcon;
 			skillPar [i] = SkillData.SkillDatas [skillID [i], 7];
 			skillLevel [i] = PlayerPrefs.GetInt ("SkillLevel" + skillID [i]);
 		}
-		shotID = (int)UnitData.UnitDatas [unitID, 7];
+		shotID = UnitData.UnitDatas [unitID, 7];
 	}
 	private void SetDesp(){
 		HPBar.GetComponent<DespChenger>().DespChange((int)(this.transform.position.z*10));
