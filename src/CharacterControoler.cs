@@ -45,7 +45,7 @@ public class CharacterControoler : MonoBehaviour
 	private int shotID;
 	public int homeGetGoldNum=-1;
 	public int homeGetItem=-1;
-	private double tmpHp;
+	private double shownHp;
 
 	public bool bossFlg;
 	public enum MODE
@@ -158,7 +158,7 @@ public class CharacterControoler : MonoBehaviour
 			haBarSlider = HPBar.GetComponent<UISlider> ();
 			haBarSlider.value = 1f;
 			MaxHP = HP;
-			tmpHp = MaxHP;
+			shownHp = MaxHP;
 			// A random depth in 1.5..5 spreads bases along z.
 			float posz = Random.Range(1.5f,5f);
 			this.transform.position = new Vector3 (transform.position.x, transform.position.y, posz);
@@ -252,20 +252,20 @@ public class CharacterControoler : MonoBehaviour
 	/// first cast comes sooner.
 	/// </summary>
 	private void GetUnitData(){
-		double[] tmp;
+		double[] unitParam;
 		if (playerFlg) {
 			double level = GlobalParam.ChangeStringNum ("unitLevel" + unitIndex);
-			tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
+			unitParam = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
 			maxSkillNum = PlayerPrefs.GetInt ("unitSkillMaxNum"+unitIndex);
 			spAttackMaxcount=10-GlobalParam.unitAbrty[unitIndex,18+unitIndex];
 		} else {
 			double level = GetState.GetEnemyLevel (GlobalParam.areaID);
-			tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, -1);
+			unitParam = GetState.GetUnitParam (false, -1, -1, level, true, unitID, -1);
 			maxSkillNum = 1;
 		}
-		HP = tmp [0];
-		Atk = tmp [1];
-		Def = tmp [2];
+		HP = unitParam [0];
+		Atk = unitParam [1];
+		Def = unitParam [2];
 		if (!playerFlg) { 
 			if (bossFlg) {
 				// Boss HP multiplier. Example: assalutNunitBetween 5 and areaID 4 gives 3 + 3/2 =
@@ -289,10 +289,10 @@ public class CharacterControoler : MonoBehaviour
 				}
 			}
 		}
-		moveSpeed = (float)tmp [3];
+		moveSpeed = (float)unitParam [3];
 		// The table stores attack interval in tenths. Example: 25 gives 2.5 s between attacks.
-		AtkSpeed = (float)tmp [4] / 10;
-		unitChageTime = (int)tmp [5];
+		AtkSpeed = (float)unitParam [4] / 10;
+		unitChageTime = (int)unitParam [5];
 
 		skillID = new int[maxSkillNum];
 		skillCoolDownTime = new float[maxSkillNum];
@@ -313,7 +313,7 @@ public class CharacterControoler : MonoBehaviour
 		}
 
 		MaxHP = HP;
-		tmpHp = MaxHP;
+		shownHp = MaxHP;
 		shotID = UnitData.UnitDatas [unitID, 7];
 	}
 	private float[] UpParam=new float[4];
@@ -348,10 +348,10 @@ public class CharacterControoler : MonoBehaviour
 							if (unitType == 0) {
 
 								if (moveTarget != null) {
-									float dict =Vector3.Distance(AttackCollider.transform.position,moveTarget.transform.position);
+									float distance =Vector3.Distance(AttackCollider.transform.position,moveTarget.transform.position);
 									// Attackers measure reach from the attack collider, defenders
 									// from their own position.
-									if (dict < attackerAttackDistance) {
+									if (distance < attackerAttackDistance) {
 										target = moveTarget;
 										nextStep = MODE.ATTACK;
 									} else {
@@ -362,8 +362,8 @@ public class CharacterControoler : MonoBehaviour
 										if (this.gameObject.transform.position.x > GlobalParam.EnemyEndPosX) {
 											MoveObj (GlobalParam.EnemyBossPos);
 										} else {
-											Vector3 Boss = new Vector3 (this.gameObject.transform.position.x + 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
-											MoveObj (Boss);
+											Vector3 aheadPos = new Vector3 (this.gameObject.transform.position.x + 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
+											MoveObj (aheadPos);
 										}
 									} else if (!bossFlg) {
 										// An enemy that moves past its return point becomes a
@@ -372,8 +372,8 @@ public class CharacterControoler : MonoBehaviour
 											unitType = 1;
 											retrunFlg = true;
 										} else {
-											Vector3 Boss = new Vector3 (this.gameObject.transform.position.x - 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
-											MoveObj (Boss);
+											Vector3 aheadPos = new Vector3 (this.gameObject.transform.position.x - 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
+											MoveObj (aheadPos);
 										}
 									}
 								}
@@ -381,8 +381,8 @@ public class CharacterControoler : MonoBehaviour
 							} else {
 
 								if (moveTarget != null) {
-									float dict =Vector3.Distance(this.transform.position,moveTarget.transform.position);
-									if (dict < defenderAttackDistance) {
+									float distance =Vector3.Distance(this.transform.position,moveTarget.transform.position);
+									if (distance < defenderAttackDistance) {
 										target = moveTarget;
 										nextStep = MODE.ATTACK;
 									} else {
@@ -621,7 +621,7 @@ public class CharacterControoler : MonoBehaviour
 		while(true){
 			// Compares rounded HP strings so the bar redraws only when the shown whole number
 			// changes.
-			if (tmpHp.ToString ("N0") != HP.ToString ("N0")) {
+			if (shownHp.ToString ("N0") != HP.ToString ("N0")) {
 				if (!HPBar.activeSelf) {
 					HPBar.SetActive (true);
 				}
@@ -710,20 +710,20 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	private void DoAttack ()
 	{ 	if (!deadFlg && target != null&&!target.GetComponent<CharacterControoler>().deadFlg) {
-			bool atkFlg = false;
+			bool hitSelfFlg = false;
 			// A confused unit has a 50% chance to hit itself instead of the target.
 			if (nowStats == STATS.confuze) {
 				int newTarget = Random.Range (0, 2);
 				if (newTarget == 0) {
-					atkFlg = true;
+					hitSelfFlg = true;
 				}
 			}
-			if (!atkFlg) {
+			if (!hitSelfFlg) {
 				// After spAttackMaxcount counted hits, a special shot fires instead of a normal
 				// one. Its shot data row is unitIndex + 106.
 				if (spAttackcount >= spAttackMaxcount) {
-					Vector3 shotInstance = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-					GameObject shotInstancePrefab = Instantiate (spAttackObj, shotInstance, transform.rotation) as GameObject;
+					Vector3 shotInstancePos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+					GameObject shotInstancePrefab = Instantiate (spAttackObj, shotInstancePos, transform.rotation) as GameObject;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().playerFlg = playerFlg;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().charaControoler = this;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().shotID = unitIndex + 106;
@@ -736,15 +736,15 @@ public class CharacterControoler : MonoBehaviour
 				// shotID -1 means melee, so damage is applied directly. A true result means the
 				// target died, and the unit waits before looking for a new one.
 				if (shotID == -1) {
-					bool hitTarget = target.GetComponent<CharacterControoler> ().SetDamage (GetAtk (), this.gameObject);
-					if (hitTarget) {
+					bool targetDeadFlg = target.GetComponent<CharacterControoler> ().SetDamage (GetAtk (), this.gameObject);
+					if (targetDeadFlg) {
 						target = null;
 						moveTarget=null;
 						nextStep = MODE.WAIT;
 					}
 				} else {
-					Vector3 shotInstance = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-					GameObject shotInstancePrefab = Instantiate (shotObj, shotInstance, shotObj.transform.rotation) as GameObject;
+					Vector3 shotInstancePos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+					GameObject shotInstancePrefab = Instantiate (shotObj, shotInstancePos, shotObj.transform.rotation) as GameObject;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().playerFlg = playerFlg;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().charaControoler = this;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().shotID = shotID;
@@ -776,23 +776,23 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	public double GetAtk ()
 	{
-		double tmpAtk = Atk;
-		tmpAtk += Atk * (UpParam [0] + DownParam [0]) / 100;
+		double totalAtk = Atk;
+		totalAtk += Atk * (UpParam [0] + DownParam [0]) / 100;
 		if (playerFlg) {
-			tmpAtk += tmpAtk * GlobalParam.formationAbirty [1] / 100;
+			totalAtk += totalAtk * GlobalParam.formationAbirty [1] / 100;
 			if (PlayerPrefs.HasKey ("DamageBurstTime")) {
-						tmpAtk *= 1.2f;
+						totalAtk *= 1.2f;
 					}
 
 		}
 		if (attackCount > 0) {
-			tmpAtk *= comboAttackPower;
+			totalAtk *= comboAttackPower;
 		}
 		// The chosen unit's bonus is computed from base Atk, not from the boosted total.
 		if (GlobalParam.choiceUnit == unitIndex) {
-			tmpAtk+=Atk*GlobalParam.unitAbrty[unitIndex,13]/100;
+			totalAtk+=Atk*GlobalParam.unitAbrty[unitIndex,13]/100;
 		}
-		return tmpAtk;
+		return totalAtk;
 	}
 	private float checkColliderTime=0.3f;
 	/// <summary>
@@ -907,9 +907,9 @@ public class CharacterControoler : MonoBehaviour
 						}
 						retrunFlg = true;
 					} else {	
-						float targetDisl=Vector3.Distance (this.transform.position, moveTarget.transform.position);
-						float targetDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
-						if(targetDist<targetDisl){
+						float currentDist=Vector3.Distance (this.transform.position, moveTarget.transform.position);
+						float otherDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
+						if(otherDist<currentDist){
 					moveTarget = other.gameObject.transform.parent.gameObject;
 							if(bossFlg){
 								defenderAttackDistance=defaltDefenderAttackDistance*1.5f;
@@ -935,9 +935,9 @@ public class CharacterControoler : MonoBehaviour
 						if (target == null) {
 							target = other.gameObject.transform.parent.gameObject;
 						}else{
-							float targetDisl=Vector3.Distance (this.transform.position, target.transform.position);
-							float targetDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
-							if(targetDist<targetDisl){
+							float currentDist=Vector3.Distance (this.transform.position, target.transform.position);
+							float otherDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
+							if(otherDist<currentDist){
 								target = other.gameObject.transform.parent.gameObject;
 							}
 						}
@@ -986,11 +986,11 @@ public class CharacterControoler : MonoBehaviour
 
 			// Critical chance is per mille: a base of 10 gives 1%, and ability points add per
 			// mille. A critical triple the damage.
-			int rand = 10;
+			int criticalRate = 10;
 			if (playerFlg && !baseFlg) {
-				rand += GlobalParam.unitAbrty [unitIndex, 9];
+				criticalRate += GlobalParam.unitAbrty [unitIndex, 9];
 						}
-			if (rand > Random.Range (0, 1000)) {
+			if (criticalRate > Random.Range (0, 1000)) {
 				atkDamageNum *= 3;
 				ShowNumberText (atkDamageNum, 15);
 			} else {
@@ -1098,8 +1098,8 @@ public class CharacterControoler : MonoBehaviour
 			nextStep = MODE.DEAD;
 			if (!playerFlg) {
 				if(attackBaseFlg){
-					GameObject burstFlg=Instantiate(unitGenerate.objBreakEff,transform.position,unitGenerate.objBreakEff.transform.rotation)as GameObject;
-					Destroy(burstFlg,1.5f);
+					GameObject breakEff=Instantiate(unitGenerate.objBreakEff,transform.position,unitGenerate.objBreakEff.transform.rotation)as GameObject;
+					Destroy(breakEff,1.5f);
 				}else{
 				GlobalParam.killCount++;
 				}
@@ -1213,9 +1213,9 @@ public class CharacterControoler : MonoBehaviour
 	public void Changeparam (int paramNum, int paramType,int shotID)
 				{
 					if (!baseFlg && !attackBaseFlg) {
-						int confusionRate = Random.Range (0, 100);
+						int successRoll = Random.Range (0, 100);
 						float upDownTotal = 0;
-						if(ItemData.ShotAttackDatas[shotID,8]>confusionRate){
+						if(ItemData.ShotAttackDatas[shotID,8]>successRoll){
 							bool guardFlg=false;
 							// Player guard ability can block debuffs only.
 							if(playerFlg&&GlobalParam.unitAbrty[unitIndex,11]>Random.Range(0,100)&&paramNum<0){
@@ -1279,8 +1279,8 @@ public class CharacterControoler : MonoBehaviour
 	public void SetStatsChange (int stateNum,int shotID)
 	{
 		if (!deadFlg&&HPBar!=null&&!baseFlg&&!attackBaseFlg) {
-			int confusionRate = Random.Range (0, 100);
-			if(ItemData.ShotAttackDatas[shotID,8]>confusionRate){
+			int successRoll = Random.Range (0, 100);
+			if(ItemData.ShotAttackDatas[shotID,8]>successRoll){
 
 				switch (stateNum) {
 				case 0:
@@ -1309,14 +1309,14 @@ public class CharacterControoler : MonoBehaviour
 		}
 	}
 	private void ShowNumberText (double num, int type)
-	{	int nimberPos=0;
+	{	int sideNum=0;
 		if (playerFlg) {
-						nimberPos = 0;
+						sideNum = 0;
 				} else {
-						nimberPos = 1;
+						sideNum = 1;
 				}
 		if(PlayerPrefs.GetInt("DamageEffFlg")==0||(type!=0&&type!=15)){
-			battleControoler.poolManerger.InstangeObj1(transform.position,unitGenerate.numberText.transform.rotation, transform,num,type,nimberPos);
+			battleControoler.poolManerger.InstangeObj1(transform.position,unitGenerate.numberText.transform.rotation, transform,num,type,sideNum);
 		}
 		if (type == 0 ||type == 15) {
 			// The position before shaking is captured only when none is stored (x == 0), so
@@ -1343,12 +1343,12 @@ public class CharacterControoler : MonoBehaviour
 			GameObject critical = Instantiate (unitGenerate.criticalHitEff, hitPos, unitGenerate.criticalHitEff.transform.rotation) as GameObject;
 			Destroy (critical, 1f);
 		} else {
-			GameObject criticalPrefab=battleControoler.poolManerger.InstangeObj2(hitPos,unitGenerate.criticalHitEff.transform.rotation);
-			ParticleSystem[] particle=criticalPrefab.GetComponents<ParticleSystem>();
+			GameObject hitPrefab=battleControoler.poolManerger.InstangeObj2(hitPos,unitGenerate.criticalHitEff.transform.rotation);
+			ParticleSystem[] particle=hitPrefab.GetComponents<ParticleSystem>();
 			for(int i=0;i<particle.Length;i++){
 				particle[i].Play();
 			}
-			criticalPrefab.GetComponent<SEControoler>().SEPlay();
+			hitPrefab.GetComponent<SEControoler>().SEPlay();
 		}
 	}
 	/// <summary>
@@ -1360,15 +1360,15 @@ public class CharacterControoler : MonoBehaviour
 		if (ShakeFlg && !GlobalParam.CallUnitModeFlg) {
 			shakeTime += Time.deltaTime;
 			angel += 1;
-			float sinTimer = Mathf.Cos (angel);
+			float shakeWave = Mathf.Cos (angel);
 			float shakeNum = 0.035f - shakeTime / 50;
 			if (shakeNum < 0) {
 				shakeNum = 0.001f;
 			}
 			if (this.playerFlg) {
-				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + sinTimer * shakeNum*-1, shakeObj.transform.position.y, shakeObj.transform.position.z);
+				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + shakeWave * shakeNum*-1, shakeObj.transform.position.y, shakeObj.transform.position.z);
 			} else {
-				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + sinTimer * shakeNum, shakeObj.transform.position.y, shakeObj.transform.position.z);
+				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + shakeWave * shakeNum, shakeObj.transform.position.y, shakeObj.transform.position.z);
 			}
 			if (shakeTime > 0.1f) {
 				ShakeFlg = false;
@@ -1380,24 +1380,24 @@ public class CharacterControoler : MonoBehaviour
 		}
 	}
 	private void ShowSkillText(int skillID){
-		GameObject instanceObj=null;
+		GameObject skillTextObj=null;
 		if (playerFlg) {
-			 instanceObj = Instantiate (unitGenerate.skillText, transform.position, unitGenerate.skillText.transform.rotation) as GameObject;
-			instanceObj.transform.parent = unitGenerate.TextPanel.transform;
+			 skillTextObj = Instantiate (unitGenerate.skillText, transform.position, unitGenerate.skillText.transform.rotation) as GameObject;
+			skillTextObj.transform.parent = unitGenerate.TextPanel.transform;
 		} else {
-			instanceObj = Instantiate (unitGenerate.skillText2, transform.position, unitGenerate.skillText2.transform.rotation) as GameObject;
-			instanceObj.transform.parent = unitGenerate.TextPanel.transform;
+			skillTextObj = Instantiate (unitGenerate.skillText2, transform.position, unitGenerate.skillText2.transform.rotation) as GameObject;
+			skillTextObj.transform.parent = unitGenerate.TextPanel.transform;
 		}
-		instanceObj.transform.localScale = new Vector3 (1f, 1f, 1f);
-		instanceObj.GetComponent<UnitHUD> ().target = this.transform;
-		instanceObj.GetComponent<UnitHUD> ().moveType = 8;
+		skillTextObj.transform.localScale = new Vector3 (1f, 1f, 1f);
+		skillTextObj.GetComponent<UnitHUD> ().target = this.transform;
+		skillTextObj.GetComponent<UnitHUD> ().moveType = 8;
 		if (GlobalParam.langage == 0) {
-		instanceObj.GetComponent<UILabel> ().text=SkillData.SkillNameJp[skillID];
+		skillTextObj.GetComponent<UILabel> ().text=SkillData.SkillNameJp[skillID];
 		} else {
-		instanceObj.GetComponent<UILabel>().text=SkillData.SkillNameEn[skillID];
+		skillTextObj.GetComponent<UILabel>().text=SkillData.SkillNameEn[skillID];
 		}
 
-		Destroy (instanceObj, 1.5f);
+		Destroy (skillTextObj, 1.5f);
 	}
 
 	/// <summary>
@@ -1406,23 +1406,23 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	private void LifeBarMove ()
 				{
-						tmpHp = HP;
+						shownHp = HP;
 
-						haBarSlider.value = (float)(tmpHp / MaxHP);
+						haBarSlider.value = (float)(shownHp / MaxHP);
 						if (haBarSlider.value <= 0.05f && HP <= 0) {
 							haBarSlider.value = 0;
-							tmpHp = 0;
+							shownHp = 0;
 						}
 						if (bossFlg) {
-							unitGenerate.BossHPBar [1].value = (float)(tmpHp / MaxHP);
+							unitGenerate.BossHPBar [1].value = (float)(shownHp / MaxHP);
 							if (unitGenerate.BossHPBar [1].value <= 0.01f && HP <= 0) {
 								unitGenerate.BossHPBar [1].value = 0;
 							}
 						} else if (playerFlg && !deadFlg) {
-							buttonHPBar.value = (float)(tmpHp / MaxHP);
+							buttonHPBar.value = (float)(shownHp / MaxHP);
 						} 
 
-						if (!bossFlg && ! baseFlg &&tmpHp < 1 && deadFlg) {			
+						if (!bossFlg && ! baseFlg &&shownHp < 1 && deadFlg) {			
 								HPBar.SetActive (false);
 								if (playerFlg) {
 										UISprite[] backGrounds = buttonHPBar.GetComponentsInChildren<UISprite> ();
@@ -1430,9 +1430,9 @@ public class CharacterControoler : MonoBehaviour
 										 buttonHPBar.value = 0;
 								}
 						}
-						if (tmpHp > MaxHP) {
+						if (shownHp > MaxHP) {
 								HPBar.SetActive (false);
-								tmpHp = MaxHP;
+								shownHp = MaxHP;
 						}
 				}
 private UISprite[] statsIcon;
@@ -1507,8 +1507,8 @@ private UISprite[] statsIcon;
 		}
 		for (int i = 0; i < skillTargets.Length; i++) {
 			if (skillTargets [i].GetComponent<CharacterControoler> () != null) {
-				float dict =Vector3.Distance (this.transform.position, skillTargets [i].transform.position);
-				if (dict < 4f) {
+				float distance =Vector3.Distance (this.transform.position, skillTargets [i].transform.position);
+				if (distance < 4f) {
 					CharacterControoler skillCharacterControoler=skillTargets [i].GetComponent<CharacterControoler> ();
 					if (skillCharacterControoler.HP < skillCharacterControoler.MaxHP * 0.7f&&!skillCharacterControoler.deadFlg) {
 						skillTarget = skillTargets [i];
@@ -1619,30 +1619,30 @@ private UISprite[] statsIcon;
 	/// </summary>
 	private void DoSkill ()
 	{
-		int index = skillID [doSkillDataIndex];
-		switch (SkillData.SkillDatas [index, 1]) { 
+		int doSkillID = skillID [doSkillDataIndex];
+		switch (SkillData.SkillDatas [doSkillID, 1]) { 
 		case 1:
-			float atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4];
+			float atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4];
 			if(playerFlg){
-				switch(index){
+				switch(doSkillID){
 				// Skill 20 starts a combo instead of an effect: attackCount extra hits at
 				// comboAttackPower, scaled by level and abilities.
 				case 20:
 					attackCount=(int)ItemData.ShotAttackDatas [shotID, 4];
 					comboAttackPower=ItemData.ShotAttackDatas [shotID, 5]/100f;
-					comboAttackPower+=(PlayerPrefs.GetInt("SkillLevel"+index)-1)*SkillData.SkillDatas[index,8];
+					comboAttackPower+=(PlayerPrefs.GetInt("SkillLevel"+doSkillID)-1)*SkillData.SkillDatas[doSkillID,8];
 					comboAttackPower+=comboAttackPower*GlobalParam.unitAbrty[unitIndex,8]/100;
 					comboAttackPower+=comboAttackPower*GlobalParam.formationAbirty[8]/100f;
 					doSkillDataIndex=-1;
 					break;
 				case 23:
-					atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 5];
-					atkNum+=(PlayerPrefs.GetInt("SkillLevel"+index)-1)*SkillData.SkillDatas[index,8];
+					atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 5];
+					atkNum+=(PlayerPrefs.GetInt("SkillLevel"+doSkillID)-1)*SkillData.SkillDatas[doSkillID,8];
 					atkNum+=atkNum*GlobalParam.unitAbrty[unitIndex,8]/100;
 					atkNum+=atkNum*GlobalParam.formationAbirty[8]/100f;
 					break;
 				default:
-						atkNum+=(PlayerPrefs.GetInt("SkillLevel"+index)-1)*SkillData.SkillDatas[index,8];
+						atkNum+=(PlayerPrefs.GetInt("SkillLevel"+doSkillID)-1)*SkillData.SkillDatas[doSkillID,8];
 						atkNum+=atkNum*GlobalParam.unitAbrty[unitIndex,8]/100;
 						atkNum+=atkNum*GlobalParam.formationAbirty[8]/100f;
 					break;
@@ -1651,62 +1651,62 @@ private UISprite[] statsIcon;
 						atkNum+=atkNum*GlobalParam.unitAbrty[unitIndex,17]/100;
 					}
 			}
-				if (index != 20) {
-					ShotMaster.ShotEffectDo (SkillData.SkillDatas [index, 0], GetComponentInChildren<SphereCollider> (), atkNum, this);
+				if (doSkillID != 20) {
+					ShotMaster.ShotEffectDo (SkillData.SkillDatas [doSkillID, 0], GetComponentInChildren<SphereCollider> (), atkNum, this);
 				}
 			break;
 				case 2:
 					if (target != null) {
 							double atk = 0;
-							if (SkillData.SkillDatas [index, 0] == -1) {
+							if (SkillData.SkillDatas [doSkillID, 0] == -1) {
 									Debug.Log ("CAll no attaku");
 							} else {
-									switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 1]) {
+									switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 1]) {
 									case 0:
 											double tmpAtk = GetAtk ();
 											// Shot types 0, 9 and 11 to 14 add a percentage to the
 											// current attack. Other types use the table value as a
 											// flat amount.
-											atk = tmpAtk + tmpAtk * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk + tmpAtk * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 9:
 											double tmpAtk2 = GetAtk ();
-											atk = tmpAtk2 + tmpAtk2 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk2 + tmpAtk2 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 11:
 											double tmpAtk3 = GetAtk ();
-											atk = tmpAtk3 + tmpAtk3 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk3 + tmpAtk3 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 12:
 											double tmpAtk4 = GetAtk ();
-											atk = tmpAtk4 + tmpAtk4 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk4 + tmpAtk4 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 13:
 											double tmpAtk5 = GetAtk ();
-											atk = tmpAtk5 + tmpAtk5 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk5 + tmpAtk5 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 14:
 											double tmpAtk6 = GetAtk ();
-											atk = tmpAtk6 + tmpAtk6 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk6 + tmpAtk6 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 
 									default:
-											atk = ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4];
+											atk = ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4];
 											break;	
 									}
 							if (playerFlg) {
-								atk += (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8];
+								atk += (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8];
 								atk += atk * GlobalParam.unitAbrty [unitIndex, 8] / 100;
 								atk += atk * GlobalParam.formationAbirty [8] / 100f;
 								if (GlobalParam.choiceUnit == unitIndex) {
 									atk += atk * GlobalParam.unitAbrty [unitIndex, 17] / 100;
 								}
 							}
-							if (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 10] == 1) {
+							if (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 10] == 1) {
 										this.transform.LookAt (target.transform.position);
 									}
 							}
-					ShotMaster.ShotEffectDo (SkillData.SkillDatas [index, 0], target.transform.GetComponentInChildren<SphereCollider> (), atk, this);
+					ShotMaster.ShotEffectDo (SkillData.SkillDatas [doSkillID, 0], target.transform.GetComponentInChildren<SphereCollider> (), atk, this);
 				} 
 				break;
 					default:
@@ -1714,47 +1714,47 @@ private UISprite[] statsIcon;
 						GameObject skillInstancePrefab = Instantiate (skillObj [doSkillDataIndex], skillInstancePos, skillObj [doSkillDataIndex].transform.rotation) as GameObject;
 						skillInstancePrefab.GetComponent<ShotAttacks> ().playerFlg = playerFlg;
 						skillInstancePrefab.GetComponent<ShotAttacks> ().charaControoler = this;
-						skillInstancePrefab.GetComponent<ShotAttacks> ().shotID = SkillData.SkillDatas [index, 0];
+						skillInstancePrefab.GetComponent<ShotAttacks> ().shotID = SkillData.SkillDatas [doSkillID, 0];
 						double setAtk = 0;
 						int setIkoukati = 0;
 						if (playerFlg) {
-								switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 1]) {
+								switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 1]) {
 								case 0:
 										double tmpAtk = GetAtk ();
-										setAtk = tmpAtk + tmpAtk * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk + tmpAtk * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 9:
 										double tmpAtk2 = GetAtk ();
-										setAtk = tmpAtk2 + tmpAtk2 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk2 + tmpAtk2 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 11:
 										double tmpAtk3 = GetAtk ();
-										setAtk = tmpAtk3 + tmpAtk3 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk3 + tmpAtk3 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 12:
 										double tmpAtk4 = GetAtk ();
-										setAtk = tmpAtk4 + tmpAtk4 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk4 + tmpAtk4 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 13:
 										double tmpAtk5 = GetAtk ();
-										setAtk = tmpAtk5 + tmpAtk5 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk5 + tmpAtk5 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 14:
 										double tmpAtk6 = GetAtk ();
-										setAtk = tmpAtk6 + tmpAtk6 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk6 + tmpAtk6 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 
 								default:
 										// For non-damage types, the level-adjusted table value is
 										// passed on as an effect amount.
-										setIkoukati = (int)(ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]);
+										setIkoukati = (int)(ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]);
 										break;
 								}
 								} 
 
 								skillInstancePrefab.GetComponent<ShotAttacks> ().skillATK = setAtk;
 								skillInstancePrefab.GetComponent<ShotAttacks> ().skillKoukati = setIkoukati;
-								if (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 10] == 1&&skillTarget!=null) {
+								if (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 10] == 1&&skillTarget!=null) {
 									skillInstancePrefab.GetComponent<ShotAttacks> ().targetObj = skillTarget;
 									this.transform.LookAt (skillTarget.transform.position);
 									}
@@ -1869,13 +1869,13 @@ private UISprite[] statsIcon;
 	{
 		unitID = unitGenerate.startMemberID[unitIndex];
 		double level = GlobalParam.ChangeStringNum ("unitLevel" + unitIndex);
-		double[] tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
+		double[] unitParam = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
 		maxSkillNum = PlayerPrefs.GetInt ("unitSkillMaxNum"+unitIndex);
-		Atk = tmp [1];
-		Def = tmp [2];
-		moveSpeed = (float)tmp [3];
-		AtkSpeed = (float)tmp [4] / 10;
-		unitChageTime = (int)tmp [5];
+		Atk = unitParam [1];
+		Def = unitParam [2];
+		moveSpeed = (float)unitParam [3];
+		AtkSpeed = (float)unitParam [4] / 10;
+		unitChageTime = (int)unitParam [5];
 		skillID = new int[maxSkillNum];
 		skillCoolDownTime = new float[maxSkillNum];
 		skillPar = new int[maxSkillNum];
