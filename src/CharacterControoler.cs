@@ -45,7 +45,7 @@ public class CharacterControoler : MonoBehaviour
 	private int shotID;
 	public int homeGetGoldNum=-1;
 	public int homeGetItem=-1;
-	private double tmpHp;
+	private double shownHp;
 
 	public bool bossFlg;
 	public enum MODE
@@ -146,8 +146,7 @@ public class CharacterControoler : MonoBehaviour
 			StartCoroutine ("ChackHPBar");	
 		} else {
 			shakeObj = this.gameObject;
-			GameObject instanceHPbar = null;
-			instanceHPbar = Instantiate (HPBar) as GameObject;
+			GameObject instanceHPbar = Instantiate (HPBar) as GameObject;
 			instanceHPbar.GetComponent<UnitHUD> ().target = this.transform;
 			if (playerFlg) {
 				instanceHPbar.transform.parent = unitGenerate.HPPanel [0].transform;
@@ -159,7 +158,7 @@ public class CharacterControoler : MonoBehaviour
 			haBarSlider = HPBar.GetComponent<UISlider> ();
 			haBarSlider.value = 1f;
 			MaxHP = HP;
-			tmpHp = MaxHP;
+			shownHp = MaxHP;
 			// A random depth in 1.5..5 spreads bases along z.
 			float posz = Random.Range(1.5f,5f);
 			this.transform.position = new Vector3 (transform.position.x, transform.position.y, posz);
@@ -253,20 +252,20 @@ public class CharacterControoler : MonoBehaviour
 	/// first cast comes sooner.
 	/// </summary>
 	private void GetUnitData(){
-		double[] tmp = new double[8];
+		double[] unitParam;
 		if (playerFlg) {
 			double level = GlobalParam.ChangeStringNum ("unitLevel" + unitIndex);
-			tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
+			unitParam = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
 			maxSkillNum = PlayerPrefs.GetInt ("unitSkillMaxNum"+unitIndex);
 			spAttackMaxcount=10-GlobalParam.unitAbrty[unitIndex,18+unitIndex];
 		} else {
 			double level = GetState.GetEnemyLevel (GlobalParam.areaID);
-			tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, -1);
+			unitParam = GetState.GetUnitParam (false, -1, -1, level, true, unitID, -1);
 			maxSkillNum = 1;
 		}
-		HP = tmp [0];
-		Atk = tmp [1];
-		Def = tmp [2];
+		HP = unitParam [0];
+		Atk = unitParam [1];
+		Def = unitParam [2];
 		if (!playerFlg) { 
 			if (bossFlg) {
 				// Boss HP multiplier. Example: assalutNunitBetween 5 and areaID 4 gives 3 + 3/2 =
@@ -290,10 +289,10 @@ public class CharacterControoler : MonoBehaviour
 				}
 			}
 		}
-		moveSpeed = (float)tmp [3];
+		moveSpeed = (float)unitParam [3];
 		// The table stores attack interval in tenths. Example: 25 gives 2.5 s between attacks.
-		AtkSpeed = (float)tmp [4] / 10;
-		unitChageTime = (int)tmp [5];
+		AtkSpeed = (float)unitParam [4] / 10;
+		unitChageTime = (int)unitParam [5];
 
 		skillID = new int[maxSkillNum];
 		skillCoolDownTime = new float[maxSkillNum];
@@ -314,8 +313,8 @@ public class CharacterControoler : MonoBehaviour
 		}
 
 		MaxHP = HP;
-		tmpHp = MaxHP;
-		shotID = (int)UnitData.UnitDatas [unitID, 7];
+		shownHp = MaxHP;
+		shotID = UnitData.UnitDatas [unitID, 7];
 	}
 	private float[] UpParam=new float[4];
 	private float[] DownParam=new float[4];
@@ -349,10 +348,10 @@ public class CharacterControoler : MonoBehaviour
 							if (unitType == 0) {
 
 								if (moveTarget != null) {
-									float dict =Vector3.Distance(AttackCollider.transform.position,moveTarget.transform.position);
+									float distance =Vector3.Distance(AttackCollider.transform.position,moveTarget.transform.position);
 									// Attackers measure reach from the attack collider, defenders
 									// from their own position.
-									if (dict < attackerAttackDistance) {
+									if (distance < attackerAttackDistance) {
 										target = moveTarget;
 										nextStep = MODE.ATTACK;
 									} else {
@@ -363,8 +362,8 @@ public class CharacterControoler : MonoBehaviour
 										if (this.gameObject.transform.position.x > GlobalParam.EnemyEndPosX) {
 											MoveObj (GlobalParam.EnemyBossPos);
 										} else {
-											Vector3 Boss = new Vector3 (this.gameObject.transform.position.x + 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
-											MoveObj (Boss);
+											Vector3 aheadPos = new Vector3 (this.gameObject.transform.position.x + 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
+											MoveObj (aheadPos);
 										}
 									} else if (!bossFlg) {
 										// An enemy that moves past its return point becomes a
@@ -373,8 +372,8 @@ public class CharacterControoler : MonoBehaviour
 											unitType = 1;
 											retrunFlg = true;
 										} else {
-											Vector3 Boss = new Vector3 (this.gameObject.transform.position.x - 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
-											MoveObj (Boss);
+											Vector3 aheadPos = new Vector3 (this.gameObject.transform.position.x - 1f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
+											MoveObj (aheadPos);
 										}
 									}
 								}
@@ -382,8 +381,8 @@ public class CharacterControoler : MonoBehaviour
 							} else {
 
 								if (moveTarget != null) {
-									float dict =Vector3.Distance(this.transform.position,moveTarget.transform.position);
-									if (dict < defenderAttackDistance) {
+									float distance =Vector3.Distance(this.transform.position,moveTarget.transform.position);
+									if (distance < defenderAttackDistance) {
 										target = moveTarget;
 										nextStep = MODE.ATTACK;
 									} else {
@@ -622,7 +621,7 @@ public class CharacterControoler : MonoBehaviour
 		while(true){
 			// Compares rounded HP strings so the bar redraws only when the shown whole number
 			// changes.
-			if (tmpHp.ToString ("N0") != HP.ToString ("N0")) {
+			if (shownHp.ToString ("N0") != HP.ToString ("N0")) {
 				if (!HPBar.activeSelf) {
 					HPBar.SetActive (true);
 				}
@@ -711,20 +710,20 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	private void DoAttack ()
 	{ 	if (!deadFlg && target != null&&!target.GetComponent<CharacterControoler>().deadFlg) {
-			bool atkFlg = false;
+			bool hitSelfFlg = false;
 			// A confused unit has a 50% chance to hit itself instead of the target.
 			if (nowStats == STATS.confuze) {
 				int newTarget = Random.Range (0, 2);
 				if (newTarget == 0) {
-					atkFlg = true;
+					hitSelfFlg = true;
 				}
 			}
-			if (!atkFlg) {
+			if (!hitSelfFlg) {
 				// After spAttackMaxcount counted hits, a special shot fires instead of a normal
 				// one. Its shot data row is unitIndex + 106.
 				if (spAttackcount >= spAttackMaxcount) {
-					Vector3 shotInstance = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-					GameObject shotInstancePrefab = Instantiate (spAttackObj, shotInstance, transform.rotation) as GameObject;
+					Vector3 shotInstancePos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+					GameObject shotInstancePrefab = Instantiate (spAttackObj, shotInstancePos, transform.rotation) as GameObject;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().playerFlg = playerFlg;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().charaControoler = this;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().shotID = unitIndex + 106;
@@ -737,15 +736,15 @@ public class CharacterControoler : MonoBehaviour
 				// shotID -1 means melee, so damage is applied directly. A true result means the
 				// target died, and the unit waits before looking for a new one.
 				if (shotID == -1) {
-					bool hitTarget = target.GetComponent<CharacterControoler> ().SetDamage (GetAtk (), this.gameObject);
-					if (hitTarget) {
+					bool targetDeadFlg = target.GetComponent<CharacterControoler> ().SetDamage (GetAtk (), this.gameObject);
+					if (targetDeadFlg) {
 						target = null;
 						moveTarget=null;
 						nextStep = MODE.WAIT;
 					}
 				} else {
-					Vector3 shotInstance = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-					GameObject shotInstancePrefab = Instantiate (shotObj, shotInstance, shotObj.transform.rotation) as GameObject;
+					Vector3 shotInstancePos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+					GameObject shotInstancePrefab = Instantiate (shotObj, shotInstancePos, shotObj.transform.rotation) as GameObject;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().playerFlg = playerFlg;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().charaControoler = this;
 					shotInstancePrefab.GetComponent<ShotAttacks> ().shotID = shotID;
@@ -777,24 +776,23 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	public double GetAtk ()
 	{
-		double tmpAtk = 0;
-		tmpAtk = Atk;
-		tmpAtk += Atk * (UpParam [0] + DownParam [0]) / 100;
+		double totalAtk = Atk;
+		totalAtk += Atk * (UpParam [0] + DownParam [0]) / 100;
 		if (playerFlg) {
-			tmpAtk += tmpAtk * GlobalParam.formationAbirty [1] / 100;
+			totalAtk += totalAtk * GlobalParam.formationAbirty [1] / 100;
 			if (PlayerPrefs.HasKey ("DamageBurstTime")) {
-						tmpAtk *= 1.2f;
+						totalAtk *= 1.2f;
 					}
 
 		}
 		if (attackCount > 0) {
-			tmpAtk *= comboAttackPower;
+			totalAtk *= comboAttackPower;
 		}
 		// The chosen unit's bonus is computed from base Atk, not from the boosted total.
 		if (GlobalParam.choiceUnit == unitIndex) {
-			tmpAtk+=Atk*GlobalParam.unitAbrty[unitIndex,13]/100;
+			totalAtk+=Atk*GlobalParam.unitAbrty[unitIndex,13]/100;
 		}
-		return tmpAtk;
+		return totalAtk;
 	}
 	private float checkColliderTime=0.3f;
 	/// <summary>
@@ -909,9 +907,9 @@ public class CharacterControoler : MonoBehaviour
 						}
 						retrunFlg = true;
 					} else {	
-						float targetDisl=Vector3.Distance (this.transform.position, moveTarget.transform.position);
-						float targetDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
-						if(targetDist<targetDisl){
+						float currentDist=Vector3.Distance (this.transform.position, moveTarget.transform.position);
+						float otherDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
+						if(otherDist<currentDist){
 					moveTarget = other.gameObject.transform.parent.gameObject;
 							if(bossFlg){
 								defenderAttackDistance=defaltDefenderAttackDistance*1.5f;
@@ -937,9 +935,9 @@ public class CharacterControoler : MonoBehaviour
 						if (target == null) {
 							target = other.gameObject.transform.parent.gameObject;
 						}else{
-							float targetDisl=Vector3.Distance (this.transform.position, target.transform.position);
-							float targetDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
-							if(targetDist<targetDisl){
+							float currentDist=Vector3.Distance (this.transform.position, target.transform.position);
+							float otherDist=Vector3.Distance (this.transform.position, other.gameObject.transform.position);
+							if(otherDist<currentDist){
 								target = other.gameObject.transform.parent.gameObject;
 							}
 						}
@@ -988,11 +986,11 @@ public class CharacterControoler : MonoBehaviour
 
 			// Critical chance is per mille: a base of 10 gives 1%, and ability points add per
 			// mille. A critical triple the damage.
-			int rand = 10;
+			int criticalRate = 10;
 			if (playerFlg && !baseFlg) {
-				rand += GlobalParam.unitAbrty [unitIndex, 9];
+				criticalRate += GlobalParam.unitAbrty [unitIndex, 9];
 						}
-			if (rand > Random.Range (0, 1000)) {
+			if (criticalRate > Random.Range (0, 1000)) {
 				atkDamageNum *= 3;
 				ShowNumberText (atkDamageNum, 15);
 			} else {
@@ -1100,8 +1098,8 @@ public class CharacterControoler : MonoBehaviour
 			nextStep = MODE.DEAD;
 			if (!playerFlg) {
 				if(attackBaseFlg){
-					GameObject burstFlg=Instantiate(unitGenerate.objBreakEff,transform.position,unitGenerate.objBreakEff.transform.rotation)as GameObject;
-					Destroy(burstFlg,1.5f);
+					GameObject breakEff=Instantiate(unitGenerate.objBreakEff,transform.position,unitGenerate.objBreakEff.transform.rotation)as GameObject;
+					Destroy(breakEff,1.5f);
 				}else{
 				GlobalParam.killCount++;
 				}
@@ -1162,9 +1160,8 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	public double GetDamageNum (double ATK)
 	{
-		double dam = 0;
+		double dam = ATK;
 		float deffence = 0;
-		dam = ATK;
 
 		if (playerFlg && !baseFlg) {
 			deffence=(GlobalParam.unitAbrty[unitIndex,2]+UpParam[1]+DownParam[1])/100f;
@@ -1216,9 +1213,9 @@ public class CharacterControoler : MonoBehaviour
 	public void Changeparam (int paramNum, int paramType,int shotID)
 				{
 					if (!baseFlg && !attackBaseFlg) {
-						int confusionRate = Random.Range (0, 100);
+						int successRoll = Random.Range (0, 100);
 						float upDownTotal = 0;
-						if(ItemData.ShotAttackDatas[shotID,8]>confusionRate){
+						if(ItemData.ShotAttackDatas[shotID,8]>successRoll){
 							bool guardFlg=false;
 							// Player guard ability can block debuffs only.
 							if(playerFlg&&GlobalParam.unitAbrty[unitIndex,11]>Random.Range(0,100)&&paramNum<0){
@@ -1282,8 +1279,8 @@ public class CharacterControoler : MonoBehaviour
 	public void SetStatsChange (int stateNum,int shotID)
 	{
 		if (!deadFlg&&HPBar!=null&&!baseFlg&&!attackBaseFlg) {
-			int confusionRate = Random.Range (0, 100);
-			if(ItemData.ShotAttackDatas[shotID,8]>confusionRate){
+			int successRoll = Random.Range (0, 100);
+			if(ItemData.ShotAttackDatas[shotID,8]>successRoll){
 
 				switch (stateNum) {
 				case 0:
@@ -1312,14 +1309,14 @@ public class CharacterControoler : MonoBehaviour
 		}
 	}
 	private void ShowNumberText (double num, int type)
-	{	int nimberPos=0;
+	{	int sideNum=0;
 		if (playerFlg) {
-						nimberPos = 0;
+						sideNum = 0;
 				} else {
-						nimberPos = 1;
+						sideNum = 1;
 				}
 		if(PlayerPrefs.GetInt("DamageEffFlg")==0||(type!=0&&type!=15)){
-			GameObject	instanceNumberObj=	battleControoler.poolManerger.InstangeObj1(transform.position,unitGenerate.numberText.transform.rotation, transform,num,type,nimberPos);
+			battleControoler.poolManerger.InstangeObj1(transform.position,unitGenerate.numberText.transform.rotation, transform,num,type,sideNum);
 		}
 		if (type == 0 ||type == 15) {
 			// The position before shaking is captured only when none is stored (x == 0), so
@@ -1346,12 +1343,12 @@ public class CharacterControoler : MonoBehaviour
 			GameObject critical = Instantiate (unitGenerate.criticalHitEff, hitPos, unitGenerate.criticalHitEff.transform.rotation) as GameObject;
 			Destroy (critical, 1f);
 		} else {
-			GameObject criticalPrefab=battleControoler.poolManerger.InstangeObj2(hitPos,unitGenerate.criticalHitEff.transform.rotation);
-			ParticleSystem[] particle=criticalPrefab.GetComponents<ParticleSystem>();
+			GameObject hitPrefab=battleControoler.poolManerger.InstangeObj2(hitPos,unitGenerate.criticalHitEff.transform.rotation);
+			ParticleSystem[] particle=hitPrefab.GetComponents<ParticleSystem>();
 			for(int i=0;i<particle.Length;i++){
 				particle[i].Play();
 			}
-			criticalPrefab.GetComponent<SEControoler>().SEPlay();
+			hitPrefab.GetComponent<SEControoler>().SEPlay();
 		}
 	}
 	/// <summary>
@@ -1363,15 +1360,15 @@ public class CharacterControoler : MonoBehaviour
 		if (ShakeFlg && !GlobalParam.CallUnitModeFlg) {
 			shakeTime += Time.deltaTime;
 			angel += 1;
-			float sinTimer = Mathf.Cos (angel);
+			float shakeWave = Mathf.Cos (angel);
 			float shakeNum = 0.035f - shakeTime / 50;
 			if (shakeNum < 0) {
 				shakeNum = 0.001f;
 			}
 			if (this.playerFlg) {
-				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + sinTimer * shakeNum*-1, shakeObj.transform.position.y, shakeObj.transform.position.z);
+				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + shakeWave * shakeNum*-1, shakeObj.transform.position.y, shakeObj.transform.position.z);
 			} else {
-				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + sinTimer * shakeNum, shakeObj.transform.position.y, shakeObj.transform.position.z);
+				shakeObj.transform.position = new Vector3 (shakeObj.transform.position.x + shakeWave * shakeNum, shakeObj.transform.position.y, shakeObj.transform.position.z);
 			}
 			if (shakeTime > 0.1f) {
 				ShakeFlg = false;
@@ -1383,24 +1380,24 @@ public class CharacterControoler : MonoBehaviour
 		}
 	}
 	private void ShowSkillText(int skillID){
-		GameObject instanceObj=null;
+		GameObject skillTextObj=null;
 		if (playerFlg) {
-			 instanceObj = Instantiate (unitGenerate.skillText, transform.position, unitGenerate.skillText.transform.rotation) as GameObject;
-			instanceObj.transform.parent = unitGenerate.TextPanel.transform;
+			 skillTextObj = Instantiate (unitGenerate.skillText, transform.position, unitGenerate.skillText.transform.rotation) as GameObject;
+			skillTextObj.transform.parent = unitGenerate.TextPanel.transform;
 		} else {
-			instanceObj = Instantiate (unitGenerate.skillText2, transform.position, unitGenerate.skillText2.transform.rotation) as GameObject;
-			instanceObj.transform.parent = unitGenerate.TextPanel.transform;
+			skillTextObj = Instantiate (unitGenerate.skillText2, transform.position, unitGenerate.skillText2.transform.rotation) as GameObject;
+			skillTextObj.transform.parent = unitGenerate.TextPanel.transform;
 		}
-		instanceObj.transform.localScale = new Vector3 (1f, 1f, 1f);
-		instanceObj.GetComponent<UnitHUD> ().target = this.transform;
-		instanceObj.GetComponent<UnitHUD> ().moveType = 8;
+		skillTextObj.transform.localScale = new Vector3 (1f, 1f, 1f);
+		skillTextObj.GetComponent<UnitHUD> ().target = this.transform;
+		skillTextObj.GetComponent<UnitHUD> ().moveType = 8;
 		if (GlobalParam.langage == 0) {
-		instanceObj.GetComponent<UILabel> ().text=SkillData.SkillNameJp[skillID];
+		skillTextObj.GetComponent<UILabel> ().text=SkillData.SkillNameJp[skillID];
 		} else {
-		instanceObj.GetComponent<UILabel>().text=SkillData.SkillNameEn[skillID];
+		skillTextObj.GetComponent<UILabel>().text=SkillData.SkillNameEn[skillID];
 		}
 
-		Destroy (instanceObj, 1.5f);
+		Destroy (skillTextObj, 1.5f);
 	}
 
 	/// <summary>
@@ -1409,23 +1406,23 @@ public class CharacterControoler : MonoBehaviour
 	/// </summary>
 	private void LifeBarMove ()
 				{
-						tmpHp = HP;
+						shownHp = HP;
 
-						haBarSlider.value = (float)(tmpHp / MaxHP);
+						haBarSlider.value = (float)(shownHp / MaxHP);
 						if (haBarSlider.value <= 0.05f && HP <= 0) {
 							haBarSlider.value = 0;
-							tmpHp = 0;
+							shownHp = 0;
 						}
 						if (bossFlg) {
-							unitGenerate.BossHPBar [1].value = (float)(tmpHp / MaxHP);
+							unitGenerate.BossHPBar [1].value = (float)(shownHp / MaxHP);
 							if (unitGenerate.BossHPBar [1].value <= 0.01f && HP <= 0) {
 								unitGenerate.BossHPBar [1].value = 0;
 							}
 						} else if (playerFlg && !deadFlg) {
-							buttonHPBar.value = (float)(tmpHp / MaxHP);
+							buttonHPBar.value = (float)(shownHp / MaxHP);
 						} 
 
-						if (!bossFlg && ! baseFlg &&tmpHp < 1 && deadFlg) {			
+						if (!bossFlg && ! baseFlg &&shownHp < 1 && deadFlg) {			
 								HPBar.SetActive (false);
 								if (playerFlg) {
 										UISprite[] backGrounds = buttonHPBar.GetComponentsInChildren<UISprite> ();
@@ -1433,9 +1430,9 @@ public class CharacterControoler : MonoBehaviour
 										 buttonHPBar.value = 0;
 								}
 						}
-						if (tmpHp > MaxHP) {
+						if (shownHp > MaxHP) {
 								HPBar.SetActive (false);
-								tmpHp = MaxHP;
+								shownHp = MaxHP;
 						}
 				}
 private UISprite[] statsIcon;
@@ -1467,7 +1464,7 @@ private UISprite[] statsIcon;
 				instanceSkillCollider.transform.parent=this.transform;
 				// Table radius and offset are stored in tenths of a unit. Example: a value of 35
 				// gives a radius of 3.5. The offset is negated along local x.
-				instanceSkillCollider.GetComponent<SphereCollider>().radius=(float)SkillData.SkillDatas[skillID[doSkillDataIndex],4]/10f;
+				instanceSkillCollider.GetComponent<SphereCollider>().radius=SkillData.SkillDatas[skillID[doSkillDataIndex],4]/10f;
 				instanceSkillCollider.GetComponent<SphereCollider>().gameObject.transform.localPosition=new Vector3(SkillData.SkillDatas[skillID[doSkillDataIndex],6]/10f*-1,0,0);
 			}else{
 				instanceSkillCollider.SetActive(true);
@@ -1504,14 +1501,14 @@ private UISprite[] statsIcon;
 		bool checkSkillTarget = false;
 		GameObject[] skillTargets;
 		if(playerFlg){
-			skillTargets=(GameObject[]) GameObject.FindGameObjectsWithTag("Player");
+			skillTargets=GameObject.FindGameObjectsWithTag("Player");
 		}else{
-			skillTargets=(GameObject[]) GameObject.FindGameObjectsWithTag("Enemy");
+			skillTargets=GameObject.FindGameObjectsWithTag("Enemy");
 		}
 		for (int i = 0; i < skillTargets.Length; i++) {
 			if (skillTargets [i].GetComponent<CharacterControoler> () != null) {
-				float dict =Vector3.Distance (this.transform.position, skillTargets [i].transform.position);
-				if (dict < 4f) {
+				float distance =Vector3.Distance (this.transform.position, skillTargets [i].transform.position);
+				if (distance < 4f) {
 					CharacterControoler skillCharacterControoler=skillTargets [i].GetComponent<CharacterControoler> ();
 					if (skillCharacterControoler.HP < skillCharacterControoler.MaxHP * 0.7f&&!skillCharacterControoler.deadFlg) {
 						skillTarget = skillTargets [i];
@@ -1566,7 +1563,7 @@ private UISprite[] statsIcon;
 					if(GlobalParam.choiceUnit == unitIndex){
 						// The chosen unit's bonus is divided by 50, not 100, so it counts double.
 						// Example: PerRate 40 with ability 10 gives 40 + 8 = 48.
-						PerRate+=(int)(PerRate*GlobalParam.unitAbrty[unitIndex,17]/50);
+						PerRate+=PerRate*GlobalParam.unitAbrty[unitIndex,17]/50;
 					}
 				}
 				if (PerRate > rand) {
@@ -1622,30 +1619,30 @@ private UISprite[] statsIcon;
 	/// </summary>
 	private void DoSkill ()
 	{
-		int index = skillID [doSkillDataIndex];
-		switch (SkillData.SkillDatas [index, 1]) { 
+		int doSkillID = skillID [doSkillDataIndex];
+		switch (SkillData.SkillDatas [doSkillID, 1]) { 
 		case 1:
-			float atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4];
+			float atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4];
 			if(playerFlg){
-				switch(index){
+				switch(doSkillID){
 				// Skill 20 starts a combo instead of an effect: attackCount extra hits at
 				// comboAttackPower, scaled by level and abilities.
 				case 20:
 					attackCount=(int)ItemData.ShotAttackDatas [shotID, 4];
 					comboAttackPower=ItemData.ShotAttackDatas [shotID, 5]/100f;
-					comboAttackPower+=(PlayerPrefs.GetInt("SkillLevel"+index)-1)*SkillData.SkillDatas[index,8];
+					comboAttackPower+=(PlayerPrefs.GetInt("SkillLevel"+doSkillID)-1)*SkillData.SkillDatas[doSkillID,8];
 					comboAttackPower+=comboAttackPower*GlobalParam.unitAbrty[unitIndex,8]/100;
 					comboAttackPower+=comboAttackPower*GlobalParam.formationAbirty[8]/100f;
 					doSkillDataIndex=-1;
 					break;
 				case 23:
-					atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 5];
-					atkNum+=(PlayerPrefs.GetInt("SkillLevel"+index)-1)*SkillData.SkillDatas[index,8];
+					atkNum=ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 5];
+					atkNum+=(PlayerPrefs.GetInt("SkillLevel"+doSkillID)-1)*SkillData.SkillDatas[doSkillID,8];
 					atkNum+=atkNum*GlobalParam.unitAbrty[unitIndex,8]/100;
 					atkNum+=atkNum*GlobalParam.formationAbirty[8]/100f;
 					break;
 				default:
-						atkNum+=(PlayerPrefs.GetInt("SkillLevel"+index)-1)*SkillData.SkillDatas[index,8];
+						atkNum+=(PlayerPrefs.GetInt("SkillLevel"+doSkillID)-1)*SkillData.SkillDatas[doSkillID,8];
 						atkNum+=atkNum*GlobalParam.unitAbrty[unitIndex,8]/100;
 						atkNum+=atkNum*GlobalParam.formationAbirty[8]/100f;
 					break;
@@ -1654,63 +1651,62 @@ private UISprite[] statsIcon;
 						atkNum+=atkNum*GlobalParam.unitAbrty[unitIndex,17]/100;
 					}
 			}
-				if (index != 20) {
-					ShotMaster.ShotEffectDo (SkillData.SkillDatas [index, 0], GetComponentInChildren<SphereCollider> (), atkNum, this);
+				if (doSkillID != 20) {
+					ShotMaster.ShotEffectDo (SkillData.SkillDatas [doSkillID, 0], GetComponentInChildren<SphereCollider> (), atkNum, this);
 				}
 			break;
 				case 2:
 					if (target != null) {
-							double atk;
-							atk = 0;
-							if (SkillData.SkillDatas [index, 0] == -1) {
+							double atk = 0;
+							if (SkillData.SkillDatas [doSkillID, 0] == -1) {
 									Debug.Log ("CAll no attaku");
 							} else {
-									switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 1]) {
+									switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 1]) {
 									case 0:
 											double tmpAtk = GetAtk ();
 											// Shot types 0, 9 and 11 to 14 add a percentage to the
 											// current attack. Other types use the table value as a
 											// flat amount.
-											atk = tmpAtk + tmpAtk * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk + tmpAtk * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 9:
 											double tmpAtk2 = GetAtk ();
-											atk = tmpAtk2 + tmpAtk2 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk2 + tmpAtk2 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 11:
 											double tmpAtk3 = GetAtk ();
-											atk = tmpAtk3 + tmpAtk3 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk3 + tmpAtk3 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 12:
 											double tmpAtk4 = GetAtk ();
-											atk = tmpAtk4 + tmpAtk4 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk4 + tmpAtk4 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 13:
 											double tmpAtk5 = GetAtk ();
-											atk = tmpAtk5 + tmpAtk5 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk5 + tmpAtk5 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 									case 14:
 											double tmpAtk6 = GetAtk ();
-											atk = tmpAtk6 + tmpAtk6 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4]) / 100;
+											atk = tmpAtk6 + tmpAtk6 * (	ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4]) / 100;
 											break;
 
 									default:
-											atk = ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4];
+											atk = ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4];
 											break;	
 									}
 							if (playerFlg) {
-								atk += (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8];
+								atk += (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8];
 								atk += atk * GlobalParam.unitAbrty [unitIndex, 8] / 100;
 								atk += atk * GlobalParam.formationAbirty [8] / 100f;
 								if (GlobalParam.choiceUnit == unitIndex) {
 									atk += atk * GlobalParam.unitAbrty [unitIndex, 17] / 100;
 								}
 							}
-							if (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 10] == 1) {
+							if (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 10] == 1) {
 										this.transform.LookAt (target.transform.position);
 									}
 							}
-					ShotMaster.ShotEffectDo (SkillData.SkillDatas [index, 0], target.transform.GetComponentInChildren<SphereCollider> (), atk, this);
+					ShotMaster.ShotEffectDo (SkillData.SkillDatas [doSkillID, 0], target.transform.GetComponentInChildren<SphereCollider> (), atk, this);
 				} 
 				break;
 					default:
@@ -1718,47 +1714,47 @@ private UISprite[] statsIcon;
 						GameObject skillInstancePrefab = Instantiate (skillObj [doSkillDataIndex], skillInstancePos, skillObj [doSkillDataIndex].transform.rotation) as GameObject;
 						skillInstancePrefab.GetComponent<ShotAttacks> ().playerFlg = playerFlg;
 						skillInstancePrefab.GetComponent<ShotAttacks> ().charaControoler = this;
-						skillInstancePrefab.GetComponent<ShotAttacks> ().shotID = SkillData.SkillDatas [index, 0];
+						skillInstancePrefab.GetComponent<ShotAttacks> ().shotID = SkillData.SkillDatas [doSkillID, 0];
 						double setAtk = 0;
 						int setIkoukati = 0;
 						if (playerFlg) {
-								switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 1]) {
+								switch ((int)ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 1]) {
 								case 0:
 										double tmpAtk = GetAtk ();
-										setAtk = tmpAtk + tmpAtk * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk + tmpAtk * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 9:
 										double tmpAtk2 = GetAtk ();
-										setAtk = tmpAtk2 + tmpAtk2 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk2 + tmpAtk2 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 11:
 										double tmpAtk3 = GetAtk ();
-										setAtk = tmpAtk3 + tmpAtk3 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk3 + tmpAtk3 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 12:
 										double tmpAtk4 = GetAtk ();
-										setAtk = tmpAtk4 + tmpAtk4 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk4 + tmpAtk4 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 13:
 										double tmpAtk5 = GetAtk ();
-										setAtk = tmpAtk5 + tmpAtk5 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk5 + tmpAtk5 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 								case 14:
 										double tmpAtk6 = GetAtk ();
-										setAtk = tmpAtk6 + tmpAtk6 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]) / 100;
+										setAtk = tmpAtk6 + tmpAtk6 * (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]) / 100;
 										break;
 
 								default:
 										// For non-damage types, the level-adjusted table value is
 										// passed on as an effect amount.
-										setIkoukati = (int)(ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + index) - 1) * SkillData.SkillDatas [index, 8]);
+										setIkoukati = (int)(ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 4] + (PlayerPrefs.GetInt ("SkillLevel" + doSkillID) - 1) * SkillData.SkillDatas [doSkillID, 8]);
 										break;
 								}
 								} 
 
 								skillInstancePrefab.GetComponent<ShotAttacks> ().skillATK = setAtk;
 								skillInstancePrefab.GetComponent<ShotAttacks> ().skillKoukati = setIkoukati;
-								if (ItemData.ShotAttackDatas [SkillData.SkillDatas [index, 0], 10] == 1&&skillTarget!=null) {
+								if (ItemData.ShotAttackDatas [SkillData.SkillDatas [doSkillID, 0], 10] == 1&&skillTarget!=null) {
 									skillInstancePrefab.GetComponent<ShotAttacks> ().targetObj = skillTarget;
 									this.transform.LookAt (skillTarget.transform.position);
 									}
@@ -1871,16 +1867,15 @@ private UISprite[] statsIcon;
 	/// </summary>
 	public void UnitDataUpData ()
 	{
-		double[] tmp = new double[8];
 		unitID = unitGenerate.startMemberID[unitIndex];
 		double level = GlobalParam.ChangeStringNum ("unitLevel" + unitIndex);
-		tmp = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
+		double[] unitParam = GetState.GetUnitParam (false, -1, -1, level, true, unitID, unitIndex);
 		maxSkillNum = PlayerPrefs.GetInt ("unitSkillMaxNum"+unitIndex);
-		Atk = tmp [1];
-		Def = tmp [2];
-		moveSpeed = (float)tmp [3];
-		AtkSpeed = (float)tmp [4] / 10;
-		unitChageTime = (int)tmp [5];
+		Atk = unitParam [1];
+		Def = unitParam [2];
+		moveSpeed = (float)unitParam [3];
+		AtkSpeed = (float)unitParam [4] / 10;
+		unitChageTime = (int)unitParam [5];
 		skillID = new int[maxSkillNum];
 		skillCoolDownTime = new float[maxSkillNum];
 		skillPar = new int[maxSkillNum];
@@ -1893,7 +1888,7 @@ private UISprite[] statsIcon;
 			skillPar [i] = SkillData.SkillDatas [skillID [i], 7];
 			skillLevel [i] = PlayerPrefs.GetInt ("SkillLevel" + skillID [i]);
 		}
-		shotID = (int)UnitData.UnitDatas [unitID, 7];
+		shotID = UnitData.UnitDatas [unitID, 7];
 	}
 	private void SetDesp(){
 		HPBar.GetComponent<DespChenger>().DespChange((int)(this.transform.position.z*10));
