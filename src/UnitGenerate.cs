@@ -116,21 +116,21 @@ public class UnitGenerate : MonoBehaviour {
         if (GlobalParam.areaID <= PlayerPrefs.GetInt("PreStageNum")) {
             // In an area already cleared (areaID not above PreStageNum), the first enemy count
             // drops by prestageAbrty[48] but never below 1. For example, 6 − 2 = 4.
-            int num = EnemyDataBuilder.GetEnemyNum() - GlobalParam.prestageAbrty[48];
-            if (num < 1) {
-                num = 1;
+            int enemyNum = EnemyDataBuilder.GetEnemyNum() - GlobalParam.prestageAbrty[48];
+            if (enemyNum < 1) {
+                enemyNum = 1;
             }
-            farstEnemyID = new int[num];
+            farstEnemyID = new int[enemyNum];
         } else {
             farstEnemyID = new int[EnemyDataBuilder.GetEnemyNum()];
         }
 
         // A roll below 60 gives 39 (60 percent), 60 to 89 gives 40 (30 percent), and 90 to 99
         // gives 41 (10 percent). One treasure-box type is fixed for the whole battle.
-        int _torejyarType = Random.Range(0, 100);
-        if (_torejyarType < 60) {
+        int _torejyarRoll = Random.Range(0, 100);
+        if (_torejyarRoll < 60) {
             torejyarEnemyID = 39;
-        } else if (_torejyarType < 90) {
+        } else if (_torejyarRoll < 90) {
             torejyarEnemyID = 40;
         } else {
             torejyarEnemyID = 41;
@@ -221,12 +221,12 @@ public class UnitGenerate : MonoBehaviour {
 
     void StartGenerate() {
 
-        float count = 0f;
+        float delay = 0f;
 
         for (int i = 0; i < startMemberID.Length; i++) {
             if (startMemberID[i] != -1) {
                 UnitObjGenerate(i, true, PlayerGeneratePos(i), 0);
-                count += 0.1f;
+                delay += 0.1f;
             }
         }
 
@@ -234,8 +234,8 @@ public class UnitGenerate : MonoBehaviour {
             if (farstEnemyID[i] != -1) {
                 // Delays build up by 0.1 s per spawned player and per enemy. With three players,
                 // the enemies appear at 0.3 s, 0.4 s and so on.
-                Invoke("FarstEnemyGenerate", count);
-                count += 0.1f;
+                Invoke("FarstEnemyGenerate", delay);
+                delay += 0.1f;
             }
         }
 
@@ -263,16 +263,16 @@ public class UnitGenerate : MonoBehaviour {
         farstEnemyCount++;
     }
 
-    void FarstEnemyObjGenerate(int num) {
+    void FarstEnemyObjGenerate(int enemyIndex) {
 
         //  配置リストから配置取得
-        int enemyPos = EnemyData.FarstEnemyPosData[formertionID, num * 2 + 1];
-        // Column num*2+1 of the formation row holds the index into EnemyPosData. x is pulled back
+        int enemyPos = EnemyData.FarstEnemyPosData[formertionID, enemyIndex * 2 + 1];
+        // Column enemyIndex*2+1 of the formation row holds the index into EnemyPosData. x is pulled back
         // by waveNum × enemyObjMargin, so wave 2 with a margin of 10 moves the enemy 20 units
         // toward negative x.
         Vector3 _posision = new Vector3(EnemyData.EnemyPosData[enemyPos, 0] - GlobalParam.waveNum * GlobalParam.enemyObjMargin, 0f, EnemyData.EnemyPosData[enemyPos, 1]);
 
-        UnitObjGenerate(num, false, _posision, 1);
+        UnitObjGenerate(enemyIndex, false, _posision, 1);
 
     }
 
@@ -445,7 +445,7 @@ public class UnitGenerate : MonoBehaviour {
 		openCount += 1;
 	}
 
-    int GetCost(int i) {
+    int GetCost(int unitIndex) {
         // At the unit cap the chain is reset, so no discount applies and the cost is raised by 20
         // percent instead. The 91 above would become 109.
         if (GlobalParam.nowUnitNum >= GlobalParam.maxUnitNum) {
@@ -457,20 +457,20 @@ public class UnitGenerate : MonoBehaviour {
             _chainNum = 6;
         }
 
-        int _par = 0;
+        int _itemPar = 0;
         // An item counts only when its column 8 is 4, and column 9 is then its cost percentage. A
         // stored value of -1 means no item.
-        if (PlayerPrefs.GetInt("UnitItem" + startMemberID[i] + "_" + 0) != -1 && ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[i] + "_" + 0), 8] == 4) {
-            _par += ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[i] + "_" + 0), 9];
+        if (PlayerPrefs.GetInt("UnitItem" + startMemberID[unitIndex] + "_" + 0) != -1 && ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[unitIndex] + "_" + 0), 8] == 4) {
+            _itemPar += ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[unitIndex] + "_" + 0), 9];
         }
-        if (PlayerPrefs.GetInt("UnitItem" + startMemberID[i] + "_" + 1) != -1 && ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[i] + "_" + 1), 8] == 4) {
-            _par += ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[i] + "_" + 1), 9];
+        if (PlayerPrefs.GetInt("UnitItem" + startMemberID[unitIndex] + "_" + 1) != -1 && ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[unitIndex] + "_" + 1), 8] == 4) {
+            _itemPar += ItemData.ItemDatas[PlayerPrefs.GetInt("UnitItem" + startMemberID[unitIndex] + "_" + 1), 9];
         }
 
         // Item percentages are added to the base cost from column 6. A chain discount of 8 percent
         // per chain follows, capped at 6 chains (48 percent), and each cast truncates. Example:
         // base 100 with a 20 percent item gives 120, and chain 3 gives 120 × 0.76 = 91.2, so 91.
-        int cost = UnitData.UnitDatas[startMemberID[i], 6] + (int)(UnitData.UnitDatas[startMemberID[i], 6] * _par / 100f);
+        int cost = UnitData.UnitDatas[startMemberID[unitIndex], 6] + (int)(UnitData.UnitDatas[startMemberID[unitIndex], 6] * _itemPar / 100f);
         cost = (int)(cost * (1 - ((float)(_chainNum) * discountPar)));
 
         if (GlobalParam.nowUnitNum >= GlobalParam.maxUnitNum) {
@@ -508,27 +508,27 @@ public class UnitGenerate : MonoBehaviour {
         OnUnitButton(6);
     }
 
-    void OnUnitButton(int num) {
+    void OnUnitButton(int unitIndex) {
         // Selection works only after tutorial flag 3 is set and outside formation mode.
         if (PlayerPrefs.GetInt("TrainingTyutorealFlg3") == 1 && !GlobalParam.formationFlg) {
             // Picking a new unit raises its button and lowers the previous one. Picking the
             // selected unit again clears choiceUnit to -1.
-            if (GlobalParam.choiceUnit != num) {
-                unitButton[num].GetComponent<TweenPosition>().PlayForward();
-                speedUpLavel[num].SetActive(true);
+            if (GlobalParam.choiceUnit != unitIndex) {
+                unitButton[unitIndex].GetComponent<TweenPosition>().PlayForward();
+                speedUpLavel[unitIndex].SetActive(true);
 
                 if (GlobalParam.choiceUnit != -1) {
                     unitButton[GlobalParam.choiceUnit].GetComponent<TweenPosition>().PlayReverse();
                     speedUpLavel[GlobalParam.choiceUnit].SetActive(false);
                 }
-                GlobalParam.choiceUnit = num;
+                GlobalParam.choiceUnit = unitIndex;
 
                 battlecontrooler.soundControoler.SoundPlay(0);
 
             } else {
-                unitButton[num].GetComponent<TweenPosition>().PlayReverse();
+                unitButton[unitIndex].GetComponent<TweenPosition>().PlayReverse();
                 GlobalParam.choiceUnit = -1;
-                speedUpLavel[num].SetActive(false);
+                speedUpLavel[unitIndex].SetActive(false);
 
                 battlecontrooler.soundControoler.SoundPlay(2);
             }
@@ -625,12 +625,12 @@ public class UnitGenerate : MonoBehaviour {
 	/// EnemyRespornTime entry, and that entry then grows twice per tick. Nothing starts while
 	/// waveNum is 1.
 	/// </summary>
-	public void CallEnemyRespornCrutin(int num){
+	public void CallEnemyRespornCrutin(int enemyIndex){
 		
 
 		if (GlobalParam.waveNum != 1) {
 
-			switch (num) {
+			switch (enemyIndex) {
 			case 0:
 				
 				StartCoroutine ("EnemyResporn0");
@@ -677,25 +677,25 @@ public class UnitGenerate : MonoBehaviour {
 					// or 1.8 when column 16 is 1 or 2, then raised by prestageAbrty[49] percent.
 					// For example, 10 × 1 × 1.8 = 18, and with 50 percent added it becomes 27
 					// seconds.
-					float cost = UnitData.UnitDatas [enemyEncountData [0], 11] * 1f;
+					float respornWaitTime = UnitData.UnitDatas [enemyEncountData [0], 11] * 1f;
 
 					switch (UnitData.UnitDatas [enemyEncountData [0], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					// The timer grows by respornAddTime once per tick, and each tick waits
 					// respornAddTime seconds, so it counts seconds spent in the BATTLE step only.
 					// Time in any other step is not counted.
 					EnemyRespornTime [0] += respornAddTime;
 
-					if (EnemyRespornTime [0] >= cost) {
+					if (EnemyRespornTime [0] >= respornWaitTime) {
 
 						UnitObjGenerate (0, false, GeneratePos (), 2);
 						EnemyRespornTime [0] = 0f;
@@ -719,22 +719,22 @@ public class UnitGenerate : MonoBehaviour {
 
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [enemyEncountData [1], 11] * 1.5f;
+					float respornWaitTime = UnitData.UnitDatas [enemyEncountData [1], 11] * 1.5f;
 
 					switch (UnitData.UnitDatas [enemyEncountData [1], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					EnemyRespornTime [1] += respornAddTime;
 
-					if (EnemyRespornTime [1] >= cost) {
+					if (EnemyRespornTime [1] >= respornWaitTime) {
 
 						UnitObjGenerate (1, false, GeneratePos (), 2);
 						EnemyRespornTime [1] = 0f;
@@ -752,22 +752,22 @@ public class UnitGenerate : MonoBehaviour {
 		while (true){
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [enemyEncountData [2], 11] * 2f;
+					float respornWaitTime = UnitData.UnitDatas [enemyEncountData [2], 11] * 2f;
 
 					switch (UnitData.UnitDatas [enemyEncountData [2], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					EnemyRespornTime [2] += respornAddTime;
 
-					if (EnemyRespornTime [2] >= cost) {
+					if (EnemyRespornTime [2] >= respornWaitTime) {
 
 						UnitObjGenerate (2, false, GeneratePos (), 2);
 						EnemyRespornTime [2] = 0f;
@@ -786,22 +786,22 @@ public class UnitGenerate : MonoBehaviour {
 
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [enemyEncountData [3], 11] * 2.5f;
+					float respornWaitTime = UnitData.UnitDatas [enemyEncountData [3], 11] * 2.5f;
 
 					switch (UnitData.UnitDatas [enemyEncountData [3], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					EnemyRespornTime [3] += respornAddTime;
 
-					if (EnemyRespornTime [3] >= cost) {
+					if (EnemyRespornTime [3] >= respornWaitTime) {
 
 						UnitObjGenerate (3, false, GeneratePos (), 2);
 						EnemyRespornTime [3] = 0f;
@@ -819,22 +819,22 @@ public class UnitGenerate : MonoBehaviour {
 		while (true){
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [enemyEncountData [4], 11] * 3f;
+					float respornWaitTime = UnitData.UnitDatas [enemyEncountData [4], 11] * 3f;
 
                     switch (UnitData.UnitDatas [enemyEncountData [4], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					EnemyRespornTime [4] += respornAddTime;
 
-					if (EnemyRespornTime [4] >= cost) {
+					if (EnemyRespornTime [4] >= respornWaitTime) {
 
 						UnitObjGenerate (4, false, GeneratePos (), 2);
 						EnemyRespornTime [4] = 0f;
@@ -853,22 +853,22 @@ public class UnitGenerate : MonoBehaviour {
 			
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [enemyEncountData [5], 11] * 3.5f;
+					float respornWaitTime = UnitData.UnitDatas [enemyEncountData [5], 11] * 3.5f;
 
 					switch (UnitData.UnitDatas [enemyEncountData [5], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					EnemyRespornTime [5] += respornAddTime;
 
-					if (EnemyRespornTime [5] >= cost) {
+					if (EnemyRespornTime [5] >= respornWaitTime) {
 
 						UnitObjGenerate (5, false, GeneratePos (), 2);
 						EnemyRespornTime [5] = 0f;
@@ -882,12 +882,12 @@ public class UnitGenerate : MonoBehaviour {
 		}
    }
 
-	public void CallFarstEnemyRespornCrutin(int num){
+	public void CallFarstEnemyRespornCrutin(int enemyIndex){
 
 
 		if (GlobalParam.waveNum != 1) {
 
-			switch (num) {
+			switch (enemyIndex) {
 			case 0:
 				StartCoroutine ("FarstEnemyResporn0");
 				break;
@@ -918,22 +918,22 @@ public class UnitGenerate : MonoBehaviour {
 					// Formation enemies use respornTimeKeisuu (0.5) as the factor in every slot.
 					// Base 10 with column 16 equal to 2 gives 10 × 0.5 × 1.8 = 9 seconds before
 					// the prestageAbrty[49] percent is added.
-					float cost = UnitData.UnitDatas [farstEnemyID [0], 11] * respornTimeKeisuu;
+					float respornWaitTime = UnitData.UnitDatas [farstEnemyID [0], 11] * respornTimeKeisuu;
 
 					switch (UnitData.UnitDatas [farstEnemyID [0], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					farstEnemyRespornTime [0] += respornAddTime;
 
-					if (farstEnemyRespornTime [0] >= cost) {
+					if (farstEnemyRespornTime [0] >= respornWaitTime) {
 
 						// Respawns go through the same path as the first placement, so the enemy
 						// returns to its formation position and gets the treasure-box roll again.
@@ -955,21 +955,21 @@ public class UnitGenerate : MonoBehaviour {
 		while (true) {
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [farstEnemyID [1], 11] * respornTimeKeisuu;
+					float respornWaitTime = UnitData.UnitDatas [farstEnemyID [1], 11] * respornTimeKeisuu;
 
 					switch (UnitData.UnitDatas [farstEnemyID [1], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					farstEnemyRespornTime [1] += respornAddTime;
 
-					if (farstEnemyRespornTime [1] >= cost) {
+					if (farstEnemyRespornTime [1] >= respornWaitTime) {
 						
 						FarstEnemyObjGenerate (1);
 						farstEnemyRespornTime [1] = 0f;
@@ -987,22 +987,22 @@ public class UnitGenerate : MonoBehaviour {
 		while (true) {
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [farstEnemyID [2], 11] * respornTimeKeisuu;
+					float respornWaitTime = UnitData.UnitDatas [farstEnemyID [2], 11] * respornTimeKeisuu;
 
 					switch (UnitData.UnitDatas [farstEnemyID [2], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					farstEnemyRespornTime [2] += respornAddTime;
 
-					if (farstEnemyRespornTime [2] >= cost) {
+					if (farstEnemyRespornTime [2] >= respornWaitTime) {
 
 						FarstEnemyObjGenerate (2);
 						farstEnemyRespornTime [2] = 0f;
@@ -1020,22 +1020,22 @@ public class UnitGenerate : MonoBehaviour {
 		while (true) {
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [farstEnemyID [3], 11] * respornTimeKeisuu;
+					float respornWaitTime = UnitData.UnitDatas [farstEnemyID [3], 11] * respornTimeKeisuu;
 
 					switch (UnitData.UnitDatas [farstEnemyID [3], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					farstEnemyRespornTime [3] += respornAddTime;
 
-					if (farstEnemyRespornTime [3] >= cost) {
+					if (farstEnemyRespornTime [3] >= respornWaitTime) {
 
 						FarstEnemyObjGenerate (3);
 						farstEnemyRespornTime [3] = 0f;
@@ -1053,22 +1053,22 @@ public class UnitGenerate : MonoBehaviour {
 		while (true){
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [farstEnemyID [4], 11] * respornTimeKeisuu;
+					float respornWaitTime = UnitData.UnitDatas [farstEnemyID [4], 11] * respornTimeKeisuu;
 
 					switch (UnitData.UnitDatas [farstEnemyID [4], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					farstEnemyRespornTime [4] += respornAddTime;
 
-					if (farstEnemyRespornTime [4] >= cost) {
+					if (farstEnemyRespornTime [4] >= respornWaitTime) {
 
 						FarstEnemyObjGenerate (4);
 						farstEnemyRespornTime [4] = 0f;
@@ -1086,22 +1086,22 @@ public class UnitGenerate : MonoBehaviour {
 		while (true){
 			if (GlobalParam.waveNum != 1) {
 				if (GlobalParam.nowStep == GlobalParam.STEP.BATTLE) {
-					float cost = UnitData.UnitDatas [farstEnemyID [5], 11] * respornTimeKeisuu;
+					float respornWaitTime = UnitData.UnitDatas [farstEnemyID [5], 11] * respornTimeKeisuu;
 
 					switch (UnitData.UnitDatas [farstEnemyID [5], 16]) {
 					case 1:
-						cost *= 1.4f;
+						respornWaitTime *= 1.4f;
 						break;
 					case 2:
-						cost *= 1.8f;
+						respornWaitTime *= 1.8f;
 						break;
 					}
 					//	ストーカー時間増加対応
-					cost += cost * GlobalParam.prestageAbrty [49] / 100f;
+					respornWaitTime += respornWaitTime * GlobalParam.prestageAbrty [49] / 100f;
 
 					farstEnemyRespornTime [5] += respornAddTime;
 
-					if (farstEnemyRespornTime [5] >= cost) {
+					if (farstEnemyRespornTime [5] >= respornWaitTime) {
 
 						FarstEnemyObjGenerate (5);
 						farstEnemyRespornTime [5] = 0f;
