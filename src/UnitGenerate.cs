@@ -106,7 +106,7 @@ public class UnitGenerate : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		startMemberID = GetState.GetStartMember (6);
+		startMemberID = GetState.GetStartMember (GlobalParam.maxPartyNum);
 
 		// These arrays are rebuilt to the party size, replacing whatever the inspector set.
 		playerObj = new GameObject[startMemberID.Length];
@@ -243,11 +243,10 @@ public class UnitGenerate : MonoBehaviour {
 
     //  新しく1Wave作る時はコールする
     void EnemyWaveGenerate(int _waveCount) {
-        float time = 0f;
         waveCount = _waveCount;
         // Invoke with zero delay still runs later rather than inline. Spawns made before it fires
         // take the wave position in GeneratePos, and afterwards waveCount is back to -1.
-        Invoke("CanselWaveGenerate", time);
+        Invoke("CanselWaveGenerate", 0f);
 
     }
 
@@ -278,8 +277,6 @@ public class UnitGenerate : MonoBehaviour {
 
     Vector3 GeneratePos() {
 
-        Vector3 posision;
-
         float x = Random.Range(XPosLimit[0], XPosLimit[1]);
         float y = Random.Range(YPosLimit[0], YPosLimit[1]);
         float z = Random.Range(ZPosLimit[0], ZPosLimit[1]);
@@ -290,8 +287,7 @@ public class UnitGenerate : MonoBehaviour {
             x = Random.Range(GetComponent<BattleControoler>().wavePos[waveCount], GetComponent<BattleControoler>().wavePos[waveCount] + 4);
         }
 
-        posision = new Vector3(x, y, z);
-        return posision;
+        return new Vector3(x, y, z);
     }
 
     public void UnitObjGenerate(int objID, bool playerFlg,Vector3 pos,int enemyType) {
@@ -471,10 +467,10 @@ public class UnitGenerate : MonoBehaviour {
         // per chain follows, capped at 6 chains (48 percent), and each cast truncates. Example:
         // base 100 with a 20 percent item gives 120, and chain 3 gives 120 × 0.76 = 91.2, so 91.
         int cost = UnitData.UnitDatas[startMemberID[unitIndex], 6] + (int)(UnitData.UnitDatas[startMemberID[unitIndex], 6] * _itemPar / 100f);
-        cost = (int)(cost * (1 - ((float)(_chainNum) * discountPar)));
+        cost = (int)(cost * (1 - (_chainNum * discountPar)));
 
         if (GlobalParam.nowUnitNum >= GlobalParam.maxUnitNum) {
-            cost = (int)(((float)cost) * 1.2f);
+            cost = (int)(cost * 1.2f);
         }
 
         return cost;
@@ -606,17 +602,13 @@ public class UnitGenerate : MonoBehaviour {
 
 		Vector3 PlayerGeneratePos(int unitIndex){
 
-			Vector3 posision;
-
 			// Players always take row 0 of FormerTionData. x moves forward by waveNum ×
 			// (enemyObjMargin + 3), so wave 1 with a margin of 10 adds 13.
 			float x = UnitData.FormerTionPos [UnitData.FormerTionData [0, unitIndex], 0] + GlobalParam.waveNum * (GlobalParam.enemyObjMargin + 3f);
 			float y = 0f;
 			float z = UnitData.FormerTionPos [UnitData.FormerTionData [0, unitIndex], 1];
 
-			posision = new Vector3(x, y, z);
-
-			return posision;
+			return new Vector3(x, y, z);
 
 		}
 
