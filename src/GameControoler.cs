@@ -124,8 +124,8 @@ public class GameControoler : MonoBehaviour
 
             if (PlayerPrefs.HasKey("DamageBurstTime")) {
                 string burstGetTime = PlayerPrefs.GetString("DamageBurstTime");
-                long burstTime = System.Convert.ToInt64(burstGetTime);
-                long serveTime = (DateTime.Now.Ticks - burstTime) / 10000000 / 60;
+                long startTime = System.Convert.ToInt64(burstGetTime);
+                long serveTime = (DateTime.Now.Ticks - startTime) / 10000000 / 60;
                 if (serveTime > 60) {
                     PlayerPrefs.DeleteKey("DamageBurstTime");
                 }
@@ -551,14 +551,14 @@ public class GameControoler : MonoBehaviour
                 // The power ratio against the current area's enemy HP is capped at 6, so gold per
                 // minute is at most six times the enemy gold.
                 if (per > 6) { per = 6; }
-                double tmpSleepGold = per * serveTime * GetState.GetEnemyGold(GlobalParam.areaID, 0);
-                tmpSleepGold += tmpSleepGold * GlobalParam.prestageAbrty[37] / 100;
+                double sleepGold = per * serveTime * GetState.GetEnemyGold(GlobalParam.areaID, 0);
+                sleepGold += sleepGold * GlobalParam.prestageAbrty[37] / 100;
                 //既にゴールドが残っている場合加算する
                 if (PlayerPrefs.GetString("SleepBunasGold") != "0") {
-                    tmpSleepGold += double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
+                    sleepGold += double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
                 }
-                if (tmpSleepGold > 1) {
-                    PlayerPrefs.SetString("SleepBunasGold", tmpSleepGold.ToString());
+                if (sleepGold > 1) {
+                    PlayerPrefs.SetString("SleepBunasGold", sleepGold.ToString());
                     SleepBunasButton.SetActive(true);
                     // The timestamp is reset only when gold was credited, so short gaps are not
                     // lost and keep adding up.
@@ -598,21 +598,21 @@ public class GameControoler : MonoBehaviour
     public void ShowSleepBunas()
     {
 
-        double tmpSleepGold = double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
-        string levelUpText = string.Empty; ;
+        double sleepGold = double.Parse(PlayerPrefs.GetString("SleepBunasGold"));
+        string bunasText = string.Empty; ;
         if (GlobalParam.langage == 0) {
-            levelUpText = "[ffcc00]" + GlobalParam.NumChangeString(System.Math.Floor(tmpSleepGold)) + "ゴールド[-] 獲得";
+            bunasText = "[ffcc00]" + GlobalParam.NumChangeString(System.Math.Floor(sleepGold)) + "ゴールド[-] 獲得";
         } else {
-            levelUpText = "Receive [ffcc00]" + GlobalParam.NumChangeString(System.Math.Floor(tmpSleepGold)) + " Gold[-]";
+            bunasText = "Receive [ffcc00]" + GlobalParam.NumChangeString(System.Math.Floor(sleepGold)) + " Gold[-]";
         }
-        GlobalParam.haveGold += tmpSleepGold;
+        GlobalParam.haveGold += sleepGold;
         PlayerPrefs.SetString("HaveGold", GlobalParam.haveGold.ToString());
         // Gold is added to haveGold and saved before the pending amount is zeroed, so the pending
         // gold is reset only after it has been saved.
         PlayerPrefs.SetString("SleepBunasGold", "0");
-        unitGenerate.battlecontrooler.battleView.ShowFreeText(levelUpText, 0);
-        GameObject obj = (GameObject)Instantiate(goldEff, new Vector3(-14.7f, 2.2f, 6.0f), goldEff.transform.rotation);
-        Destroy(obj, 2.0f);
+        unitGenerate.battlecontrooler.battleView.ShowFreeText(bunasText, 0);
+        GameObject goldEffObj = (GameObject)Instantiate(goldEff, new Vector3(-14.7f, 2.2f, 6.0f), goldEff.transform.rotation);
+        Destroy(goldEffObj, 2.0f);
 
 
     }
