@@ -171,7 +171,7 @@ public class BattleControoler : MonoBehaviour
 		if (GlobalParam.areaID % GlobalParam.DragonBattleNum == 0 && PlayerPrefs.GetInt("LoseBattleFlg") != 1)
 		{
 			//ボスエリア
-			GlobalParam.gameTime = 160 + (int)GlobalParam.prestageAbrty[51];
+			GlobalParam.gameTime = 160 + GlobalParam.prestageAbrty[51];
 			GlobalParam.floorBetween = 2;
 			battleView.gameTimeLavel.gameObject.SetActive(true);
 		}
@@ -343,11 +343,11 @@ public class BattleControoler : MonoBehaviour
 				//スキルアビリティ
 				if(GlobalParam.prestageAbrty[47] > 0 && GlobalParam.waveNum == 0 && !gameControoler.CheckAreaSkip())
 				{
-					GameObject obj = (GameObject)Instantiate(slpashDamageObj, GlobalParam.EnemyBossPos, slpashDamageObj.transform.rotation);
-					obj.GetComponent<WideRangeAttack>().playerFlg = true;
-					obj.GetComponent<WideRangeAttack>().shotID = 112;
-					obj.GetComponent<WideRangeAttack>().SPWeaponATK = GetState.GetSPWeaponATK(unitGenerate.startMemberID) * GlobalParam.prestageAbrty[47] / 100d;
-					Destroy(obj,2.0f);					
+					GameObject splashObj = (GameObject)Instantiate(slpashDamageObj, GlobalParam.EnemyBossPos, slpashDamageObj.transform.rotation);
+					splashObj.GetComponent<WideRangeAttack>().playerFlg = true;
+					splashObj.GetComponent<WideRangeAttack>().shotID = 112;
+					splashObj.GetComponent<WideRangeAttack>().SPWeaponATK = GetState.GetSPWeaponATK(unitGenerate.startMemberID) * GlobalParam.prestageAbrty[47] / 100d;
+					Destroy(splashObj,2.0f);					
 				}
 
 				//説明
@@ -518,34 +518,34 @@ public class BattleControoler : MonoBehaviour
 	GameObject tmpBackObj;
 	void BuildBackObj()
 	{
-		GameObject tmpBandomObj = null;
+		GameObject newBackObj = null;
 		
 		if(GlobalParam.floorBetween == 1)
 		{
 			//通常背景
-			int num;
+			int backObjID;
 			// BackObjID -1 means none chosen yet; once saved, the same background is reused until
 			// the next boss win clears it.
 			if(PlayerPrefs.GetInt("BackObjID") == -1)
 			{
 				do
 				{
-					num = GetObjID();
+					backObjID = GetObjID();
 					
-				}while(PlayerPrefs.GetInt("TmpBackObjID") == num);
+				}while(PlayerPrefs.GetInt("TmpBackObjID") == backObjID);
 				
-				PlayerPrefs.SetInt("BackObjID", num);
+				PlayerPrefs.SetInt("BackObjID", backObjID);
 			}
 			else
 			{
 				//保存されてある場合はそのままの値を使う
-				num = PlayerPrefs.GetInt("BackObjID");
+				backObjID = PlayerPrefs.GetInt("BackObjID");
 			}
-			tmpBandomObj = (GameObject)Instantiate(backObj[num], defaltBackObjPos, backObj[num].transform.rotation);  
-			tmpBackObj = tmpBandomObj;
+			newBackObj = (GameObject)Instantiate(backObj[backObjID], defaltBackObjPos, backObj[backObjID].transform.rotation);  
+			tmpBackObj = newBackObj;
 			
 			//宇宙雲背景用にライトを落とす
-			if(num >= 23 && num < 33)light.intensity = 0.9f;
+			if(backObjID >= 23 && backObjID < 33)light.intensity = 0.9f;
 		}
 		else
 		{
@@ -564,8 +564,8 @@ public class BattleControoler : MonoBehaviour
 			}
 			// tmpBackObj is set before Instantiate and so stays null here; WINMOVE then destroys
 			// nothing on boss areas.
-			tmpBackObj = tmpBandomObj;
-			tmpBandomObj = (GameObject)Instantiate(backObj[42 + dragonNum], new Vector3(defaltBackObjPos.x + backObjMargin * GlobalParam.waveNum ,defaltBackObjPos.y,defaltBackObjPos.z), backObj[42 + dragonNum].transform.rotation);
+			tmpBackObj = newBackObj;
+			newBackObj = (GameObject)Instantiate(backObj[42 + dragonNum], new Vector3(defaltBackObjPos.x + backObjMargin * GlobalParam.waveNum ,defaltBackObjPos.y,defaltBackObjPos.z), backObj[42 + dragonNum].transform.rotation);
 		}
 	}
 	
@@ -573,27 +573,27 @@ public class BattleControoler : MonoBehaviour
 	{
 		// Areas 1..DragonBattleNum use group 0 (0 to 12); each later block of areas shifts to the
 		// next group of 10, wrapping after 4 groups.
-		int objSide = (GlobalParam.areaID - 1) / GlobalParam.DragonBattleNum; //番号を得る
-		objSide = objSide % 4;
+		int backObjGroup = (GlobalParam.areaID - 1) / GlobalParam.DragonBattleNum; //番号を得る
+		backObjGroup = backObjGroup % 4;
 		
-		int num = Random.Range(0, 13);
+		int backObjID = Random.Range(0, 13);
 		if(PlayerPrefs.GetInt("BackObjID") == -1)
 		{
-			switch(objSide)
+			switch(backObjGroup)
 			{
 			case 1:
-				num = Random.Range(13, 23);
+				backObjID = Random.Range(13, 23);
 				break;
 			case 2:
-				num = Random.Range(23, 33);
+				backObjID = Random.Range(23, 33);
 				break;
 			case 3:
-				num = Random.Range(33, 43);
+				backObjID = Random.Range(33, 43);
 				break;
 			}
 		}
 		
-		return num;
+		return backObjID;
 	}
 	
 	void ShowResut()
@@ -649,11 +649,11 @@ public class BattleControoler : MonoBehaviour
 		}
 	}
 	
-	public void CallTextCountDown(int num)
+	public void CallTextCountDown(int sideNum)
 	{
-		// The method name is built from num, so only 0 and 1 have a target; the counter drops one
+		// The method name is built from sideNum, so only 0 and 1 have a target; the counter drops one
 		// second later.
-		Invoke("TextCountDown" + num, 1.0f);
+		Invoke("TextCountDown" + sideNum, 1.0f);
 	}
 	
 	void TextCountDown0()
