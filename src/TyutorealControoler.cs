@@ -197,14 +197,14 @@ public class TyutorealControoler : MonoBehaviour {
 	/// Every case saves the step, sets nextStep and all four window flags, then shows the group's
 	/// first row. Some cases also switch a hand pointer on or off.
 	/// </summary>
-	public void CallShowText(int num)
+	public void CallShowText(int groupID)
 	{
 		if (tyutorealFlg == false)
 		{
 			clickActive = false;
 
 			tyutorealFlg = true;
-			nowID = num;
+			nowID = groupID;
 			switch (nowID)
 			{
                 case 0:
@@ -539,21 +539,21 @@ public class TyutorealControoler : MonoBehaviour {
 	/// last row and Back before the first row both end the group. For example, group 1 covers rows
 	/// 3 to 6, and Back from row 3 reaches row 2 (ID 0), which closes it.
 	/// </summary>
-	void ShowText(int num)
+	void ShowText(int textNum)
 	{		
-		nowTextNum = num;
-		if (num >= 0 && num < TyutorealTextJP.GetLength (0)) {
-			if (int.Parse(TyutorealTextJP [num, 1]) != nowID) {
+		nowTextNum = textNum;
+		if (textNum >= 0 && textNum < TyutorealTextJP.GetLength (0)) {
+			if (int.Parse(TyutorealTextJP [textNum, 1]) != nowID) {
 				CloseTyutorealList ();
 			} else {
                 // A langage value of 0 selects Japanese, and any other value selects English.
                 if (GlobalParam.langage == 0)
                 {
-                    TextLabel.text = TyutorealTextJP[num, 0];
+                    TextLabel.text = TyutorealTextJP[textNum, 0];
                 }
                 else
                 {
-                    TextLabel.text = TyutorealTextEN[num, 0];
+                    TextLabel.text = TyutorealTextEN[textNum, 0];
                 }
 
 			}	
