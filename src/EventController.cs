@@ -55,7 +55,7 @@ public class EventController : MonoBehaviour
 	/// Character ID shown per side, -1 meaning none yet, so the same model is not reloaded.
 	/// </summary>
 	int[] instanceCahaID = new int[3]{-1 , -1 , -1};
-	int tmpSide = -1;
+	int lastArmedNum = -1;
 
 	int contenueCount;
 	public AudioSource audio;
@@ -72,7 +72,7 @@ public class EventController : MonoBehaviour
 	public GameObject SkipButtonObj;
 	public Color[] color;
 	public UILabel[] nameLabel;
-	int tmpSide2;
+	int spawnedSide;
 
 	bool shakeFlg;
 	float shakeTime;
@@ -187,9 +187,7 @@ public class EventController : MonoBehaviour
 					}
 					else
 					{
-						bool check = CheckEvent();
-
-						if(check)
+						if(CheckEvent())
 						{
 							if(GlobalParam.langage == 0)
 							{
@@ -213,8 +211,7 @@ public class EventController : MonoBehaviour
 				if(stanbyAddTime > stanbyTime)
 				{
 					stanbyFlg = true;
-					bool check = CheckEvent();
-					if(check)
+					if(CheckEvent())
 					{
 						if(GlobalParam.langage == 0)
 						{
@@ -256,7 +253,7 @@ public class EventController : MonoBehaviour
 
 	bool CheckEvent()
 	{
-		bool check = true;
+		bool showTalk = true;
 		if(GlobalParam.langage == 0)
 		{
 			// Starts from contenueCount so earlier extra-event rows are not rescanned; rows must
@@ -268,7 +265,7 @@ public class EventController : MonoBehaviour
 					// Column 3 set to 1 suppresses the dialogue for this row.
 					if(EventData.exEventNum[i , 3] == 1)
 					{
-						check = false;
+						showTalk = false;
 					}
 
 					switch(EventData.exEventNum[i , 1])
@@ -397,7 +394,7 @@ public class EventController : MonoBehaviour
 			}
 		}
 
-		return check;
+		return showTalk;
 	}
 
 	void ShowMaou()
@@ -411,8 +408,8 @@ public class EventController : MonoBehaviour
 			Destroy(instanceObj[side]);
 		}
 
-		GameObject obj = Resources.Load("ch078") as GameObject;
-		instanceObj[side] = Instantiate(obj , chara[side].transform.position , chara[side].transform.rotation) as GameObject;
+		GameObject prefab = Resources.Load("ch078") as GameObject;
+		instanceObj[side] = Instantiate(prefab , chara[side].transform.position , chara[side].transform.rotation) as GameObject;
 
 		instanceObj[side].GetComponent<CharacterControoler>().enabled = false;
 		instanceObj[side].GetComponent<CharacterControoler>().HitCollider.SetActive(false);
@@ -426,8 +423,8 @@ public class EventController : MonoBehaviour
 			instanceObj[side].transform.rotation = Quaternion.Euler(new Vector3(0 , 15f , 0));
 		}
 
-		tmpSide2 = side;
-		// Animation is started a frame later through tmpSide2; two spawns in the same frame share
+		spawnedSide = side;
+		// Animation is started a frame later through spawnedSide; two spawns in the same frame share
 		// that field.
 		Invoke("PlayInstanceAnimatin" , 0.01f);
 
@@ -507,15 +504,15 @@ public class EventController : MonoBehaviour
 		}
 	}
 
-	void ShowSprite(int exEventNum , int side)
+	void ShowSprite(int exEventRow , int side)
 	{
 		// Sides 3 and up map to 0 to 2 so text-window indices can be reused.
 		if(side >= 3)
 			side -= 3;
 		
-		if(instanceCahaID[side] != EventData.exEventNum[exEventNum , 2])
+		if(instanceCahaID[side] != EventData.exEventNum[exEventRow , 2])
 		{
-			instanceCahaID[side] = EventData.exEventNum[exEventNum , 2];
+			instanceCahaID[side] = EventData.exEventNum[exEventRow , 2];
 
 			if(instanceObj[side] != null)
 			{
@@ -524,8 +521,8 @@ public class EventController : MonoBehaviour
 
 			// Prefab name is "ch" plus a three-digit ID, e.g. 5 loads "ch005"; model 78 is drawn
 			// at half the usual scale.
-			GameObject obj = Resources.Load("ch" + EventData.exEventNum[exEventNum , 2].ToString("D3")) as GameObject;
-			instanceObj[side] = Instantiate(obj , chara[side].transform.position , chara[side].transform.rotation) as GameObject;
+			GameObject prefab = Resources.Load("ch" + EventData.exEventNum[exEventRow , 2].ToString("D3")) as GameObject;
+			instanceObj[side] = Instantiate(prefab , chara[side].transform.position , chara[side].transform.rotation) as GameObject;
 
 			instanceObj[side].GetComponent<CharacterControoler>().enabled = false;
 			instanceObj[side].GetComponent<CharacterControoler>().HitCollider.SetActive(false);
@@ -539,10 +536,10 @@ public class EventController : MonoBehaviour
 				instanceObj[side].transform.rotation = Quaternion.Euler(new Vector3(0 , 15f , 0));
 			}
 
-			tmpSide2 = side;
+			spawnedSide = side;
 			Invoke("PlayInstanceAnimatin" , 0.01f);
 
-			if(EventData.exEventNum[exEventNum , 2] == 78)
+			if(EventData.exEventNum[exEventRow , 2] == 78)
 			{
 				instanceObj[side].transform.localScale *= 2.5f;
 				instanceObj[side].transform.position = new Vector3(chara[side].transform.position.x , -1.0f , chara[side].transform.position.z);
@@ -558,7 +555,7 @@ public class EventController : MonoBehaviour
 
 	void PlayInstanceAnimatin()
 	{
-		instanceObj[tmpSide2].GetComponent<Animator>().CrossFadeInFixedTime("Talk" , 0);
+		instanceObj[spawnedSide].GetComponent<Animator>().CrossFadeInFixedTime("Talk" , 0);
 	}
 
 	void ShowDogon(int side)
@@ -568,8 +565,8 @@ public class EventController : MonoBehaviour
 			Destroy(instanceObj[side]);
 		}
 
-		GameObject obj = Resources.Load("Event/ch111") as GameObject;
-		instanceObj[side] = Instantiate(obj , chara[side].transform.position , chara[side].transform.rotation) as GameObject;
+		GameObject prefab = Resources.Load("Event/ch111") as GameObject;
+		instanceObj[side] = Instantiate(prefab , chara[side].transform.position , chara[side].transform.rotation) as GameObject;
 
 		if(side == 0)
 		{
@@ -687,17 +684,16 @@ public class EventController : MonoBehaviour
 
 	public void TextFinishOnFlg()
 	{
-		// Arms clickFlg after 0.3 s once per text row; tmpSide tracks the last row armed, not a
-		// side.
+		// Arms clickFlg after 0.3 s once per text row; lastArmedNum tracks the last row armed.
 		if(!clickFlg && !textFinishFlg && !eventEndFlg)		//表示が残ってたらフラグをもう一度ONにすることでダブルクリック扱いにする
 		{
 			CancelInvoke("TextFinishOnFlgDo");
-			if(tmpSide != NowNum)
+			if(lastArmedNum != NowNum)
 			{
 				Invoke("TextFinishOnFlgDo" , 0.3f);
 				textFinishFlg = true;
 			}
-			tmpSide = NowNum;
+			lastArmedNum = NowNum;
 		}
 	}
 
