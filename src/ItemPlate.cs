@@ -306,9 +306,7 @@ public class ItemPlate : MonoBehaviour {
 		
 		
 		
-		int iconFrameNum = 0;
-		
-		iconFrameNum = ItemData.ItemDatas[ itemDatas[0] ,16];
+		int iconFrameNum = ItemData.ItemDatas[ itemDatas[0] ,16];
 	
 		{
 			itemIcon.spriteName = ("item_"+iconFrameNum);
@@ -602,12 +600,12 @@ public class ItemPlate : MonoBehaviour {
 	}
 	
 	//アビリティ文表示
-	private bool ShowAbrtyText(int i ,int type , int koukaNum)
+	private bool ShowAbrtyText(int i ,int abirtyType , int koukaNum)
 	{
 		
 		bool breakFlra = true;
 		
-		itemText.text += AbirtyText.BuildAbirtyText( type , koukaNum );
+		itemText.text += AbirtyText.BuildAbirtyText( abirtyType , koukaNum );
 		
 		itemText.text += "\n";
 		return breakFlra;
@@ -616,21 +614,21 @@ public class ItemPlate : MonoBehaviour {
 	
 	
 	//アイテムの数値操作をここで
-	private void SetItemNum(int num)
+	private void SetItemNum(int statIndex)
 	{
 		//JP
 		if( GlobalParam.langage == 0 )
 		{
-			switch(num)
+			switch(statIndex)
 			{
 			case 1:
-			if( itemDatas[num] > 0 )
+			if( itemDatas[statIndex] > 0 )
 			{
-			itemText.text += "HP +" + ( itemDatas[num]/ 100.0f ) +"%\n";
+			itemText.text += "HP +" + ( itemDatas[statIndex]/ 100.0f ) +"%\n";
 			}
 			else
 			{
-			itemText.text += "HP " + ( itemDatas[num]/100.0f) +"%\n";
+			itemText.text += "HP " + ( itemDatas[statIndex]/100.0f) +"%\n";
 			}
 			
 			
@@ -639,13 +637,13 @@ public class ItemPlate : MonoBehaviour {
 			
 			case 2:
 			
-			if( itemDatas[num] < 0)
+			if( itemDatas[statIndex] < 0)
 			{
-			itemText.text += "攻撃力 "  + (itemDatas[num] / 100.0f)+"%\n";
+			itemText.text += "攻撃力 "  + (itemDatas[statIndex] / 100.0f)+"%\n";
 			}
 			else
 			{
-			itemText.text += "攻撃力 +"  + ( itemDatas[num] / 100.0f)+"%\n";
+			itemText.text += "攻撃力 +"  + ( itemDatas[statIndex] / 100.0f)+"%\n";
 			}
 			
 			
@@ -653,13 +651,13 @@ public class ItemPlate : MonoBehaviour {
 			
 			case 3:
 			
-			if( itemDatas[num] > 0)
+			if( itemDatas[statIndex] > 0)
 			{
-			itemText.text += "ダメージカット率 +" + itemDatas[num] +"%\n";
+			itemText.text += "ダメージカット率 +" + itemDatas[statIndex] +"%\n";
 			}
 			else
 			{
-			itemText.text += "ダメージカット率 " + itemDatas[num] +"%\n";
+			itemText.text += "ダメージカット率 " + itemDatas[statIndex] +"%\n";
 			}
 			
 			
@@ -667,14 +665,14 @@ public class ItemPlate : MonoBehaviour {
 			
 			default:
 			
-			if( itemDatas[num] > 0)
+			if( itemDatas[statIndex] > 0)
 			{
-			itemText.text += "+" + itemDatas[num] +"%\n";
+			itemText.text += "+" + itemDatas[statIndex] +"%\n";
 			
 			}
 			else
 			{
-			itemText.text += itemDatas[num] +"%\n";
+			itemText.text += itemDatas[statIndex] +"%\n";
 			}
 			
 			break;
@@ -682,16 +680,16 @@ public class ItemPlate : MonoBehaviour {
 		}
 		else//Eｎ
 		{
-			switch(num)
+			switch(statIndex)
 			{
 			case 1:
-			if( itemDatas[num] > 0 )
+			if( itemDatas[statIndex] > 0 )
 			{
-			itemText.text += "HP +" + ( itemDatas[num]/ 100.0f ) +"%\n";
+			itemText.text += "HP +" + ( itemDatas[statIndex]/ 100.0f ) +"%\n";
 			}
 			else
 			{
-			itemText.text += "HP " + ( itemDatas[num]/100.0f) +"%\n";
+			itemText.text += "HP " + ( itemDatas[statIndex]/100.0f) +"%\n";
 			}
 			
 			
@@ -700,13 +698,13 @@ public class ItemPlate : MonoBehaviour {
 			
 			case 2:
 			
-			if( itemDatas[num] < 0)
+			if( itemDatas[statIndex] < 0)
 			{
-			itemText.text += "ATK "  + (itemDatas[num] / 100.0f)+"%\n";
+			itemText.text += "ATK "  + (itemDatas[statIndex] / 100.0f)+"%\n";
 			}
 			else
 			{
-			itemText.text += "ATK +"  + ( itemDatas[num] / 100.0f)+"%\n";
+			itemText.text += "ATK +"  + ( itemDatas[statIndex] / 100.0f)+"%\n";
 			}
 			
 			
@@ -714,15 +712,15 @@ public class ItemPlate : MonoBehaviour {
 			
 			case 3:
 			
-			if( itemDatas[num] > 0)
+			if( itemDatas[statIndex] > 0)
 			{
-			itemText.text += "Reduces damage taken by " + itemDatas[num] +"%\n";
+			itemText.text += "Reduces damage taken by " + itemDatas[statIndex] +"%\n";
 			}
 			else
 			{
 			// The negative value is turned positive so the sentence reads as "Increases ... by
 			// N%".
-			itemText.text += "Increases damage taken by " + ( itemDatas[num] *-1 ) +"%\n";
+			itemText.text += "Increases damage taken by " + ( itemDatas[statIndex] *-1 ) +"%\n";
 			}
 			
 			
@@ -730,14 +728,14 @@ public class ItemPlate : MonoBehaviour {
 			
 			default:
 			
-			if( itemDatas[num] > 0)
+			if( itemDatas[statIndex] > 0)
 			{
-			itemText.text += "+" + itemDatas[num] +"%\n";
+			itemText.text += "+" + itemDatas[statIndex] +"%\n";
 			
 			}
 			else
 			{
-			itemText.text += itemDatas[num] +"%\n";
+			itemText.text += itemDatas[statIndex] +"%\n";
 			}
 			
 			break;
