@@ -135,8 +135,6 @@ public class UnitWindowController : MonoBehaviour
     //最初のメンバーでプレートを生成
     public void InstansePlate(int listIndex, int unitID)
     {
-        int i = listIndex;
-
         unitPlate[listIndex].SetActive(true);
         unitPlate[listIndex].GetComponent<UnitPlate>().unitWindowControoler = this;
         unitPlate[listIndex].GetComponent<UnitPlate>().InstancePlate(listIndex,unitID);
@@ -190,15 +188,15 @@ public class UnitWindowController : MonoBehaviour
                                                                        instanceCharaObj[i].GetComponent<CharacterControoler>().baseWeaponObj.transform.position,
                                                                        instanceCharaObj[i].GetComponent<CharacterControoler>().baseWeaponObj.transform.rotation);
 
-                    MeshRenderer[] SkinnedMeshArray = weaponObj.GetComponentsInChildren<MeshRenderer>();
+                    MeshRenderer[] MeshArray = weaponObj.GetComponentsInChildren<MeshRenderer>();
 
                     // Weapons built from plain meshes get every MeshRenderer relayered; otherwise
                     // only the first SkinnedMeshRenderer found is moved.
-                    if (SkinnedMeshArray.Length > 0)
+                    if (MeshArray.Length > 0)
                     {
-                        for (int j = 0; j < SkinnedMeshArray.Length; j++)
+                        for (int j = 0; j < MeshArray.Length; j++)
                         {
-                            SkinnedMeshArray[j].gameObject.layer
+                            MeshArray[j].gameObject.layer
                                 = LayerMask.NameToLayer("Character");
                         }
 
@@ -269,22 +267,22 @@ public class UnitWindowController : MonoBehaviour
     }
 
 
-    private void LevelUpNumRajiobox(int num,int _levelUpNum)
+    private void LevelUpNumRajiobox(int rajioBoxNum,int _levelUpNum)
     {
         // Ignored while a level-up run or the detail window holds WindowOpenFlg2, so the step
         // cannot change mid-run.
         if (!GlobalParam.WindowOpenFlg2)
         {
-            if (nuwRajioBoxNum != num)
+            if (nuwRajioBoxNum != rajioBoxNum)
             {
-                rajioBox[num].normalSprite = "radio_on";
+                rajioBox[rajioBoxNum].normalSprite = "radio_on";
                 rajioBox[nuwRajioBoxNum].normalSprite = "radio_off";
             
                 // Saved only when the choice changes, so Start can restore it next time.
-                PlayerPrefs.SetInt("rajioButton", num);
+                PlayerPrefs.SetInt("rajioButton", rajioBoxNum);
             }
 
-            nuwRajioBoxNum = num;
+            nuwRajioBoxNum = rajioBoxNum;
             levelUpNum = _levelUpNum;
         }
     }
@@ -333,7 +331,7 @@ public class UnitWindowController : MonoBehaviour
 
         double AddLevel = 0;
 
-        double totalLv = 0;
+        double averageLevel = 0;
 
         for (int j = 0; j < unitGenerate.startMemberID.Length; j++)
         {
@@ -341,7 +339,7 @@ public class UnitWindowController : MonoBehaviour
             {
                 // Average level over the party: each level is divided by maxPartyNum, not by the
                 // number of filled slots. It feeds the cost formula together with AddLevel.
-                totalLv += double.Parse(PlayerPrefs.GetString("unitLevel" + j)) / GlobalParam.maxPartyNum;
+                averageLevel += double.Parse(PlayerPrefs.GetString("unitLevel" + j)) / GlobalParam.maxPartyNum;
             }
 
         }
@@ -359,9 +357,9 @@ public class UnitWindowController : MonoBehaviour
                     // Cost is for the member's current level plus the levels already bought this
                     // round; StepGold is held apart from UseGold so a level the party cannot fully
                     // afford is dropped as a whole.
-                    if (GlobalParam.haveGold - UseGold - StepGold >= GetState.GetLevelUpNeedGold(double.Parse(PlayerPrefs.GetString("unitLevel" + j)) + AddLevel, unitGenerate.startMemberID[j], false, (totalLv + AddLevel)))
+                    if (GlobalParam.haveGold - UseGold - StepGold >= GetState.GetLevelUpNeedGold(double.Parse(PlayerPrefs.GetString("unitLevel" + j)) + AddLevel, unitGenerate.startMemberID[j], false, (averageLevel + AddLevel)))
                     {
-                        StepGold += GetState.GetLevelUpNeedGold(double.Parse(PlayerPrefs.GetString("unitLevel" + j)) + AddLevel, unitGenerate.startMemberID[j], false, (totalLv + AddLevel));
+                        StepGold += GetState.GetLevelUpNeedGold(double.Parse(PlayerPrefs.GetString("unitLevel" + j)) + AddLevel, unitGenerate.startMemberID[j], false, (averageLevel + AddLevel));
                     }
                     else
                     {
@@ -541,13 +539,13 @@ public class UnitWindowController : MonoBehaviour
                                                                unitDetealInstanceUnitObj.GetComponent<CharacterControoler>().baseWeaponObj.transform.position,
                                                                unitDetealInstanceUnitObj.GetComponent<CharacterControoler>().baseWeaponObj.transform.rotation);
 
-            MeshRenderer[] SkinnedMeshArray = weaponObj.GetComponentsInChildren<MeshRenderer>();
+            MeshRenderer[] MeshArray = weaponObj.GetComponentsInChildren<MeshRenderer>();
 
-            if (SkinnedMeshArray.Length > 0)
+            if (MeshArray.Length > 0)
             {
-                for (int j = 0; j < SkinnedMeshArray.Length; j++)
+                for (int j = 0; j < MeshArray.Length; j++)
                 {
-                    SkinnedMeshArray[j].gameObject.layer
+                    MeshArray[j].gameObject.layer
                         = LayerMask.NameToLayer("Character");
                 }
 
