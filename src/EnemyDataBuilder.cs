@@ -64,8 +64,6 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 				//ボスの選定
 				
-				int tmpBossNum = GlobalParam.areaID;
-				
 				int addPar = 0;
 				
 				PlayerPrefs.SetInt( "EnemyDataGetFlg" + GlobalParam.waveNum, 1 );
@@ -202,14 +200,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 					
 					for ( int j = 0; j < encounttDataTmp.GetLength(0); j ++ ) {
 						if ( encounttDataTmp[j,2] <= GlobalParam.areaID ) {
-							int vID = encounttDataTmp[j, 0];
+							int eID = encounttDataTmp[j, 0];
 							int par = 100;
 							
 							if ( par <= 0 ) {
 								par = 1;
 							}
 					
-							enemyDataList.Add ( new EnemyDataList( vID, par, UnitData.UnitDatas[vID, 16] ) );
+							enemyDataList.Add ( new EnemyDataList( eID, par, UnitData.UnitDatas[eID, 16] ) );
 						
 							maxEncountPar += par;
 						
@@ -268,9 +266,9 @@ public class EnemyDataBuilder : MonoBehaviour {
 					// Slot i uses entry i, so farstEnemyID must not be longer than 6.
 					int monsterTribeNum = greadData[i];
 					
-					int isArea = EnemyData.FarstEnemyPosData[formertionID, i * 2];
+					int encountAreaNum = EnemyData.FarstEnemyPosData[formertionID, i * 2];
 
-					switch ( isArea ) {
+					switch ( encountAreaNum ) {
 					case 0:
 						switch ( monsterTribeNum ) {
 						case 0:
