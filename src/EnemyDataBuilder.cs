@@ -138,18 +138,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 0:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData1_0.GetLength(0), EnemyData.MonstarEncountData1_0.GetLength(1)];
-							// This assigns a reference to the shared static table. The array
-							// allocated on the line above is dropped, and the table itself is
-							// never copied or changed.
+							// This assigns a reference to the shared static table; the table
+							// itself is never copied or changed.
 							encounttDataTmp = EnemyData.MonstarEncountData1_0;
 							break;
 						case 1:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData1_1.GetLength(0), EnemyData.MonstarEncountData1_1.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData1_1;
 							break;
 						case 2:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData1_2.GetLength(0), EnemyData.MonstarEncountData1_2.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData1_2;
 							break;
 						}
@@ -158,15 +154,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 1:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData2_0.GetLength(0), EnemyData.MonstarEncountData2_0.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData2_0;
 							break;
 						case 1:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData2_1.GetLength(0), EnemyData.MonstarEncountData2_1.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData2_1;
 							break;
 						case 2:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData2_2.GetLength(0), EnemyData.MonstarEncountData2_2.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData2_2;
 							break;
 						}
@@ -175,15 +168,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 2:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData3_0.GetLength(0), EnemyData.MonstarEncountData3_0.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData3_0;
 							break;
 						case 1:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData3_1.GetLength(0), EnemyData.MonstarEncountData3_1.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData3_1;
 							break;
 						case 2:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData3_2.GetLength(0), EnemyData.MonstarEncountData3_2.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData3_2;
 							break;
 						}
@@ -272,15 +262,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 0:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encountData = new int [EnemyData.MonstarEncountData1_0.GetLength(0), EnemyData.MonstarEncountData1_0.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData1_0;
 							break;
 						case 1:
-							encountData = new int [EnemyData.MonstarEncountData1_1.GetLength(0), EnemyData.MonstarEncountData1_1.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData1_1;
 							break;
 						case 2:
-							encountData = new int [EnemyData.MonstarEncountData1_2.GetLength(0), EnemyData.MonstarEncountData1_2.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData1_2;
 							break;
 						}
@@ -288,15 +275,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 1:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encountData = new int [EnemyData.MonstarEncountData2_0.GetLength(0), EnemyData.MonstarEncountData2_0.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData2_0;
 							break;
 						case 1:
-							encountData = new int [EnemyData.MonstarEncountData2_1.GetLength(0), EnemyData.MonstarEncountData2_1.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData2_1;
 							break;
 						case 2:
-							encountData = new int [EnemyData.MonstarEncountData2_2.GetLength(0), EnemyData.MonstarEncountData2_2.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData2_2;
 							break;
 						}
@@ -304,15 +288,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 2:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encountData = new int [EnemyData.MonstarEncountData3_0.GetLength(0), EnemyData.MonstarEncountData3_0.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData3_0;
 							break;
 						case 1:
-							encountData = new int [EnemyData.MonstarEncountData3_1.GetLength(0), EnemyData.MonstarEncountData3_1.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData3_1;
 							break;
 						case 2:
-							encountData = new int [EnemyData.MonstarEncountData3_2.GetLength(0), EnemyData.MonstarEncountData3_2.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData3_2;
 							break;
 						}
