@@ -381,8 +381,7 @@ public class UnitDetealWindow : MonoBehaviour
         // The cost is level squared times 100, so level 3 costs 900 gold. This overflows int once
         // the level goes past about 4634.
         double level = GlobalParam.ChangeStringNum("unitLevel" + unitIndex);
-        int returnVal = (int)(level * level * 100);
-        return returnVal;
+        return (int)(level * level * 100);
     }
 
     private void HideLevelUP()
