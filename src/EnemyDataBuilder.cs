@@ -64,8 +64,6 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 				//ボスの選定
 				
-				int tmpBossNum = GlobalParam.areaID;
-				
 				int addPar = 0;
 				
 				PlayerPrefs.SetInt( "EnemyDataGetFlg" + GlobalParam.waveNum, 1 );
@@ -140,18 +138,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 0:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData1_0.GetLength(0), EnemyData.MonstarEncountData1_0.GetLength(1)];
-							// This assigns a reference to the shared static table. The array
-							// allocated on the line above is dropped, and the table itself is
-							// never copied or changed.
+							// This assigns a reference to the shared static table; the table
+							// itself is never copied or changed.
 							encounttDataTmp = EnemyData.MonstarEncountData1_0;
 							break;
 						case 1:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData1_1.GetLength(0), EnemyData.MonstarEncountData1_1.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData1_1;
 							break;
 						case 2:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData1_2.GetLength(0), EnemyData.MonstarEncountData1_2.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData1_2;
 							break;
 						}
@@ -160,15 +154,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 1:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData2_0.GetLength(0), EnemyData.MonstarEncountData2_0.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData2_0;
 							break;
 						case 1:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData2_1.GetLength(0), EnemyData.MonstarEncountData2_1.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData2_1;
 							break;
 						case 2:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData2_2.GetLength(0), EnemyData.MonstarEncountData2_2.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData2_2;
 							break;
 						}
@@ -177,15 +168,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 2:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData3_0.GetLength(0), EnemyData.MonstarEncountData3_0.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData3_0;
 							break;
 						case 1:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData3_1.GetLength(0), EnemyData.MonstarEncountData3_1.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData3_1;
 							break;
 						case 2:
-							encounttDataTmp = new int [EnemyData.MonstarEncountData3_2.GetLength(0), EnemyData.MonstarEncountData3_2.GetLength(1)];
 							encounttDataTmp = EnemyData.MonstarEncountData3_2;
 							break;
 						}
@@ -202,14 +190,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 					
 					for ( int j = 0; j < encounttDataTmp.GetLength(0); j ++ ) {
 						if ( encounttDataTmp[j,2] <= GlobalParam.areaID ) {
-							int vID = encounttDataTmp[j, 0];
+							int eID = encounttDataTmp[j, 0];
 							int par = 100;
 							
 							if ( par <= 0 ) {
 								par = 1;
 							}
 					
-							enemyDataList.Add ( new EnemyDataList( vID, par, UnitData.UnitDatas[vID, 16] ) );
+							enemyDataList.Add ( new EnemyDataList( eID, par, UnitData.UnitDatas[eID, 16] ) );
 						
 							maxEncountPar += par;
 						
@@ -268,21 +256,18 @@ public class EnemyDataBuilder : MonoBehaviour {
 					// Slot i uses entry i, so farstEnemyID must not be longer than 6.
 					int monsterTribeNum = greadData[i];
 					
-					int isArea = EnemyData.FarstEnemyPosData[formertionID, i * 2];
+					int encountAreaNum = EnemyData.FarstEnemyPosData[formertionID, i * 2];
 
-					switch ( isArea ) {
+					switch ( encountAreaNum ) {
 					case 0:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encountData = new int [EnemyData.MonstarEncountData1_0.GetLength(0), EnemyData.MonstarEncountData1_0.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData1_0;
 							break;
 						case 1:
-							encountData = new int [EnemyData.MonstarEncountData1_1.GetLength(0), EnemyData.MonstarEncountData1_1.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData1_1;
 							break;
 						case 2:
-							encountData = new int [EnemyData.MonstarEncountData1_2.GetLength(0), EnemyData.MonstarEncountData1_2.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData1_2;
 							break;
 						}
@@ -290,15 +275,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 1:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encountData = new int [EnemyData.MonstarEncountData2_0.GetLength(0), EnemyData.MonstarEncountData2_0.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData2_0;
 							break;
 						case 1:
-							encountData = new int [EnemyData.MonstarEncountData2_1.GetLength(0), EnemyData.MonstarEncountData2_1.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData2_1;
 							break;
 						case 2:
-							encountData = new int [EnemyData.MonstarEncountData2_2.GetLength(0), EnemyData.MonstarEncountData2_2.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData2_2;
 							break;
 						}
@@ -306,15 +288,12 @@ public class EnemyDataBuilder : MonoBehaviour {
 					case 2:
 						switch ( monsterTribeNum ) {
 						case 0:
-							encountData = new int [EnemyData.MonstarEncountData3_0.GetLength(0), EnemyData.MonstarEncountData3_0.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData3_0;
 							break;
 						case 1:
-							encountData = new int [EnemyData.MonstarEncountData3_1.GetLength(0), EnemyData.MonstarEncountData3_1.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData3_1;
 							break;
 						case 2:
-							encountData = new int [EnemyData.MonstarEncountData3_2.GetLength(0), EnemyData.MonstarEncountData3_2.GetLength(1)];
 							encountData = EnemyData.MonstarEncountData3_2;
 							break;
 						}
