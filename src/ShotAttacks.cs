@@ -38,7 +38,7 @@ public class ShotAttacks : MonoBehaviour {
 
 
 
-	Vector3 tmpPos;
+	Vector3 lastPos;
 	bool attackFlg;
 	bool baseFlg;
 
@@ -82,7 +82,7 @@ public class ShotAttacks : MonoBehaviour {
 			side = 1;
 		}
 
-		double tmp = 0;
+		double atk = 0;
 		if(SPWeaponATK > 0){
 			// Special weapon path. For example, 100 with column 4 at 20 gives 120, and the
 			// prestage percent bonus then applies on top.
@@ -92,8 +92,8 @@ public class ShotAttacks : MonoBehaviour {
 			switch((int)ItemData.ShotAttackDatas[shotID,1]){
 			case 0:	//通常攻撃のダメージ計算
 				if(skillATK == 0){
-					tmp = charaControoler.GetAtk();
-					koukaNum = tmp + tmp*ItemData.ShotAttackDatas[shotID,4]/100f;
+					atk = charaControoler.GetAtk();
+					koukaNum = atk + atk*ItemData.ShotAttackDatas[shotID,4]/100f;
 				}else{
 					koukaNum = skillATK;
 				}
@@ -115,8 +115,8 @@ public class ShotAttacks : MonoBehaviour {
 				break;
 			case 9:	//ヒーリング
 				if(skillATK == 0){
-					tmp = charaControoler.GetAtk();
-					koukaNum = tmp + tmp*ItemData.ShotAttackDatas[shotID,4]/100f;
+					atk = charaControoler.GetAtk();
+					koukaNum = atk + atk*ItemData.ShotAttackDatas[shotID,4]/100f;
 				}else{
 					koukaNum = skillATK;
 				}
@@ -132,8 +132,8 @@ public class ShotAttacks : MonoBehaviour {
 				break;
 			case 11:	//分身
 				if(skillATK == 0){
-					tmp = charaControoler.GetAtk();
-					koukaNum = tmp + tmp*ItemData.ShotAttackDatas[shotID,4]/100f;
+					atk = charaControoler.GetAtk();
+					koukaNum = atk + atk*ItemData.ShotAttackDatas[shotID,4]/100f;
 				}else{
 					koukaNum = skillATK;
 				}
@@ -149,8 +149,8 @@ public class ShotAttacks : MonoBehaviour {
 				break;
 			case 12:	//加速
 				if(skillATK == 0){
-					tmp = charaControoler.GetAtk();
-					koukaNum = tmp + tmp*ItemData.ShotAttackDatas[shotID,4]/100f;
+					atk = charaControoler.GetAtk();
+					koukaNum = atk + atk*ItemData.ShotAttackDatas[shotID,4]/100f;
 				}else{
 					koukaNum = skillATK;
 				}
@@ -166,8 +166,8 @@ public class ShotAttacks : MonoBehaviour {
 				break;
 			case 13:	//風船割り
 				if(skillATK == 0){
-					tmp = charaControoler.GetAtk();
-					koukaNum = tmp + tmp*ItemData.ShotAttackDatas[shotID,4]/100f;
+					atk = charaControoler.GetAtk();
+					koukaNum = atk + atk*ItemData.ShotAttackDatas[shotID,4]/100f;
 				}else{
 					koukaNum = skillATK;
 				}
@@ -183,8 +183,8 @@ public class ShotAttacks : MonoBehaviour {
 				break;
 			case 14:	//空間破壊
 				if(skillATK == 0){
-					tmp = charaControoler.GetAtk();
-					koukaNum = tmp + tmp*ItemData.ShotAttackDatas[shotID,4]/100f;
+					atk = charaControoler.GetAtk();
+					koukaNum = atk + atk*ItemData.ShotAttackDatas[shotID,4]/100f;
 				}else{
 					koukaNum = skillATK;
 				}
@@ -239,7 +239,7 @@ public class ShotAttacks : MonoBehaviour {
 		if(ItemData.ShotAttackDatas[shotID,0]==1 && ItemData.ShotAttackDatas[shotID,7]>0){
 			StartCoroutine("ConboHitCollider");
 		}
-		tmpPos = gameObject.transform.position;
+		lastPos = gameObject.transform.position;
 
 
 
@@ -260,9 +260,8 @@ public class ShotAttacks : MonoBehaviour {
 
 			// Range is summed from the real movement each frame, so frames skipped while paused or
 			// stopped do not count.
-			float t = Vector3.Distance(gameObject.transform.position,tmpPos);
-			distance += t;
-			tmpPos = gameObject.transform.position;
+			distance += Vector3.Distance(gameObject.transform.position,lastPos);
+			lastPos = gameObject.transform.position;
 		}else{
 			// Type 2 shots also burst at the end of their range, not only on a hit.
 			if(ItemData.ShotAttackDatas[shotID,0] == 2){
@@ -276,8 +275,7 @@ public class ShotAttacks : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		// attackFlg stops a second hit during the one-second delay before removal.
 		if(GlobalParam.nowStep == GlobalParam.STEP.BATTLE && !attackFlg){
-			bool hitFlg = HitCheck(other);
-			if(hitFlg){
+			if(HitCheck(other)){
 				switch((int)ItemData.ShotAttackDatas[shotID,0]){
 				case 0:
 					if(charaControoler != null){
@@ -311,29 +309,29 @@ public class ShotAttacks : MonoBehaviour {
 
 	void instanceEff(){
 		if(hitEff != null){
-			Vector3 tmp = Vector3.zero;
+			Vector3 effPos = Vector3.zero;
 				if(ItemData.ShotAttackDatas[shotID,0] == 2 ){
 					// Type 2 effects are placed on the ground at y 0.
-					tmp = new Vector3(gameObject.transform.position.x,0,gameObject.transform.position.z);
+					effPos = new Vector3(gameObject.transform.position.x,0,gameObject.transform.position.z);
 				}else{
-					tmp = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z);
+					effPos = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z);
 				}
-			GameObject t =  Instantiate(hitEff,tmp,hitEff.transform.rotation)as GameObject;
+			GameObject eff =  Instantiate(hitEff,effPos,hitEff.transform.rotation)as GameObject;
 			if(ItemData.ShotAttackDatas[shotID,0] == 2 ){
-				t.GetComponent<WideRangeAttack>().shotID = shotID;
-				t.GetComponent<WideRangeAttack>().playerFlg = playerFlg;
-				t.GetComponent<WideRangeAttack>().charaControoler = charaControoler;
+				eff.GetComponent<WideRangeAttack>().shotID = shotID;
+				eff.GetComponent<WideRangeAttack>().playerFlg = playerFlg;
+				eff.GetComponent<WideRangeAttack>().charaControoler = charaControoler;
 				if(SPWeaponATK > 0){
-				t.GetComponent<WideRangeAttack>().SPWeaponATK = koukaNum;
+				eff.GetComponent<WideRangeAttack>().SPWeaponATK = koukaNum;
 				}else{
-					t.GetComponent<WideRangeAttack>().koukaNum = koukaNum;
-					t.GetComponent<WideRangeAttack>().charaControoler = charaControoler;
+					eff.GetComponent<WideRangeAttack>().koukaNum = koukaNum;
+					eff.GetComponent<WideRangeAttack>().charaControoler = charaControoler;
 				}
 			}
 			// A type 2 effect with a nonzero column 7 keeps its own lifetime. Every other effect
 			// is removed after 2 seconds.
 			if(!(ItemData.ShotAttackDatas[shotID,7]>0 && ItemData.ShotAttackDatas[shotID,0] == 2 )){
-					Destroy(t,2f);
+					Destroy(eff,2f);
 			}
 		}
 	}
