@@ -11,7 +11,7 @@ public class ShotMaster : MonoBehaviour
     /// </summary>
     public static bool ShotEffectDo(int shotID, Collider other, double koukaNum, CharacterControoler me = null)
     {
-        bool dele = false;
+        bool removeFlg = false;
         // A null collider does nothing and returns false.
         if (other != null)
         {
@@ -30,16 +30,16 @@ public class ShotMaster : MonoBehaviour
                     {
                         other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum,me.gameObject);
                     }    
-                    dele = true;
+                    removeFlg = true;
                     break;
                 case 1: //回復
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetHealingHP(koukaNum, false, true);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Same as case 1 except that the first flag passed to SetHealingHP is true.
                 case 2:
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetHealingHP(koukaNum,true, true);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // When column 5 is non-zero and the shooter exists, damage is the shooter's attack
                 // raised by column 5 percent: attack 40 with column 5 at 25 gives 40 + 40 * 25 /
@@ -48,82 +48,82 @@ public class ShotMaster : MonoBehaviour
                 case 3:
                     if (ItemData.ShotAttackDatas[shotID, 5] != 0 && me != null)
                     {
-                        double num = me.GetAtk();
-                        num = num + (num * ItemData.ShotAttackDatas[shotID, 5]/100);
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num,me.gameObject);
+                        double bonusDamage = me.GetAtk();
+                        bonusDamage = bonusDamage + (bonusDamage * ItemData.ShotAttackDatas[shotID, 5]/100);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(bonusDamage,me.gameObject);
                     }      
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 0, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 case 4:
                     if (ItemData.ShotAttackDatas[shotID, 5] != 0 && me != null)
                     {
-                        double num =me.GetAtk();
-                        num = num + (num * ItemData.ShotAttackDatas[shotID, 5] / 100);
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num, me.gameObject);
+                        double bonusDamage =me.GetAtk();
+                        bonusDamage = bonusDamage + (bonusDamage * ItemData.ShotAttackDatas[shotID, 5] / 100);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(bonusDamage, me.gameObject);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 1, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 case 5:
                     if (ItemData.ShotAttackDatas[shotID, 5] != 0 && me != null)
                     {
-                        double num = me.GetAtk();
-                        num = num + (num * ItemData.ShotAttackDatas[shotID, 5] / 100);
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num, me.gameObject);
+                        double bonusDamage = me.GetAtk();
+                        bonusDamage = bonusDamage + (bonusDamage * ItemData.ShotAttackDatas[shotID, 5] / 100);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(bonusDamage, me.gameObject);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 2, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 case 6:
                     if (ItemData.ShotAttackDatas[shotID, 5] != 0 && me != null)
                     {
-                        double num = me.GetAtk();
-                        num = num + (num * ItemData.ShotAttackDatas[shotID, 5] / 100);
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num, me.gameObject);
+                        double bonusDamage = me.GetAtk();
+                        bonusDamage = bonusDamage + (bonusDamage * ItemData.ShotAttackDatas[shotID, 5] / 100);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(bonusDamage, me.gameObject);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 3, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Applies two parameter changes, kinds 0 and 1, with the same amount after the
                 // optional bonus-attack damage.
                 case 7:
                     if (ItemData.ShotAttackDatas[shotID, 5] != 0 && me != null)
                     {
-                        double num = me.GetAtk();
-                        num = num + (num * ItemData.ShotAttackDatas[shotID, 5] / 100);
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num, me.gameObject);
+                        double bonusDamage = me.GetAtk();
+                        bonusDamage = bonusDamage + (bonusDamage * ItemData.ShotAttackDatas[shotID, 5] / 100);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(bonusDamage, me.gameObject);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 0, shotID);
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 1, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Applies two parameter changes, kinds 2 and 3.
                 case 8:
                     if (ItemData.ShotAttackDatas[shotID, 5] != 0 && me != null)
                     {
-                        double num = me.GetAtk();
-                        num = num + (num * ItemData.ShotAttackDatas[shotID, 5] / 100);
-                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(num, me.gameObject);
+                        double bonusDamage = me.GetAtk();
+                        bonusDamage = bonusDamage + (bonusDamage * ItemData.ShotAttackDatas[shotID, 5] / 100);
+                        other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(bonusDamage, me.gameObject);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 2, shotID);
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().Changeparam((int)koukaNum, 3, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Life steal: damage is dealt first, then the shooter heals by column 5 percent of
                 // the value GetDamageNum returns for koukaNum. With that value at 80 and column 5
                 // at 50, the shooter heals 40.
                 case 9:
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
-                    double dm = other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().GetDamageNum(koukaNum);
-                    double num2 = dm * ItemData.ShotAttackDatas[shotID, 5] / 100;
+                    double damageNum = other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().GetDamageNum(koukaNum);
+                    double healNum = damageNum * ItemData.ShotAttackDatas[shotID, 5] / 100;
                     // The heal is skipped when there is no shooter, but the damage above still
                     // lands.
                     if (me != null)
                     {
-                        me.gameObject.GetComponent<CharacterControoler>().SetHealingHP(num2, true, false);
+                        me.gameObject.GetComponent<CharacterControoler>().SetHealingHP(healNum, true, false);
                     }    
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Sets the target's combo state: column 4 becomes the attack count and column 5
                 // becomes a fraction, so 150 gives 1.5. The projectile is not removed by this
@@ -141,7 +141,7 @@ public class ShotMaster : MonoBehaviour
                         other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(0, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 case 12:
                     if (ItemData.ShotAttackDatas[shotID, 4] != 0)
@@ -149,7 +149,7 @@ public class ShotMaster : MonoBehaviour
                         other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(1, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 case 13:
                     if (ItemData.ShotAttackDatas[shotID, 4] != 0)
@@ -157,7 +157,7 @@ public class ShotMaster : MonoBehaviour
                         other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(2, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Unlike cases 11 to 13, damage here also requires a shooter, and the status
                 // change with kind 3 applies either way.
@@ -170,17 +170,17 @@ public class ShotMaster : MonoBehaviour
                         }
                     }
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetStatsChange(3, shotID);
-                    dele = true;
+                    removeFlg = true;
                     break;
                 // Plain damage, with no attacker when the shooter is gone.
                 case 15:
                     other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().SetDamage(koukaNum, me != null ? me.gameObject : null);
-                    dele = true;
+                    removeFlg = true;
                     break;
 
             }
             
         }
-        return dele;
+        return removeFlg;
     }
 }
