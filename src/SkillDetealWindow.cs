@@ -330,41 +330,41 @@ public class SkillDetealWindow : MonoBehaviour {
     /// </summary>
     private double GetSNeedSkillpoint()
     {
-        double tmpPoint = 0;
+        double needPoint = 0;
 
-        int a = 0;
+        int rankRow = 0;
 
         // Skills are priced by the unit's rank row; a rank not listed here uses row 0.
         switch (rankLevel)
         {
             case (int)RANK_TYPE.C:
-                a = (int)UNIT_ABIRTY_RANK.C;
+                rankRow = (int)UNIT_ABIRTY_RANK.C;
                 break;
             case (int)RANK_TYPE.R:
-                a = (int)UNIT_ABIRTY_RANK.R;
+                rankRow = (int)UNIT_ABIRTY_RANK.R;
                 break;
             case (int)RANK_TYPE.SR:
-                a = (int)UNIT_ABIRTY_RANK.SR;
+                rankRow = (int)UNIT_ABIRTY_RANK.SR;
                 break;
             case (int)RANK_TYPE.UR:
-                a = (int)UNIT_ABIRTY_RANK.UR;
+                rankRow = (int)UNIT_ABIRTY_RANK.UR;
                 break;
         }
 
         if (skillFlg)
         {
-            tmpPoint = UnitData.ClassAbirtyDetealData[a, 3] + (UnitData.ClassAbirtyDetealData[a, 4] * UnitData.ClassAbirtyDetealData[a, 4] * level * level);
+            needPoint = UnitData.ClassAbirtyDetealData[rankRow, 3] + (UnitData.ClassAbirtyDetealData[rankRow, 4] * UnitData.ClassAbirtyDetealData[rankRow, 4] * level * level);
         }
         else
         {
-            tmpPoint = UnitData.ClassAbirtyDetealData[ID, 3] + (UnitData.ClassAbirtyDetealData[ID, 4] * UnitData.ClassAbirtyDetealData[ID, 4] * level * level);
+            needPoint = UnitData.ClassAbirtyDetealData[ID, 3] + (UnitData.ClassAbirtyDetealData[ID, 4] * UnitData.ClassAbirtyDetealData[ID, 4] * level * level);
             if(maxSkillNum == -1)
             {
                 // Uncapped abilities add level² percent more: 136 at level 2 becomes 141.44.
-                tmpPoint += (tmpPoint * level * level) / 100f;
+                needPoint += (needPoint * level * level) / 100f;
             }
         }
-        return tmpPoint;
+        return needPoint;
     }
 
     public void CloseSkillDetealWindow()
