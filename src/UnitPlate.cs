@@ -18,8 +18,8 @@ public class UnitPlate : MonoBehaviour {
 	public GameObject levelUpObj;
 	public GameObject getDevelopPointEff;
 
-	int LoopCount;
-	int LoopCount2;
+	int batchCount;
+	int levelsPerBatch;
 
 	public void InstancePlate (int _listIndex,int _unitID) {
 		listIndex = _listIndex;
@@ -93,43 +93,43 @@ public class UnitPlate : MonoBehaviour {
 		// HideLevelUP, so taps during a run are ignored.
 		if(GlobalParam.WindowOpenFlg2 == false){
 			GlobalParam.WindowOpenFlg2 = true;
-			LoopCount = 1;
+			batchCount = 1;
 			// A levelUpNum of 1000 is split into 10 batches of 100, so the plate refreshes and
 			// plays the effect between batches; any other value runs as one batch of that size.
 			if(unitWindowControoler.levelUpNum == 1000){
-				LoopCount = 10;
-				LoopCount2 = 100;
+				batchCount = 10;
+				levelsPerBatch = 100;
 			}else{
-				LoopCount = 1;
-				LoopCount2 = unitWindowControoler.levelUpNum;
+				batchCount = 1;
+				levelsPerBatch = unitWindowControoler.levelUpNum;
 			}
 			LevelUpDoDoDo();
 		}
 	}
 
 	/// <summary>
-	/// Runs one batch: buys up to LoopCount2 levels while gold lasts, then reschedules itself every
-	/// 0.25 s until LoopCount reaches zero, or unlocks the unit when the slot is empty
+	/// Runs one batch: buys up to levelsPerBatch levels while gold lasts, then reschedules itself every
+	/// 0.25 s until batchCount reaches zero, or unlocks the unit when the slot is empty
 	/// (startMemberID is -1).
 	/// </summary>
 	void LevelUpDoDoDo(){
 		if(unitWindowControoler.unitGenerate.startMemberID[listIndex] != -1){
-			int LoopCount3 = 0;
+			int boughtLevels = 0;
 			double level = double.Parse(PlayerPrefs.GetString("unitLevel" + listIndex));
-			for(int i = 0;i < LoopCount2;i++){
+			for(int i = 0;i < levelsPerBatch;i++){
 				// The cost is read again at each new level, so it follows the level just bought;
 				// the loop stops at the first level that can't be paid.
 				if(GlobalParam.haveGold >= GetState.GetLevelUpNeedGold(level ,unitID,false)){
 					GlobalParam.haveGold -= GetState.GetLevelUpNeedGold(level,unitID,false);
 					level++;
-					LoopCount3++;
+					boughtLevels++;
 				}else{
 					break;
 				}
 			}
 			// If no level was affordable, nothing is saved and the flag is just released after
 			// 0.35 s.
-			if(LoopCount3 > 0){
+			if(boughtLevels > 0){
 				levelUpObj.SetActive(true);
 				levelUpObj.GetComponent<TweenScale>().ResetToBeginning();
 				levelUpObj.GetComponent<TweenScale>().PlayForward();
@@ -142,7 +142,7 @@ public class UnitPlate : MonoBehaviour {
 				// whole.
 				PlayerPrefs.SetString("HaveGold",GlobalParam.haveGold.ToString());
 				PlayerPrefs.SetString("unitLevel" + listIndex,level.ToString());
-				PlayerPrefs.SetInt("GiftMissonProgress4",PlayerPrefs.GetInt("GiftMissonProgress4") + LoopCount3);
+				PlayerPrefs.SetInt("GiftMissonProgress4",PlayerPrefs.GetInt("GiftMissonProgress4") + boughtLevels);
 				if(unitWindowControoler.unitGenerate.playerCharacterControoler[listIndex] != null){//キャラモデル状態を更新
 					unitWindowControoler.unitGenerate.playerCharacterControoler[listIndex].UnitDataUpData();
 				}
@@ -157,8 +157,8 @@ public class UnitPlate : MonoBehaviour {
 					}
 				}
 				unitWindowControoler.goldLabel.text = GlobalParam.NumChangeString(GlobalParam.haveGold);
-				LoopCount--;
-				if(LoopCount == 0){
+				batchCount--;
+				if(batchCount == 0){
 					Invoke("EndLevelUp",0.35f);
 				}else{
 					Invoke("LevelUpDoDoDo",0.25f);
@@ -231,7 +231,7 @@ public class UnitPlate : MonoBehaviour {
 			unitWindowControoler.OpenUnitWindow ();
 			unitWindowControoler.unitGenerate.unitSprite[listIndex].spriteName = "Unit_" + UnitData.UnitDatas[unitID,0];
 			// UnitDatas column 11 is stored in tenths of a second, e.g. 25 becomes 2.5.
-			GlobalParam.unitRecoverTime[listIndex] = (float)(UnitData.UnitDatas[unitID,11]) / 10f;
+			GlobalParam.unitRecoverTime[listIndex] = UnitData.UnitDatas[unitID,11] / 10f;
 			unitWindowControoler.unitGenerate.unitButton[listIndex].enabled = true;
 			unitWindowControoler.unitGenerate.unitButton[listIndex].defaultColor = unitWindowControoler.unitGenerate.buttonColor[0];
 			unitWindowControoler.unitGenerate.unitSprite[listIndex].color = unitWindowControoler.unitGenerate.buttonColor[0];
@@ -287,7 +287,6 @@ public class UnitPlate : MonoBehaviour {
 	}
 
 	int NeedGetUnitArea(){
-		int needArea = UnitData.ClassData[listIndex,1];
-		return needArea;
+		return UnitData.ClassData[listIndex,1];
 	}
 }
