@@ -69,28 +69,28 @@ public class PrestagePowerDetealWindow : MonoBehaviour
         }
 
         //今のエフェクトタイプの今の効果を計算
-        int Num = UnitData.PrestagePowerData[ID, 5];
+        int nowValue = UnitData.PrestagePowerData[ID, 5];
         // For these stat effect types the shown value is column 5 plus column 6; other types show
         // column 5 alone.
         switch (UnitData.PrestagePowerData[ID, 4])
         {
             case (int)EFFECT_TYPE.STATUS_OTHER_UP:
-                Num += UnitData.PrestagePowerData[ID, 6];
+                nowValue += UnitData.PrestagePowerData[ID, 6];
                 break;
             case (int)EFFECT_TYPE.STATUS_ATTACK_UP:
-                Num += UnitData.PrestagePowerData[ID, 6];
+                nowValue += UnitData.PrestagePowerData[ID, 6];
                 break;
             case (int)EFFECT_TYPE.STATUS_DEFENCE_UP:
-                Num += UnitData.PrestagePowerData[ID, 6];
+                nowValue += UnitData.PrestagePowerData[ID, 6];
                 break;
             case (int)EFFECT_TYPE.STATUS_HP_UP:
-                Num += UnitData.PrestagePowerData[ID, 6];
+                nowValue += UnitData.PrestagePowerData[ID, 6];
                 break;
             case (int)EFFECT_TYPE.STATUS_ITEM_UP:
-                Num += UnitData.PrestagePowerData[ID, 6];
+                nowValue += UnitData.PrestagePowerData[ID, 6];
                 break;
             case (int)EFFECT_TYPE.STATUS_HEAL_UP:
-                Num += UnitData.PrestagePowerData[ID, 6];
+                nowValue += UnitData.PrestagePowerData[ID, 6];
                 break;
         }
 
@@ -100,28 +100,28 @@ public class PrestagePowerDetealWindow : MonoBehaviour
         {
             // Once unlocked, the level-based value from GetPrestageAbirtyNum replaces the table
             // value worked out above.
-            Num = GetState.GetPrestageAbirtyNum(ID, PlayerPrefs.GetInt("PrestagePower" + ID));
+            nowValue = GetState.GetPrestageAbirtyNum(ID, PlayerPrefs.GetInt("PrestagePower" + ID));
         }
 
-        bool Flg = false;
+        bool canBuyFlg = false;
 
         // Power 0 needs only enough points; every other power also needs the power named in column
         // 1 to be unlocked already.
         if (needPoint <= PlayerPrefs.GetInt("PrestagePoint") && ID == 0
             || needPoint <= PlayerPrefs.GetInt("PrestagePoint") && PlayerPrefs.HasKey("PrestagePower" + UnitData.PrestagePowerData[ID, 1]))
         {
-            Flg = true;
+            canBuyFlg = true;
         }
 
-        string[] tmpText = new string[8];
+        string[] langText = new string[8];
 
         // Value for the next level. GetInt returns 0 for a missing key, so a locked power previews
         // level 1.
-        int k = GetState.GetPrestageAbirtyNum(ID, PlayerPrefs.GetInt("PrestagePower" + ID) + 1);
+        int nextValue = GetState.GetPrestageAbirtyNum(ID, PlayerPrefs.GetInt("PrestagePower" + ID) + 1);
 
         // At or above the level cap in column 7 there is no next level, so the preview value falls
         // back to 0.
-        if (PlayerPrefs.GetInt("PrestagePower" + ID) >= UnitData.PrestagePowerData[ID, 7]) k = 0;
+        if (PlayerPrefs.GetInt("PrestagePower" + ID) >= UnitData.PrestagePowerData[ID, 7]) nextValue = 0;
 
         
 
@@ -134,13 +134,13 @@ public class PrestagePowerDetealWindow : MonoBehaviour
                 skillName.text += " Lv." + PlayerPrefs.GetInt("PrestagePower" + ID);
             }
 
-            tmpText[0] = "アップグレード後";
-            tmpText[1] = "これ以上アップグレードできません";
-            tmpText[2] = "アップグレード不可";
-            tmpText[3] = AbirtyText.BuildAbirtyText(UnitData.PrestagePowerData[ID, 4], k);
-            tmpText[4] = "アップグレード";
-            tmpText[5] = "エリア" + UnitData.PrestagePowerData[ID, 0] + "クリアでアンロック";
-            tmpText[6] = "アンロック";
+            langText[0] = "アップグレード後";
+            langText[1] = "これ以上アップグレードできません";
+            langText[2] = "アップグレード不可";
+            langText[3] = AbirtyText.BuildAbirtyText(UnitData.PrestagePowerData[ID, 4], nextValue);
+            langText[4] = "アップグレード";
+            langText[5] = "エリア" + UnitData.PrestagePowerData[ID, 0] + "クリアでアンロック";
+            langText[6] = "アンロック";
         }
         else
         {
@@ -150,13 +150,13 @@ public class PrestagePowerDetealWindow : MonoBehaviour
                 skillName.text += " Lv." + PlayerPrefs.GetInt("PrestagePower" + ID);
             }
 
-            tmpText[0] = "Next Upgrade";
-            tmpText[1] = "You can't upgrade any more";
-            tmpText[2] = "You can't upgrade any more";
-            tmpText[3] = AbirtyText.BuildAbirtyText(UnitData.PrestagePowerData[ID, 4], k);
-            tmpText[4] = "Upgrade";
-            tmpText[5] = "Acailable at area " + UnitData.PrestagePowerData[ID, 0];
-            tmpText[6] = "Unlock";
+            langText[0] = "Next Upgrade";
+            langText[1] = "You can't upgrade any more";
+            langText[2] = "You can't upgrade any more";
+            langText[3] = AbirtyText.BuildAbirtyText(UnitData.PrestagePowerData[ID, 4], nextValue);
+            langText[4] = "Upgrade";
+            langText[5] = "Acailable at area " + UnitData.PrestagePowerData[ID, 0];
+            langText[6] = "Unlock";
 
         }
 
@@ -170,19 +170,19 @@ public class PrestagePowerDetealWindow : MonoBehaviour
         {
             upGreadTitle.gameObject.SetActive(true);
             upGreadText.gameObject.SetActive(true);
-            upGreadTitle.text = tmpText[0];
+            upGreadTitle.text = langText[0];
 
             if (PlayerPrefs.GetInt("PrestagePower" + ID) >= UnitData.PrestagePowerData[ID, 7])
             {
-                upGreadText.text = tmpText[1];
-                buttonText.text = tmpText[2];
+                upGreadText.text = langText[1];
+                buttonText.text = langText[2];
                 needSkillPoint.text = "-";
             }
             else
             {
-                upGreadText.text = tmpText[3];
-                buttonText.text = tmpText[4];
-                if (Flg)
+                upGreadText.text = langText[3];
+                buttonText.text = langText[4];
+                if (canBuyFlg)
                 {
                     button.enabled = true;
                     button.defaultColor = buttonColor[0];
@@ -201,14 +201,14 @@ public class PrestagePowerDetealWindow : MonoBehaviour
             // then the button only shows which area unlocks it.
             if (UnitData.PrestagePowerData[ID, 0] > PlayerPrefs.GetInt("GiftMissonProgress8"))
             {
-                buttonText.text = tmpText[5];
+                buttonText.text = langText[5];
             }
             else
             {
-                buttonText.text = tmpText[6];
+                buttonText.text = langText[6];
             }
 
-            if (Flg)
+            if (canBuyFlg)
             {
                 if (UnitData.PrestagePowerData[ID, 0] <= PlayerPrefs.GetInt("GiftMissonProgress8"))
                 {
@@ -220,7 +220,7 @@ public class PrestagePowerDetealWindow : MonoBehaviour
         }
 
         //今のスキル効果を表記
-        skillText.text = AbirtyText.BuildAbirtyText(UnitData.PrestagePowerData[ID, 4], Num);
+        skillText.text = AbirtyText.BuildAbirtyText(UnitData.PrestagePowerData[ID, 4], nowValue);
 
         //スキルポイントを表記
         skillPoint.text = PlayerPrefs.GetInt("PrestagePoint").ToString();
