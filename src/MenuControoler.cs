@@ -299,8 +299,7 @@ public class MenuControoler : MonoBehaviour {
 			GlobalParam.WindowOpenFlg = true;
 			soundControoler.SoundPlay(0);
 			itemWindow.SetActive(true);
-			int itemInt = 0;
-			itemWindow.GetComponent<ItemWindowControoler>().CallItemWindow(itemInt,true,0,-1,-1,2);
+			itemWindow.GetComponent<ItemWindowControoler>().CallItemWindow(0,true,0,-1,-1,2);
 		}
 	}
 
@@ -315,23 +314,23 @@ public class MenuControoler : MonoBehaviour {
 
 		for(int i=0;i<MissionData.GiftMissionDatas.GetLength(0);i++)
 		{
-			int data1 = PlayerPrefs.GetInt("GiftMissonClear"+i);
+			int clearCount = PlayerPrefs.GetInt("GiftMissonClear"+i);
 			if(PlayerPrefs.GetInt("GiftMissonClear"+i) < 5)
 			{
 				// When column 10 is 1, progress is stored as a string and parsed as a long, so it
 				// can exceed the int range. Other missions store progress as an int.
 				if(MissionData.GiftMissionDatas[i,10] == 1){
 					
-					string data2 = PlayerPrefs.GetString("GiftMissonProgress"+i);
+					string progressText = PlayerPrefs.GetString("GiftMissonProgress"+i);
 					// long.Parse throws when the saved string is empty or missing, so such a
 					// mission needs its progress key to have been written first.
-					if(long.Parse(data2) >= MissionData.GiftMissionDatas[i,data1 * 2])
+					if(long.Parse(progressText) >= MissionData.GiftMissionDatas[i,clearCount * 2])
 					{
 						missionBageCount +=1;
 					}
 					
 				}else{
-					if(PlayerPrefs.GetInt("GiftMissonProgress"+i) >= MissionData.GiftMissionDatas[i,data1 * 2])
+					if(PlayerPrefs.GetInt("GiftMissonProgress"+i) >= MissionData.GiftMissionDatas[i,clearCount * 2])
 					{
 						missionBageCount +=1;
 					}
