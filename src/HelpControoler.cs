@@ -194,28 +194,28 @@ public class HelpControoler : MonoBehaviour {
 
 	}
 
-	void ShowText(int num){
+	void ShowText(int row){
 
 
 		soundController.SoundPlay(0);
 
-		nowTextNum = num;
+		nowTextNum = row;
 
 		if(GlobalParam.langage == 0)
 		{
-			TextLabel.text = HelpTextJP[num, 0];			
+			TextLabel.text = HelpTextJP[row, 0];			
 		}else
 		{
-			TextLabel.text = HelpTextEn[num, 0];			
+			TextLabel.text = HelpTextEn[row, 0];			
 		}
 
 
 
 		//backボタンの表示コントロール
-		if (num != 0) {
+		if (row != 0) {
 			// Back is hidden when the previous row belongs to another section, so paging stays
 			// inside one section.
-			if(int.Parse(HelpTextJP[num - 1, 1]) != nowID){
+			if(int.Parse(HelpTextJP[row - 1, 1]) != nowID){
 				backButton.SetActive(false);				
 			}else{
 				backButton.SetActive(true);
@@ -227,10 +227,10 @@ public class HelpControoler : MonoBehaviour {
 
 
 		//nextボタンの表示コントロール
-		if(num < HelpTextJP.GetLength(0) - 1){
+		if(row < HelpTextJP.GetLength(0) - 1){
 			// Next follows the same rule with the row after this one; the last row of the table
 			// never shows it.
-			if(int.Parse(HelpTextJP[num + 1, 1]) == nowID){
+			if(int.Parse(HelpTextJP[row + 1, 1]) == nowID){
 				nextButton.SetActive(true);		
 			}else{
 				nextButton.SetActive(false);
