@@ -165,14 +165,14 @@ public static class GetState {
 
 	static double GetPartyAverage(int[] startMemberID, int param){
 		double total = 0;
-		int num = 0;
+		int memberNum = 0;
 		for(int i = 0; i < startMemberID.Length; i++){
 			if(startMemberID[i] != -1){
 				total += GetUnitStatsu(true, startMemberID[i], i)[param];
-				num++;
+				memberNum++;
 			}
 		}
-		return total / num;
+		return total / memberNum;
 	}
 
 	//次のレベルまでのゴールド
@@ -262,10 +262,10 @@ public static class GetState {
 	}
 
 	static int[] LoadInts(string key, int num){
-		string[] text = PlayerPrefs.GetString(key).Split(',');
+		string[] values = PlayerPrefs.GetString(key).Split(',');
 		int[] data = new int[num];
 		for(int i = 0; i < num; i++){
-			data[i] = int.Parse(text[i]);
+			data[i] = int.Parse(values[i]);
 		}
 		return data;
 	}
