@@ -31,7 +31,7 @@ public class ItemDataGenerate : MonoBehaviour {
         //HP、攻撃力、守備力、素早さを作る
         for (int i = 0; i < 4; i++) {
             //基本値+レベルごとの増加量
-            int baseRand = ItemData.ItemDatas[itemBaseID, i * 2 + 1] + ItemData.ItemDatas[itemBaseID, i * 2 + 2] * (itemLevel-1);
+            int baseValue = ItemData.ItemDatas[itemBaseID, i * 2 + 1] + ItemData.ItemDatas[itemBaseID, i * 2 + 2] * (itemLevel-1);
             if (i == 3) {
                 //素早さだけはバフォるのであります
                 if (ItemData.ItemDatas[itemBaseID, i * 2 + 1] != 0) {
@@ -42,15 +42,15 @@ public class ItemDataGenerate : MonoBehaviour {
                     } else {
                         extRand = UnityEngine.Random.Range(0, ItemData.ItemDatas[itemBaseID, i * 2 + 2]);
                     }
-                    itemData[i + 1] = baseRand + extRand;
+                    itemData[i + 1] = baseValue + extRand;
                 } else {
                     itemData[i + 1] = 0;//ゼロのとき
                 }
             } else {
                 // Non-speed stats vary by about ±15% of the level value, e.g. base 100 gives
                 // 85..114 after truncation.
-                int randPos = (int)Random.Range(baseRand * -0.15f, baseRand * 0.15f);
-                itemData[i + 1] = baseRand + randPos;
+                int randPos = (int)Random.Range(baseValue * -0.15f, baseValue * 0.15f);
+                itemData[i + 1] = baseValue + randPos;
             }
         }
         //特殊能力の配列生成masterItem[13]
@@ -123,41 +123,41 @@ public class ItemDataGenerate : MonoBehaviour {
 
         if (rearty > 0) {
             for (int i = 0; i < 3; i++) {
-                int ci = Random.Range(0, 11);
+                int abirIndex = Random.Range(0, 11);
                 // A -1 ID marks an empty table entry; picking it wastes one of the three tries.
-                if (ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], ci * 4] != -1) {
+                if (ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4] != -1) {
                     //他の特殊能力と被らなければ抽選する
-                    if (CheckAddAbrty(itemBaseID, abirtyData, ci)) {
+                    if (CheckAddAbrty(itemBaseID, abirtyData, abirIndex)) {
                         // The roll ceiling shrinks as rarity rises and as abilities are added.
                         // E.g. rearty 3, none added yet: 100 - 9*7 = 37; after one: 100 - 9*5 =
-                        // 55. Lower ceilings make the fixed rate in slot ci*4+3 easier to hit.
-                        int abirRand = 100 - (rearty * rearty * ((4 + rearty) - checkAbirCount * 2));
+                        // 55. Lower ceilings make the fixed rate in slot abirIndex*4+3 easier to hit.
+                        int rollCeiling = 100 - (rearty * rearty * ((4 + rearty) - checkAbirCount * 2));
                         // Clamped so Random.Range never gets a negative max; at 0 the range is
                         // empty, Range returns 0, and any positive rate still succeeds.
-                        if (abirRand < 0) {
-                            abirRand = 0;
+                        if (rollCeiling < 0) {
+                            rollCeiling = 0;
                         }
-                        int getRate = UnityEngine.Random.Range(0, abirRand);
+                        int getRate = UnityEngine.Random.Range(0, rollCeiling);
                         //付与確率に当たらなければスルー
-                        if (getRate < ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], ci * 4 + 3]) {
+                        if (getRate < ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4 + 3]) {
                             //当選
-                            abirtyData[checkAbirCount, 0] = ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], ci * 4];//付与する特殊能力のIDをデータ配列に入れる
+                            abirtyData[checkAbirCount, 0] = ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4];//付与する特殊能力のIDをデータ配列に入れる
                             //付与する特殊能力の値を特殊能力基礎値の間からランダムで取得
-                            int data0 = UnityEngine.Random.Range(ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], ci * 4 + 1], ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], ci * 4 + 2]);//特殊能力の値
+                            int abirValue = UnityEngine.Random.Range(ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4 + 1], ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4 + 2]);//特殊能力の値
                             
                             //ドロップの確率を弄りたかったから小細工する(笑)
-                            int rari = UnityEngine.Random.Range(rearty * rearty, 100);
-                            if (rari <= 20) {
-                                data0 = (int)(data0 * 0.4f);
+                            int powerRoll = UnityEngine.Random.Range(rearty * rearty, 100);
+                            if (powerRoll <= 20) {
+                                abirValue = (int)(abirValue * 0.4f);
                                 
-                            }else if (rari <= 65) {
-                                data0 = (int)(data0 * 0.6f);
+                            }else if (powerRoll <= 65) {
+                                abirValue = (int)(abirValue * 0.6f);
                             }
                             //最初の数値チェック。0以下に弱体化されたものとかあるから。
-                            if (data0 < 1) {
-                                data0 = 1;
+                            if (abirValue < 1) {
+                                abirValue = 1;
                             }
-                            abirtyData[checkAbirCount, 1] = data0;
+                            abirtyData[checkAbirCount, 1] = abirValue;
                             checkAbirCount++;//付与数増加
                         }
                         // Stops once rearty-1 abilities are added, so rarity 1 can stop right
@@ -175,12 +175,12 @@ public class ItemDataGenerate : MonoBehaviour {
     }
 
     //他の特殊能力と被らないかのチェック
-    private static bool CheckAddAbrty(int itemBaseID, int[,] abirtyData, int i) {
+    private static bool CheckAddAbrty(int itemBaseID, int[,] abirtyData, int abirIndex) {
         // Empty slots hold -1, so this check relies on real ability IDs never being -1.
         bool ret = true;
-        if (ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], i * 4] == abirtyData[0, 0] ||
-            ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], i * 4] == abirtyData[1, 0] ||
-            ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], i * 4] == abirtyData[2, 0]) {
+        if (ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4] == abirtyData[0, 0] ||
+            ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4] == abirtyData[1, 0] ||
+            ItemData.AbirtyData[ItemData.ItemDatas[itemBaseID, 13], abirIndex * 4] == abirtyData[2, 0]) {
             ret = false;
         }
         return ret;
