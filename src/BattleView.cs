@@ -8,7 +8,7 @@ public class BattleView : MonoBehaviour {
 	public MeshRenderer[] BGRendarer;
 	public MeshRenderer[] GrandRendarer;
 	private int tmpAttackMember;
-	private int tmpCost;
+	private int shownCost;
 	
 	public UISprite charaIcon;
 	
@@ -46,14 +46,14 @@ public class BattleView : MonoBehaviour {
 		costLavel.text = GlobalParam.nowCost.ToString();
 		// Starts the counter level with the real cost so no count animation plays when the view
 		// opens.
-		tmpCost = GlobalParam.nowCost;
+		shownCost = GlobalParam.nowCost;
 	}
 
 	void Update(){
 		if(GlobalParam.nowStep == GlobalParam.STEP.BATTLE){			
 			// Called once per frame only while the gap is non-zero, so a gap of 12345 closes in
 			// steps of 5000, 5000, 500 and so on until the label equals nowCost.
-			if(GlobalParam.nowCost != tmpCost){
+			if(GlobalParam.nowCost != shownCost){
 				GetCostCounter();
 			}
 		}
@@ -203,42 +203,42 @@ public class BattleView : MonoBehaviour {
 	void GetCostCounter(){
 		// Gap between the real cost and the shown cost; its size picks the step, so the shown
 		// value moves faster the further behind it is. Example: 37 behind gives steps of 5.
-		int d = GlobalParam.nowCost - tmpCost;
+		int costGap = GlobalParam.nowCost - shownCost;
 
-		if(d > 0){
+		if(costGap > 0){
 
 			// Each step is never larger than the gap it is chosen for (1 below 10, 5 below 100 and
 			// so on), so counting up never passes nowCost.
-			if(d < 10){
-				tmpCost = tmpCost+1;
-			}else if(d < 100){
-				tmpCost = tmpCost+5;
-			}else if(d < 1000){
-				tmpCost = tmpCost+50;
-			}else if(d < 10000){
-				tmpCost = tmpCost+500;
+			if(costGap < 10){
+				shownCost = shownCost+1;
+			}else if(costGap < 100){
+				shownCost = shownCost+5;
+			}else if(costGap < 1000){
+				shownCost = shownCost+50;
+			}else if(costGap < 10000){
+				shownCost = shownCost+500;
 			}else{
-				tmpCost = tmpCost+5000;
+				shownCost = shownCost+5000;
 			}
 
 
-		}else if(d < 0){
+		}else if(costGap < 0){
 
 			// Mirror of the rising branch, so counting down never passes below nowCost either.
-			if(d > -10){
-				tmpCost = tmpCost-1;
-			}else if(d > -100){
-				tmpCost = tmpCost-5;
-			}else if(d > -1000){
-				tmpCost = tmpCost-50;
-			}else if(d > -10000){
-				tmpCost = tmpCost-500;
+			if(costGap > -10){
+				shownCost = shownCost-1;
+			}else if(costGap > -100){
+				shownCost = shownCost-5;
+			}else if(costGap > -1000){
+				shownCost = shownCost-50;
+			}else if(costGap > -10000){
+				shownCost = shownCost-500;
 			}else{
-				tmpCost = tmpCost-5000;
+				shownCost = shownCost-5000;
 			}
 		}
 
-		costLavel.text = tmpCost.ToString();
+		costLavel.text = shownCost.ToString();
 
 	}
 
