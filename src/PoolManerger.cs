@@ -41,7 +41,7 @@ public class PoolManerger : MonoBehaviour {
 	/// </summary>
 	public GameObject InstangeObj1(Vector3 vec, Quaternion rotate, Transform target ,double num , int type , int sideNum){
 		
-		bool flg = false;
+		bool pooledFlg = false;
 
 		float dellTime;
 
@@ -86,25 +86,25 @@ public class PoolManerger : MonoBehaviour {
 		for(int i = 0; i < poolObj1.Length ; i++){
 			if(poolObj1[i] == null){
 				
-				GameObject tmp = Instantiate(instanceObj1 , vec , rotate)as GameObject;
+				GameObject textObj = Instantiate(instanceObj1 , vec , rotate)as GameObject;
 				// Damage texts live under TextPanel so the UI renders them.
-				tmp.transform.parent = unitGenerate.TextPanel.transform;
+				textObj.transform.parent = unitGenerate.TextPanel.transform;
 
-				tmp.transform.localScale = new Vector3(1f,1f,1f);
-				tmp.GetComponent<UnitHUD>().target=target;
-				tmp.GetComponent<TextLavel>().ShowText(num , type);
-				tmp.GetComponent<PoolObjDell>().battleControoler = battleControoler;
+				textObj.transform.localScale = new Vector3(1f,1f,1f);
+				textObj.GetComponent<UnitHUD>().target=target;
+				textObj.GetComponent<TextLavel>().ShowText(num , type);
+				textObj.GetComponent<PoolObjDell>().battleControoler = battleControoler;
 
-				tmp.GetComponent<PoolObjDell>().dellTime = dellTime;
-				tmp.GetComponent<PoolObjDell>().StartShow();
+				textObj.GetComponent<PoolObjDell>().dellTime = dellTime;
+				textObj.GetComponent<PoolObjDell>().StartShow();
 				battleControoler.CallTextCountDown(sideNum);
-				flg = true;
-				poolObj1[i] = tmp;
+				pooledFlg = true;
+				poolObj1[i] = textObj;
 				return poolObj1[i];
 				
 			}else if(!poolObj1[i].activeSelf){
 				poolObj1[i].SetActive(true);
-				flg = true;
+				pooledFlg = true;
 				// Font size and label state are reset because the previous use may have changed
 				// them.
 				poolObj1[i].GetComponent<UILabel>().fontSize = 20;
@@ -124,24 +124,24 @@ public class PoolManerger : MonoBehaviour {
 		
 		// Reached only when the pool is full; ObjDestroy1 finds no slot for this object and
 		// destroys it.
-		if(!flg){
+		if(!pooledFlg){
 			
-			GameObject tmp = Instantiate(instanceObj1 , vec , rotate)as GameObject;
+			GameObject textObj = Instantiate(instanceObj1 , vec , rotate)as GameObject;
 
-			tmp.transform.parent = unitGenerate.TextPanel.transform;
-			tmp.transform.localScale = new Vector3(1f,1f,1f);
+			textObj.transform.parent = unitGenerate.TextPanel.transform;
+			textObj.transform.localScale = new Vector3(1f,1f,1f);
 			
-			tmp.GetComponent<UnitHUD>().target=target;
-			tmp.GetComponent<TextLavel>().ShowText(num , type);
+			textObj.GetComponent<UnitHUD>().target=target;
+			textObj.GetComponent<TextLavel>().ShowText(num , type);
 			
-			tmp.GetComponent<PoolObjDell>().battleControoler = battleControoler;
+			textObj.GetComponent<PoolObjDell>().battleControoler = battleControoler;
 			battleControoler.CallTextCountDown(sideNum);
 			
-			tmp.GetComponent<PoolObjDell>().dellTime = dellTime;
-			tmp.GetComponent<PoolObjDell>().StartShow();
+			textObj.GetComponent<PoolObjDell>().dellTime = dellTime;
+			textObj.GetComponent<PoolObjDell>().StartShow();
 			
 			
-			return tmp;
+			return textObj;
 			
 		}
 		
@@ -155,7 +155,7 @@ public class PoolManerger : MonoBehaviour {
 	}
 
 	public void ObjDestroy1(GameObject obj){
-		bool flg = false;
+		bool pooledFlg = false;
 
 		for(int i = 0 ; i < poolObj1.Length ; i++){
 
@@ -170,13 +170,13 @@ public class PoolManerger : MonoBehaviour {
 					obj.GetComponent<UnitHUD>().YPos = 0f;
 					obj.GetComponent<UnitHUD>().viewCount = 0;
 					
-					flg = true;
+					pooledFlg = true;
 					break;
 				}
 			}
 		}
 
-		if(!flg){
+		if(!pooledFlg){
 
 			GameObject.Destroy(obj);
 
@@ -206,9 +206,7 @@ public class PoolManerger : MonoBehaviour {
 	public GameObject InstangeObj3(Vector3 vec, Quaternion rotate){
 		
 		
-		var tmp = InstanceEffObj (instanceObj3 , poolObj3 , vec , rotate);
-		
-		return tmp;
+		return InstanceEffObj (instanceObj3 , poolObj3 , vec , rotate);
 
 	}
 
@@ -287,16 +285,16 @@ public class PoolManerger : MonoBehaviour {
 	GameObject InstanceEffObj(GameObject instanceObj , GameObject[] objGroop , Vector3 vec, Quaternion rotate){
 		// Same pooling rule as damage texts: fill an empty slot, reuse an inactive one, or make an
 		// unpooled object when all are busy.
-		bool flg = false;
+		bool pooledFlg = false;
 
 
 
 		for(int i = 0; i < objGroop.Length ; i++){
 			if(objGroop[i] == null){
 				
-				GameObject tmp = Instantiate(instanceObj) as GameObject;
-				flg = true;
-				objGroop[i] = tmp;
+				GameObject effObj = Instantiate(instanceObj) as GameObject;
+				pooledFlg = true;
+				objGroop[i] = effObj;
 				objGroop[i].transform.position = vec;
 				objGroop[i].transform.rotation = rotate;
 				objGroop[i].GetComponent<PoolObjDell>().battleControoler = battleControoler;
@@ -306,7 +304,7 @@ public class PoolManerger : MonoBehaviour {
 				
 			}else if(!objGroop[i].activeSelf){
 				objGroop[i].SetActive(true);
-				flg = true;
+				pooledFlg = true;
 				objGroop[i].transform.position = vec;
 				objGroop[i].transform.rotation = rotate;
 				
@@ -317,18 +315,18 @@ public class PoolManerger : MonoBehaviour {
 		}
 		
 		
-		if(!flg){
+		if(!pooledFlg){
 			
-			GameObject tmp = Instantiate(instanceObj)as GameObject;
+			GameObject effObj = Instantiate(instanceObj)as GameObject;
 			
-			tmp.transform.position = vec;
-			tmp.transform.rotation = rotate;
+			effObj.transform.position = vec;
+			effObj.transform.rotation = rotate;
 			
 			
-			tmp.GetComponent<PoolObjDell>().battleControoler = battleControoler;
-			tmp.GetComponent<PoolObjDell>().StartShow();
+			effObj.GetComponent<PoolObjDell>().battleControoler = battleControoler;
+			effObj.GetComponent<PoolObjDell>().StartShow();
 			
-			return tmp;
+			return effObj;
 			
 		}
 		
@@ -343,7 +341,7 @@ public class PoolManerger : MonoBehaviour {
 	/// <param name="objGroop">Object groop.</param>
 	void HideEff(GameObject obj , GameObject[] objGroop){
 		
-		bool flg = false;
+		bool pooledFlg = false;
 		
 		for(int i = 0 ; i < objGroop.Length ; i++){
 			
@@ -352,14 +350,14 @@ public class PoolManerger : MonoBehaviour {
 				if(obj == objGroop[i]){
 					obj.SetActive(false);
 					
-					flg = true;
+					pooledFlg = true;
 					break;
 				}
 			}
 		}
 
 		// Objects not found in the pool were temporary and are destroyed instead of hidden.
-		if(!flg){
+		if(!pooledFlg){
 			
 			GameObject.Destroy(obj);
 			
