@@ -11,8 +11,8 @@ public class YouseiWindow : MonoBehaviour
     
     public UILabel text;
 
-    private double tmpADGold;
-    private double tmpGetGem;
+    private double adGold;
+    private double adMedalNum;
 
     private int adBunasType;
 
@@ -60,15 +60,15 @@ public class YouseiWindow : MonoBehaviour
         {
             adBunasType = 0;
 
-            tmpADGold = GetState.GetEnemyGold(GlobalParam.areaID, 0) * 45;
+            adGold = GetState.GetEnemyGold(GlobalParam.areaID, 0) * 45;
 
             if (GlobalParam.langage == 0)
             {
-                str = "[ffee88]" + GlobalParam.NumChangeString(System.Math.Floor(tmpADGold)) + "ゴールド[-]";
+                str = "[ffee88]" + GlobalParam.NumChangeString(System.Math.Floor(adGold)) + "ゴールド[-]";
             }
             else
             {
-                str = "[ffee88]" + GlobalParam.NumChangeString(System.Math.Floor(tmpADGold)) + " Gold[-]";
+                str = "[ffee88]" + GlobalParam.NumChangeString(System.Math.Floor(adGold)) + " Gold[-]";
             }
         }
         else if (rand < 75)
@@ -76,20 +76,20 @@ public class YouseiWindow : MonoBehaviour
             adBunasType = 1;
 
             // Medals are double GetState.GetSkillPoint of the saved progress, with a floor of 10.
-            tmpGetGem = GetState.GetSkillPoint(PlayerPrefs.GetInt("GiftMissonProgress8")) * 2;
+            adMedalNum = GetState.GetSkillPoint(PlayerPrefs.GetInt("GiftMissonProgress8")) * 2;
 
-            if (tmpGetGem < 10)
+            if (adMedalNum < 10)
             {
-                tmpGetGem = 10;
+                adMedalNum = 10;
             }
 
             if (GlobalParam.langage == 0)
             {
-                str = "[ffee88]勲章が" + tmpGetGem + "個[-]";
+                str = "[ffee88]勲章が" + adMedalNum + "個[-]";
             }
             else
             {
-                str = "[ffee88]" + tmpGetGem + " medals[-]";
+                str = "[ffee88]" + adMedalNum + " medals[-]";
             }
         }
         else
@@ -147,11 +147,11 @@ public class YouseiWindow : MonoBehaviour
         switch (adBunasType)
         {
             case 0:
-                GetGold(tmpADGold);
+                GetGold(adGold);
                 break;
 
             case 1:
-                GenNum();
+                GetMedal();
                 break;
 
             case 2:
@@ -194,9 +194,9 @@ public class YouseiWindow : MonoBehaviour
         AdMovieShowFlg = false;
     }
 
-    private void GenNum()
+    private void GetMedal()
     {
-        GlobalParam.haveSkillPoint += tmpGetGem;
+        GlobalParam.haveSkillPoint += adMedalNum;
 
         PlayerPrefs.SetString("HaveSkillPoint", GlobalParam.haveSkillPoint.ToString());
 
@@ -204,11 +204,11 @@ public class YouseiWindow : MonoBehaviour
 
         if (GlobalParam.langage == 0)
         {
-            str = "[ffcc00]勲章を " + tmpGetGem + "個[-] 獲得";
+            str = "[ffcc00]勲章を " + adMedalNum + "個[-] 獲得";
         }
         else
         {
-            str = "Receive [ffcc00]" + tmpGetGem + " medals[-]";
+            str = "Receive [ffcc00]" + adMedalNum + " medals[-]";
         }
 
         battleView.ShowFreeText(str, 1);
