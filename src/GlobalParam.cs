@@ -190,11 +190,11 @@ public class GlobalParam : MonoBehaviour {
 	public static int itemHaveNum;
 	public static int youseiTime;
 	//ゴールドの取得数を返す
-	public static string NumChangeString(double tmpGetGold){
+	public static string NumChangeString(double value){
 		// Flooring first keeps the "0" format from rounding up. For example 2.7 gives "2", not
 		// "3". Negative values floor downward, so -1.5 gives "-2".
-		tmpGetGold=System.Math.Floor(tmpGetGold);//小数点切り捨てる
-		string numText = BigNumberUtil.ToBigNumber(tmpGetGold.ToString("0"));
+		value=System.Math.Floor(value);//小数点切り捨てる
+		string numText = BigNumberUtil.ToBigNumber(value.ToString("0"));
 		return numText;
 	}
 	
@@ -202,13 +202,13 @@ public class GlobalParam : MonoBehaviour {
 	public static double  ChangeStringNum(string dataName){
 		// A key that was never saved comes back as an empty string, so the result is 0.
 		string  numTex = PlayerPrefs.GetString(dataName);
-		double tmpGetGold=0;
+		double value=0;
 		if(numTex!=string.Empty){
 			// This throws FormatException if the stored text is not a number. It parses with the
 			// current culture's number format.
-			tmpGetGold = double.Parse(numTex);
+			value = double.Parse(numTex);
 		}
-		return tmpGetGold;
+		return value;
 	}
 	
 	
@@ -216,12 +216,12 @@ public class GlobalParam : MonoBehaviour {
 	public static float getAvarageNum(float min,float addNum,int level){
 		// Worked example: min=10, addNum=2, level=3 gives (10+2*2)/2*3 = 21. The sum uses min plus
 		// the top level's term once, not 2*min. Level 0 gives 0 through the final multiply.
-		float numTex = (min+addNum*(level-1))/2*level;
+		float avarageNum = (min+addNum*(level-1))/2*level;
 		// Level 1 is forced to 0 instead of the formula's value of min/2.
 		if(level==1){
-			numTex=0;
+			avarageNum=0;
 		}
-		return numTex;
+		return avarageNum;
 	}
 
 	
