@@ -71,12 +71,12 @@ public class TorejyarBox : MonoBehaviour {
                 PlayerPrefs.SetInt("SpecialTorejyar",0);
                 if (!GlobalParam.loginBunasFlg)
                 {
-                    int per2 = Random.Range(0, 100);
-                    if (per2 < 55)
+                    int rarityRoll = Random.Range(0, 100);
+                    if (rarityRoll < 55)
                     {
                         rarityNum = 2;
                     }
-                    else if (per2 < 90)
+                    else if (rarityRoll < 90)
                     {
                         rarityNum = 3;
                     }
@@ -113,9 +113,7 @@ public class TorejyarBox : MonoBehaviour {
         // 2 gives 260 + 520 = 780.
         if (autoSellFlg > rarityNum)
         {
-            int soldItemPrice = 0;
-
-            soldItemPrice = 260;
+            int soldItemPrice = 260;
 
             soldItemPrice += (int)((soldItemPrice * rarityNum * rarityNum) / 2f);
 
