@@ -122,13 +122,13 @@ public class GetDoropItem : MonoBehaviour {
 		{89,50,0,4}
 	};
 	
-	static int tmpAreaNum = -1;
+	static int builtAreaNum = -1;
 	
 	public static void BuildList ( int areaNum ) {
 	
 		// The cache key is set before the rebuild. All lists and totals are cleared first, so that
 		// entries from the previous area do not pile up.
-		tmpAreaNum = areaNum;
+		builtAreaNum = areaNum;
 		dropItemDataList0.Clear();
 		dropItemDataList1.Clear();
 		dropItemDataList2.Clear();
@@ -172,7 +172,7 @@ public class GetDoropItem : MonoBehaviour {
 		
 		// The lists are rebuilt only when the area changes, so repeated drops in one area reuse
 		// them.
-		if ( tmpAreaNum != areaNum ) {
+		if ( builtAreaNum != areaNum ) {
 			BuildList(areaNum);
 		}
 		
@@ -180,38 +180,38 @@ public class GetDoropItem : MonoBehaviour {
 		
 		int dropItemID = -1;
 		
-		int r = 0;
-		List <DropItemDataList> tmpDataList;
+		int dropRoll = 0;
+		List <DropItemDataList> dropList;
 		
 		switch ( rearty ) {
 	// Any rarity not in 1 to 4 uses the rarity-0 list.
 	default:
-		tmpDataList = dropItemDataList0;
-		r = UnityEngine.Random.Range ( 0, maxPar[0] );
+		dropList = dropItemDataList0;
+		dropRoll = UnityEngine.Random.Range ( 0, maxPar[0] );
 		break;
 	case 1:
-		tmpDataList = dropItemDataList1;
-		r = UnityEngine.Random.Range ( 0, maxPar[1] );
+		dropList = dropItemDataList1;
+		dropRoll = UnityEngine.Random.Range ( 0, maxPar[1] );
 		break;
 	case 2:
-		tmpDataList = dropItemDataList2;
-		r = UnityEngine.Random.Range ( 0, maxPar[2] );
+		dropList = dropItemDataList2;
+		dropRoll = UnityEngine.Random.Range ( 0, maxPar[2] );
 		break;
 	case 3:
-		tmpDataList = dropItemDataList3;
-		r = UnityEngine.Random.Range ( 0, maxPar[3] );
+		dropList = dropItemDataList3;
+		dropRoll = UnityEngine.Random.Range ( 0, maxPar[3] );
 		break;
 	case 4:
-		tmpDataList = dropItemDataList4;
-		r = UnityEngine.Random.Range ( 0, maxPar[4] );
+		dropList = dropItemDataList4;
+		dropRoll = UnityEngine.Random.Range ( 0, maxPar[4] );
 		break;
 		}
-		for ( int i = 0; i < tmpDataList.Count; i ++ ) {
-			addPar += tmpDataList[i].Par;
+		for ( int i = 0; i < dropList.Count; i ++ ) {
+			addPar += dropList[i].Par;
 			// Returns -1 if the chosen list is empty, because the total is then 0 and nothing
-			// passes r.
-			if ( addPar > r ) {
-				dropItemID = tmpDataList[i].ID;
+			// passes dropRoll.
+			if ( addPar > dropRoll ) {
+				dropItemID = dropList[i].ID;
 				break;
 			}
 		}
@@ -222,8 +222,7 @@ public class GetDoropItem : MonoBehaviour {
 	}
 	
 	public static int GetGold (  ) {
-		int Gold = 1;
-		return Gold;
+		return 1;
 	}
 
 	/// <summary>
