@@ -101,21 +101,21 @@ public class ADController : MonoBehaviour {
 	/// </summary>
 	public void InterStatiol(int count){
 
-		var i=0;
+		var adCount=0;
 
 		if(PlayerPrefs.HasKey("ADCount"))
 		{
-			i=PlayerPrefs.GetInt("ADCount");
+			adCount=PlayerPrefs.GetInt("ADCount");
 		}
 
 
-		i+=count;
+		adCount+=count;
 
 		// Areas whose ID is a multiple of DragonBattleNum never show or load an interstitial.
-		if(i>=maxAdAccoiunt && (GlobalParam.areaID%GlobalParam.DragonBattleNum)!=0){
+		if(adCount>=maxAdAccoiunt && (GlobalParam.areaID%GlobalParam.DragonBattleNum)!=0){
 			if(count==0 && GoogleMobileAd.IsInterstitialReady){
 				GoogleMobileAd.ShowInterstitialAd ();
-				i=0;
+				adCount=0;
 			}else{
 				GoogleMobileAd.LoadInterstitialAd ();
 			}
@@ -124,7 +124,7 @@ public class ADController : MonoBehaviour {
 		}
 
 		// Saved on every call, so the count carries over between sessions.
-		PlayerPrefs.SetInt("ADCount",i);
+		PlayerPrefs.SetInt("ADCount",adCount);
 	}
 
 	public void StartCheckBannerCorutin(){
