@@ -71,9 +71,9 @@ public class WideRangeAttack : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider other){
-		bool checkFlg = HitCheck(other);	//当たる当たらないはpublic bool 名前 
+		bool hitFlg = HitCheck(other);	//当たる当たらないはpublic bool 名前 
 
-		if(checkFlg){
+		if(hitFlg){
 			ShotMaster.ShotEffectDo(shotID, other, koukaNum, charaControoler); //spの効果攻撃にNOTから攻撃力を，inputshotには→番号を
 		}
 	}
@@ -114,11 +114,11 @@ public class WideRangeAttack : MonoBehaviour {
 		bool returnFlg = false;
 		// Throws if the hit collider has no parent, or if the parent has no CharacterControoler. A
 		// target with baseFlg or attackBaseFlg set is never hit.
-		bool checkFlg = other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().baseFlg;
-		bool checkFlg2 = other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().attackBaseFlg;
+		bool baseFlg = other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().baseFlg;
+		bool attackBaseFlg = other.gameObject.transform.parent.gameObject.GetComponent<CharacterControoler>().attackBaseFlg;
 	
-		if(!checkFlg){
-			if(!checkFlg2){
+		if(!baseFlg){
+			if(!attackBaseFlg){
 			returnFlg = true;
 			}
 		}
