@@ -6,31 +6,31 @@ using UnityEngine;
 /// </summary>
 public class ShowGold : MonoBehaviour {
 
-    private double tmpGetGold;
+    private double shownGold;
     public UILabel getGoldLabel;
 
     public UILabel developPoint;
-    private double tmpDevelopPoint;
+    private double shownDevelopPoint;
 
     // Use this for initialization
     void Start () {
-        tmpGetGold = GlobalParam.haveGold;
-        getGoldLabel.text = GlobalParam.NumChangeString(tmpGetGold);
+        shownGold = GlobalParam.haveGold;
+        getGoldLabel.text = GlobalParam.NumChangeString(shownGold);
 
-        tmpDevelopPoint = GlobalParam.haveSkillPoint;
-        developPoint.text = GlobalParam.NumChangeString(tmpDevelopPoint);
+        shownDevelopPoint = GlobalParam.haveSkillPoint;
+        developPoint.text = GlobalParam.NumChangeString(shownDevelopPoint);
     }
 
     // Update is called once per frame
     void Update () {
         // Values are compared floored, as the labels show them, so the counter stops once the
         // shown value is the real one and never chases a fractional remainder.
-        if(System.Math.Floor(GlobalParam.haveGold) != System.Math.Floor(tmpGetGold))
+        if(System.Math.Floor(GlobalParam.haveGold) != System.Math.Floor(shownGold))
         {
             GetGoldCounter();
         }
 
-        if(System.Math.Floor(GlobalParam.haveSkillPoint) != System.Math.Floor(tmpDevelopPoint))
+        if(System.Math.Floor(GlobalParam.haveSkillPoint) != System.Math.Floor(shownDevelopPoint))
         {
             GetDevelopCounter();
         }
@@ -42,72 +42,72 @@ public class ShowGold : MonoBehaviour {
     {
         // The step size follows the size of the gap: a gap of 350 moves 100 per frame, and a gap
         // of 200000 moves 10% of it (20000).
-        double tmpGold = GlobalParam.haveGold - tmpGetGold;
+        double goldGap = GlobalParam.haveGold - shownGold;
 
-        if(tmpGold > 0)
+        if(goldGap > 0)
         {
-            if(tmpGold < 10)
+            if(goldGap < 10)
             {
-                tmpGetGold++;
+                shownGold++;
             }
-            else if (tmpGold < 100)
+            else if (goldGap < 100)
             {
-                tmpGetGold += 10;
+                shownGold += 10;
             }
-            else if (tmpGold < 1000)
+            else if (goldGap < 1000)
             {
-                tmpGetGold += 100;
+                shownGold += 100;
             }
-            else if (tmpGold < 10000)
+            else if (goldGap < 10000)
             {
-                tmpGetGold += 1000;
+                shownGold += 1000;
             }
-            else if ((tmpGold * 0.1f) > 10000)
+            else if ((goldGap * 0.1f) > 10000)
             {
                 // Gaps of 100000 or more close by 10% a frame; gaps from 10000 up to that move a
                 // flat 10000.
-                tmpGetGold += (tmpGold * 0.1f);
+                shownGold += (goldGap * 0.1f);
             }
             else
             {
-                tmpGetGold += 10000;
+                shownGold += 10000;
             }
         }
-        else if(tmpGold < 0)
+        else if(goldGap < 0)
         {
-            if (tmpGold > -10)
+            if (goldGap > -10)
             {
-                tmpGetGold--;
+                shownGold--;
             }
-            else if (tmpGold > - 100)
+            else if (goldGap > - 100)
             {
-                tmpGetGold -= 10;
+                shownGold -= 10;
             }
-            else if (tmpGold > -1000)
+            else if (goldGap > -1000)
             {
-                tmpGetGold -= 100;
+                shownGold -= 100;
             }
-            else if (tmpGold > -10000)
+            else if (goldGap > -10000)
             {
-                tmpGetGold -= 1000;
+                shownGold -= 1000;
             }
-            else if ((tmpGold * 0.1f) < -10000 && tmpGetGold - (tmpGold * 0.1f) > 0)
+            else if ((goldGap * 0.1f) < -10000 && shownGold - (goldGap * 0.1f) > 0)
             {
-                tmpGetGold -= tmpGold * -0.1f;
+                shownGold -= goldGap * -0.1f;
             }
-            else if ((tmpGold * 0.01f) < -10000 && tmpGetGold - (tmpGold * 0.01f) > 0)
+            else if ((goldGap * 0.01f) < -10000 && shownGold - (goldGap * 0.01f) > 0)
             {
-                tmpGetGold -= tmpGold * -0.01f;
+                shownGold -= goldGap * -0.01f;
             }
             else
             {
-                tmpGetGold -= 10000;
+                shownGold -= 10000;
             }
 
                 
         }
 
-        getGoldLabel.text = GlobalParam.NumChangeString(tmpGetGold);
+        getGoldLabel.text = GlobalParam.NumChangeString(shownGold);
     }
 
     /// <summary>
@@ -115,69 +115,69 @@ public class ShowGold : MonoBehaviour {
     /// </summary>
     private void GetDevelopCounter()
     {
-        double tmpGold = GlobalParam.haveSkillPoint - tmpDevelopPoint;
+        double pointGap = GlobalParam.haveSkillPoint - shownDevelopPoint;
 
-        if (tmpGold > 0)
+        if (pointGap > 0)
         {
-            if (tmpGold < 10)
+            if (pointGap < 10)
             {
-                tmpDevelopPoint ++;
+                shownDevelopPoint ++;
             }
-            else if (tmpGold < 100)
+            else if (pointGap < 100)
             {
-                tmpDevelopPoint += 10;
+                shownDevelopPoint += 10;
             }
-            else if (tmpGold < 1000)
+            else if (pointGap < 1000)
             {
-                tmpDevelopPoint += 100;
+                shownDevelopPoint += 100;
             }
-            else if (tmpGold < 10000)
+            else if (pointGap < 10000)
             {
-                tmpDevelopPoint += 1000;
+                shownDevelopPoint += 1000;
             }
-            else if ((tmpGold * 0.1f) > 10000)
+            else if ((pointGap * 0.1f) > 10000)
             {
-                tmpDevelopPoint += (tmpGold * 0.1f);
+                shownDevelopPoint += (pointGap * 0.1f);
             }
             else
             {
-                tmpDevelopPoint += 10000;
+                shownDevelopPoint += 10000;
             }
         }
-        else if (tmpGold < 0)
+        else if (pointGap < 0)
         {
-            if (tmpGold > -10)
+            if (pointGap > -10)
             {
-                tmpDevelopPoint--;
+                shownDevelopPoint--;
             }
-            else if (tmpGold > -100)
+            else if (pointGap > -100)
             {
-                tmpDevelopPoint -= 10;
+                shownDevelopPoint -= 10;
             }
-            else if (tmpGold > -1000)
+            else if (pointGap > -1000)
             {
-                tmpDevelopPoint -= 100;
+                shownDevelopPoint -= 100;
             }
-            else if (tmpGold > -10000)
+            else if (pointGap > -10000)
             {
-                tmpDevelopPoint -= 1000;
+                shownDevelopPoint -= 1000;
             }
-            else if ((tmpGold * 0.1f) < -10000 && tmpDevelopPoint - (tmpGold * 0.1f) > 0)
+            else if ((pointGap * 0.1f) < -10000 && shownDevelopPoint - (pointGap * 0.1f) > 0)
             {
-                tmpDevelopPoint -= tmpGold * -0.1f;
+                shownDevelopPoint -= pointGap * -0.1f;
             }
-            else if ((tmpGold * 0.01f) < -10000 && tmpDevelopPoint - (tmpGold * 0.01f) > 0)
+            else if ((pointGap * 0.01f) < -10000 && shownDevelopPoint - (pointGap * 0.01f) > 0)
             {
-                tmpDevelopPoint -=  tmpGold * -0.01f;
+                shownDevelopPoint -=  pointGap * -0.01f;
             }
             else
             {
-                tmpDevelopPoint -= 10000;
+                shownDevelopPoint -= 10000;
             }
 
             
         }
 
-        developPoint.text = GlobalParam.NumChangeString(tmpDevelopPoint);
+        developPoint.text = GlobalParam.NumChangeString(shownDevelopPoint);
     }
 }
