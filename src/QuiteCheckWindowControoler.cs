@@ -32,29 +32,29 @@ public class QuiteCheckWindowControoler : MonoBehaviour {
         unitID = _unitID;
 
         // Reads the item now in that slot; an id of -1 in field 0 means the slot is empty.
-        int[] skillData = GetState.ItemIndexData(PlayerPrefs.GetInt("UnitItem" + unitIndex + "_" + itemPos));
+        int[] beforeItemData = GetState.ItemIndexData(PlayerPrefs.GetInt("UnitItem" + unitIndex + "_" + itemPos));
 
         if (GlobalParam.langage == 0)
         {
-            if (skillData[0] == -1)
+            if (beforeItemData[0] == -1)
             {
                 titleText[0].text = "なし";
             }
             else
             {
-                titleText[0].text = "Lv." + skillData[5] + " " + ItemData.ItemNameJp[skillData[0]];
+                titleText[0].text = "Lv." + beforeItemData[5] + " " + ItemData.ItemNameJp[beforeItemData[0]];
             }
             titleText[1].text = "Lv." + afterItemData[5] + " " + ItemData.ItemNameJp[afterItemData[0]];
         }
         else
         {
-            if (skillData[0] == -1)
+            if (beforeItemData[0] == -1)
             {
                 titleText[0].text = "None";
             }
             else
             {
-                titleText[0].text = "Lv." + skillData[5] + " " + ItemData.ItemNameEn[skillData[0]];
+                titleText[0].text = "Lv." + beforeItemData[5] + " " + ItemData.ItemNameEn[beforeItemData[0]];
             }
             titleText[1].text = "Lv." + afterItemData[5] + " " + ItemData.ItemNameEn[afterItemData[0]];
         }
