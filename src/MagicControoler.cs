@@ -90,13 +90,13 @@ public class MagicControoler : MonoBehaviour {
 			beamObj.GetComponent<WideRangeAttack>().playerFlg = true;
 			beamObj.GetComponent<WideRangeAttack>().shotID = 3;
 			
-			double SB = GetState.GetSPWeaponATK( battleControoler.unitGenerate.startMemberID );
+			double beamATK = GetState.GetSPWeaponATK( battleControoler.unitGenerate.startMemberID );
 			
 			// All three skills use bonus index 44 as a percentage. Example: a value of 20 makes
 			// the 30 s gold rush last 36 s.
-			SB += SB * GlobalParam.prestageAbrty[44] / 100d;
+			beamATK += beamATK * GlobalParam.prestageAbrty[44] / 100d;
 			
-			beamObj.GetComponent<WideRangeAttack>().SPWeaponATK = SB;
+			beamObj.GetComponent<WideRangeAttack>().SPWeaponATK = beamATK;
 			break;
 		case 1:
 			float goldRasuTime = 30;
@@ -140,9 +140,9 @@ public class MagicControoler : MonoBehaviour {
 
 		long nowTimeNum = System.DateTime.Now.Ticks;
 		
-		long subNum = (nowTimeNum - RetyageTime) / 10000000;
+		long elapsedSeconds = (nowTimeNum - RetyageTime) / 10000000;
 		
-		return subNum;
+		return elapsedSeconds;
 	
 	}
 	
