@@ -3,13 +3,13 @@ using UnityEngine;
 public class AddMemberWindow : MonoBehaviour {
 
 	public UILabel label;
-	private GlobalParam.STEP tmpStep;
+	private GlobalParam.STEP savedStep;
 	public GameObject menuWindow;
 
 
 	public void ShowText(){
 		// Saves the current step so CloseWindow can restore it.
-		tmpStep = GlobalParam.nowStep;
+		savedStep = GlobalParam.nowStep;
 		GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 		GlobalParam.menuOpenFlg = true;
 		GlobalParam.WindowOpenFlg = true;
@@ -37,7 +37,7 @@ public class AddMemberWindow : MonoBehaviour {
 	}
 
 	public void CloseWindow(){
-		GlobalParam.nowStep = tmpStep;
+		GlobalParam.nowStep = savedStep;
 		// Only when the menu window is closed, Off clears menuOpenFlg again 0.1 seconds later.
 		if(!menuWindow.activeSelf){
 			Invoke("Off",0.1f);
