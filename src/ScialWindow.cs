@@ -8,11 +8,11 @@ public class ScialWindow : MonoBehaviour {
 
 	public UILabel label;
 	public GameObject menuWindow;
-	private GlobalParam.STEP tmpStep;
+	private GlobalParam.STEP savedStep;
 
 	public void ShowReviewWindow () {
 		// The current step is saved here so that CloseReviewButton can put it back.
-		tmpStep = GlobalParam.nowStep;
+		savedStep = GlobalParam.nowStep;
 		GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 		GlobalParam.menuOpenFlg = true;
 		GlobalParam.WindowOpenFlg = true;
@@ -30,7 +30,7 @@ public class ScialWindow : MonoBehaviour {
 	}
 	
 	public void CloseReviewButton() {
-		GlobalParam.nowStep = tmpStep;
+		GlobalParam.nowStep = savedStep;
 		// When the menu window is hidden, menuOpenFlg is cleared again 0.1 s later by Off, after
 		// the immediate clear below.
 		if(!menuWindow.activeSelf) {
