@@ -14,15 +14,15 @@ public class PrestagePowerWindow : MonoBehaviour {
 
     public void ShowPlayerSkillWindow()
     {
-        PrestagePowerIcon[] tmp = GetComponentsInChildren<PrestagePowerIcon>();
+        PrestagePowerIcon[] icons = GetComponentsInChildren<PrestagePowerIcon>();
 
-        foreach (PrestagePowerIcon tmpIcon in tmp)
+        foreach (PrestagePowerIcon icon in icons)
         {
             // Each icon gets this window as its reference before drawing, because ShowIcon reads
             // unitGenerate through it.
-            tmpIcon.prestagePowerWindow = this;
+            icon.prestagePowerWindow = this;
 
-            tmpIcon.ShowIcon();
+            icon.ShowIcon();
         }
 
         skillPoint.text = PlayerPrefs.GetInt("PrestagePoint").ToString();
