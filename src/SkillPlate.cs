@@ -80,12 +80,12 @@ public class SkillPlate : MonoBehaviour
                 skillIcon[i].unitDetealWindow = unitDetealWindow;
                 skillIcon[i].activeFlg = classJugeFlg;
                 // Only slot 0 is passed true, matching the key split in the unlock check above.
-                bool bf = false;
+                bool skillFlg = false;
                 if (i == 0)
                 {
-                    bf = true;
+                    skillFlg = true;
                 }
-                skillIcon[i].ShowSkillIcon(UnitData.ClassSkillData[unitID, i * 2], UnitData.ClassSkillData[unitID, i * 2 + 1], unitIndex,bf,classRank);
+                skillIcon[i].ShowSkillIcon(UnitData.ClassSkillData[unitID, i * 2], UnitData.ClassSkillData[unitID, i * 2 + 1], unitIndex,skillFlg,classRank);
             }
             else
             {
