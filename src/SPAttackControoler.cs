@@ -24,10 +24,8 @@ public class SPAttackControoler : MonoBehaviour {
 		{
 			
 			// 交差判定
-			Ray ray;
-			ray = Camera.main.ScreenPointToRay( Input.mousePosition);
-			RaycastHit hit;
-			hit = new RaycastHit();
+			Ray ray = Camera.main.ScreenPointToRay( Input.mousePosition);
+			RaycastHit hit = new RaycastHit();
 			// The ray is 100 units long and hits only objects on layerMask.
 			if(Physics.Raycast (ray, out hit, 100, layerMask)) {//レイヤマスクで指定した”layerMask”オブジェクトとの接触を確認
 				if (hit.collider.gameObject != null) {
