@@ -19,7 +19,7 @@ public class MissiontWindowControoler : MonoBehaviour {
 			int clear = PlayerPrefs.GetInt("GiftMissonClear" + i);
 			if( clear < 5 )
 			{
-				long target = (long)MissionData.GiftMissionDatas[i, clear * 2];
+				long target = MissionData.GiftMissionDatas[i, clear * 2];
 				progressLabel[i].text = GetProgress(i) + "/" + target;
 				rewardLabel[i].text = "x" + MissionData.GiftMissionDatas[i, clear * 2 + 1];
 				claimButton[i].enabled = GetProgress(i) >= target;
@@ -47,7 +47,7 @@ public class MissiontWindowControoler : MonoBehaviour {
 	{
 		int clear = PlayerPrefs.GetInt("GiftMissonClear" + row);
 		menuControoler.soundControoler.SoundPlay(23);
-		PlayerPrefs.SetInt("ParkPoint", PlayerPrefs.GetInt("ParkPoint") + (int)MissionData.GiftMissionDatas[row, clear * 2 + 1]);
+		PlayerPrefs.SetInt("ParkPoint", PlayerPrefs.GetInt("ParkPoint") + MissionData.GiftMissionDatas[row, clear * 2 + 1]);
 		PlayerPrefs.SetInt("GiftMissonClear" + row, clear + 1);
 		InstanceSkillList();
 		menuControoler.CheckMissionBages();
