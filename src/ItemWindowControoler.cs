@@ -59,12 +59,12 @@ public class ItemWindowControoler : MonoBehaviour {
 			plate.transform.position = new Vector3(startXPos, startPlate.transform.position.y - ( 0.435f * i ), startPlate.transform.position.z);
 			plate.sellObj.SetActive( type == 2 );
 			plate.buttonLabel.gameObject.SetActive( type != 2 );
-			int index = -1;
+			int itemDataIndex = -1;
 			if( i - shift >= 0 )
 			{
-				index = GetState.haveItemDataList[i - shift].itemIndex;
+				itemDataIndex = GetState.haveItemDataList[i - shift].itemIndex;
 			}
-			plate.InstancePlate(index, false, type, itemPos, unitIndex);
+			plate.InstancePlate(itemDataIndex, false, type, itemPos, unitIndex);
 			plate.SendMessage("StartCorutin");
 		}
 	}
