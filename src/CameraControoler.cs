@@ -23,7 +23,7 @@ public class CameraControoler : MonoBehaviour {
 			
             float flLength = 0.5f / (Mathf.Tan(fltRadian) / aperture);
 			
-			flLength *= (float)Screen.height / (float)Screen.width;
+			flLength *= (float)Screen.height / Screen.width;
 			
             return flLength;
         }
