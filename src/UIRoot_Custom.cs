@@ -23,7 +23,7 @@ public class UIRoot_Custom : MonoBehaviour
 
 			//実際のスクリーンの横幅と縦幅との比率を計算.
 			//(ゲーム画面のスクリーンは横長)
-			var screenRatio = (float)(Screen.height * this.manualWidth) / (float)(Screen.width * this.manualHeight);
+			var screenRatio = (float)(Screen.height * this.manualWidth) / (Screen.width * this.manualHeight);
 			// Keeps the width at manualWidth on screens taller than manualWidth:manualHeight. For
 			// example, 1080x1920 with 320x240 gives a ratio of about 2.37 and a height of 568.
 			if (1 < screenRatio)
