@@ -386,9 +386,9 @@ public class AbirtyText : MonoBehaviour {
 	/// column 3.
 	/// </summary>
 	public static string BuildSkillText(int ID, int level){
-		string AbirtyText = string.Empty;
+		string skillText = string.Empty;
 		float koukaNum = 0;
-		int kidou = SkillData.SkillDatas[ID,3];
+		int recastTime = SkillData.SkillDatas[ID,3];
 		// Damage skills show (100 + base) / 100 as a multiplier; base 80 at level 1 shows "1.8x".
 		koukaNum = 100f + ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 		// Each level above 1 adds column 8 of SkillData; with step 10, level 3 adds 20, so 80
@@ -400,7 +400,7 @@ public class AbirtyText : MonoBehaviour {
 		if(GlobalParam.langage == 0){
 			switch(ID){
 			case 0://敵単体通常スキル
-				AbirtyText = "敵単体に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える";
+				skillText = "敵単体に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える";
 				break;
 			case 1://自分のhp回復
 				// Heal and buff skills replace the multiplier with the raw percent, without the
@@ -409,17 +409,17 @@ public class AbirtyText : MonoBehaviour {
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "自分のHPを[ffee88]"+koukaNum+"%[-]回復する";
+				skillText = "自分のHPを[ffee88]"+koukaNum+"%[-]回復する";
 				break;
 			case 2://自分＋周囲の攻撃力アップ
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "自分と周囲にいる味方の攻撃力が[ffee88]"+koukaNum+"%[-]上昇する";
+				skillText = "自分と周囲にいる味方の攻撃力が[ffee88]"+koukaNum+"%[-]上昇する";
 				break;
 			case 3://前方単体範囲スキル
-				AbirtyText = "大地を切り裂く剣撃で、前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える";
+				skillText = "大地を切り裂く剣撃で、前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える";
 				break;
 			case 4://対象単体全弾命中スキル
 				// This case reads row 5 instead of row 4 and has no 100 offset, yet it still
@@ -428,13 +428,13 @@ public class AbirtyText : MonoBehaviour {
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える弓矢を3本連続で放つ";
+				skillText = "通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える弓矢を3本連続で放つ";
 				break;
 			case 5://単体麻痺スキル
-				AbirtyText = "通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率で敵を麻痺させる矢を放つ";
+				skillText = "通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率で敵を麻痺させる矢を放つ";
 				break;
 			case 6://貫通スキル
-				AbirtyText = "竜巻をまとった矢を放ち、前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
+				skillText = "竜巻をまとった矢を放ち、前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
 				break;
 			case 7://範囲デバフ防御
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
@@ -443,17 +443,17 @@ public class AbirtyText : MonoBehaviour {
 				}
 				// The damage multiplier here comes from row 5 and ignores level; the slow percent
 				// in koukaNum comes from row 4 and scales with level.
-				AbirtyText = "範囲内の敵に通常攻撃の[ffee88]"+(100+ItemData.ShotAttackDatas[ SkillData.SkillDatas[ID,0],5]) / 100+"[-]倍のダメージを与え、確率で攻撃速度を[ffee88]"+koukaNum+"%[-]遅くする";
+				skillText = "範囲内の敵に通常攻撃の[ffee88]"+(100+ItemData.ShotAttackDatas[ SkillData.SkillDatas[ID,0],5]) / 100+"[-]倍のダメージを与え、確率で攻撃速度を[ffee88]"+koukaNum+"%[-]遅くする";
 				break;
 			case 8://防御バフ
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "自分のダメージカット率が[ffee88]"+koukaNum+"%[-]増加する";
+				skillText = "自分のダメージカット率が[ffee88]"+koukaNum+"%[-]増加する";
 				break;
 			case 9://自分によりそっている予測攻撃
-				AbirtyText = "自分の周囲の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
+				skillText = "自分の周囲の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
 				break;
 			case 10://範囲デバフ２
 				// Row 4 is negated because the debuff is stored as a negative value; the text then
@@ -462,201 +462,201 @@ public class AbirtyText : MonoBehaviour {
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8] * -1;
 				}
-				AbirtyText = "自分の周囲の敵の攻撃力を[ffee88]"+koukaNum+"%[-]下げる";
+				skillText = "自分の周囲の敵の攻撃力を[ffee88]"+koukaNum+"%[-]下げる";
 				break;
 			case 11://範囲麻痺デバフ
-				AbirtyText = "自分の周囲の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率で麻痺させる";
+				skillText = "自分の周囲の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率で麻痺させる";
 				break;
 			case 12://単体回復
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "一人のHPを[ffee88]"+koukaNum+"%[-]回復する";
+				skillText = "一人のHPを[ffee88]"+koukaNum+"%[-]回復する";
 				break;
 			case 13://範囲回復
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "一定範囲内の味方のHPを[ffee88]"+koukaNum+"%[-]回復し、状態異常を治す";
+				skillText = "一定範囲内の味方のHPを[ffee88]"+koukaNum+"%[-]回復し、状態異常を治す";
 				break;
 			case 14://味方防御アップ
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "一定範囲内の味方のダメージカット率を[ffee88]"+koukaNum+"%[-]増加する";
+				skillText = "一定範囲内の味方のダメージカット率を[ffee88]"+koukaNum+"%[-]増加する";
 				break;
 			case 15://範囲味方継続回復
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "5秒間、一定範囲内の味方のHPを[ffee88]"+koukaNum+"%[-]回復し続ける";
+				skillText = "5秒間、一定範囲内の味方のHPを[ffee88]"+koukaNum+"%[-]回復し続ける";
 				break;
 			case 16://味方攻撃力アップ
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "自分の攻撃力が[ffee88]"+koukaNum+"%[-]上昇し、ダメージカット率が[ffee88]"+koukaNum+"%[-]増加する";
+				skillText = "自分の攻撃力が[ffee88]"+koukaNum+"%[-]上昇し、ダメージカット率が[ffee88]"+koukaNum+"%[-]増加する";
 				break;
 			case 17://前方範囲貫通スキル
-				AbirtyText = "前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
+				skillText = "前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
 				break;
 			case 18://ＨＰ吸収スキル
 				// The drain percent in row 5 is cut to an int and does not scale with level.
 				int ryou = (int)ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],5];
-				AbirtyText = "敵単体に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、与えたダメージの" + ryou + "%分、自分のHPを回復する";
+				skillText = "敵単体に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、与えたダメージの" + ryou + "%分、自分のHPを回復する";
 				break;
 			case 19://前方範囲貫通ＨＰ吸収スキル
 				int ryou2 = (int)ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],5];
-				AbirtyText = "前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与え、与えたダメージの" + ryou2 + "%分、自分のHPを回復する";
+				skillText = "前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与え、与えたダメージの" + ryou2 + "%分、自分のHPを回復する";
 				break;
 			case 20://前方範囲単体
-				AbirtyText = "前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える";
+				skillText = "前方の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与える";
 				break;
 			case 21://範囲封印スキル
-				AbirtyText = "一定範囲内の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率でスキルを封印する";
+				skillText = "一定範囲内の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率でスキルを封印する";
 				break;
 			case 22://範囲貫通スキル
-				AbirtyText = "一定範囲内の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
+				skillText = "一定範囲内の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを複数回与える";
 				break;
 			case 23://範囲混乱スキル
-				AbirtyText = "一定範囲内の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率で混乱させる";
+				skillText = "一定範囲内の敵に通常攻撃の[ffee88]"+koukaNum/100+"[-]倍のダメージを与え、確率で混乱させる";
 				break;
 			}
 			// The recast time is appended after any case, so an unknown ID returns only this line.
-			AbirtyText = AbirtyText + "\n[adffff]リキャストタイム:" + kidou + "秒[-]";
+			skillText = skillText + "\n[adffff]リキャストタイム:" + recastTime + "秒[-]";
 		}else{// ENG
 			switch(ID){
 			case 0://敵単体通常スキル // ENG
-				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage to a single enemy";
+				skillText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage to a single enemy";
 				break;
 			case 1://自分のhp回復 // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Restores [ffee88]"+koukaNum+"%[-] of the hero's own HP";
+				skillText = "Restores [ffee88]"+koukaNum+"%[-] of the hero's own HP";
 				break;
 			case 2://自分＋周囲の攻撃力アップ // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Raises the attack power of the hero and all nearby allies by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Raises the attack power of the hero and all nearby allies by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 3://前方単体範囲スキル // ENG
-				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage to enemies in front with an earth-rending sword attack";
+				skillText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage to enemies in front with an earth-rending sword attack";
 				break;
 			case 4://対象単体全弾命中スキル // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],5];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Shoots 3 consecutive arrows that do [ffee88]"+koukaNum/100+"x[-] normal damage";
+				skillText = "Shoots 3 consecutive arrows that do [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 5://単体麻痺スキル // ENG
-				AbirtyText = "Shoots an arrow that does [ffee88]"+koukaNum/100+"x[-] normal damage and has a chance of paralyzing an enemy";
+				skillText = "Shoots an arrow that does [ffee88]"+koukaNum/100+"x[-] normal damage and has a chance of paralyzing an enemy";
 				break;
 			case 6://貫通スキル // ENG
-				AbirtyText = "Shoots a tornado arrow that hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
+				skillText = "Shoots a tornado arrow that hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 7://範囲デバフ防御 // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Does [ffee88]"+(100+ItemData.ShotAttackDatas[ SkillData.SkillDatas[ID,0],5]) / 100+"x[-] normal damage to enemies in an area and has a chance of slowing their attack speed by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Does [ffee88]"+(100+ItemData.ShotAttackDatas[ SkillData.SkillDatas[ID,0],5]) / 100+"x[-] normal damage to enemies in an area and has a chance of slowing their attack speed by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 8://防御バフ // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Reduces damage taken by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Reduces damage taken by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 9://自分によりそっている予測攻撃 // ENG
-				AbirtyText = "Hits nearby enemies multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
+				skillText = "Hits nearby enemies multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 10://範囲デバフ２ // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4] * -1;
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8] * -1;
 				}
-				AbirtyText = "Reduces the attack power of nearby enemies by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Reduces the attack power of nearby enemies by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 11://範囲麻痺デバフ // ENG
-				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage to nearby enemies and has a chance of paralyzing them";
+				skillText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage to nearby enemies and has a chance of paralyzing them";
 				break;
 			case 12://単体回復 // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Restore one hero's HP by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Restore one hero's HP by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 13://範囲回復 // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Restores [ffee88]"+koukaNum+"%[-] of the HP of allies in an area and cures their status ailments";
+				skillText = "Restores [ffee88]"+koukaNum+"%[-] of the HP of allies in an area and cures their status ailments";
 				break;
 			case 14://味方防御アップ // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Reduces the damage taken by allies in an area by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Reduces the damage taken by allies in an area by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 15://範囲味方継続回復 // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Continuously restores the HP of allies in an area in [ffee88]"+koukaNum+"%[-] increments for 5 seconds";
+				skillText = "Continuously restores the HP of allies in an area in [ffee88]"+koukaNum+"%[-] increments for 5 seconds";
 				break;
 			case 16://味方攻撃力アップ // ENG
 				koukaNum = ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],4];
 				if(level > 0){
 					koukaNum += (level - 1) * SkillData.SkillDatas[ID,8];
 				}
-				AbirtyText = "Increases the hero's attack power by [ffee88]"+koukaNum+"%[-] and reduces damage taken by [ffee88]"+koukaNum+"%[-]";
+				skillText = "Increases the hero's attack power by [ffee88]"+koukaNum+"%[-] and reduces damage taken by [ffee88]"+koukaNum+"%[-]";
 				break;
 			case 17://前方範囲貫通スキル // ENG
-				AbirtyText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
+				skillText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 18://ＨＰ吸収スキル // ENG
 				int ryou = (int)ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],5];
-				AbirtyText = "Hits a single enemy for [ffee88]"+koukaNum/100+"x[-] normal damage and restores " + ryou + "% of damage done to the caster as HP";
+				skillText = "Hits a single enemy for [ffee88]"+koukaNum/100+"x[-] normal damage and restores " + ryou + "% of damage done to the caster as HP";
 				break;
 			case 19://前方範囲貫通ＨＰ吸収スキル // ENG
 				int ryou2 = (int)ItemData.ShotAttackDatas[SkillData.SkillDatas[ID,0],5];
-				AbirtyText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage and restores " + ryou2 + "% of damage done to the caster as HP";
+				skillText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage and restores " + ryou2 + "% of damage done to the caster as HP";
 				break;
 			case 20://前方範囲単体 // ENG
-				AbirtyText = "Hits a single enemy in front for [ffee88]"+koukaNum/100+"x[-] normal damage";
+				skillText = "Hits a single enemy in front for [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 21://範囲封印スキル // ENG
-				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage in an area and has a chance of disabling their skills";
+				skillText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage in an area and has a chance of disabling their skills";
 				break;
 			case 22://範囲貫通スキル // ENG
-				AbirtyText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
+				skillText = "Hits enemies in front multiple times for [ffee88]"+koukaNum/100+"x[-] normal damage";
 				break;
 			case 23://範囲混乱スキル // ENG
-				AbirtyText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage in an area and has a chance of confusing them";
+				skillText = "Does [ffee88]"+koukaNum/100+"x[-] normal damage in an area and has a chance of confusing them";
 				break;
 			}
 
-			AbirtyText = AbirtyText + "\n[adffff]Recast time : " + kidou + " sec.[-]";
+			skillText = skillText + "\n[adffff]Recast time : " + recastTime + " sec.[-]";
 		}
 		
 		
 		
-		return AbirtyText;
+		return skillText;
 	}
 
 	
