@@ -20,26 +20,26 @@ public static class BigNumberUtil  {
 	/// <summary>
 	/// 大きな数字をわかやすい形に変換する(内部呼び出し専用)
 	/// </summary>
-	static string ToBigNumber(string bi , int num)
+	static string ToBigNumber(string bi , int unitIndex)
 	{
 		// Keeps three digits of each group and counts the groups dropped. "1234567" becomes "1234"
-		// (num 1), then "1.234" (num 2), giving "1.234M"; dropped digits are cut, not rounded.
+		// (unitIndex 1), then "1.234" (unitIndex 2), giving "1.234M"; dropped digits are cut, not rounded.
 		int totalNum = bi.Length;
 		
 		if(totalNum >= 6){
 			bi = bi.Substring( 0 , totalNum - 3);
-			num++;
-			return ToBigNumber(bi , num);
+			unitIndex++;
+			return ToBigNumber(bi , unitIndex);
 		}
 		
 		
 		if(totalNum >= 4)
 		{
 			bi = bi.Substring( 0 , totalNum - 3) + "." + bi.Substring(totalNum - 3 , 3);
-			num++;
+			unitIndex++;
 		}
 		
-		return AddUnit(bi , num);
+		return AddUnit(bi , unitIndex);
 		
 		
 		
@@ -50,10 +50,10 @@ public static class BigNumberUtil  {
 	/// <summary>
 	/// 数字の末尾に単位を加える
 	/// </summary>
-	static string AddUnit( string bi , int num)
+	static string AddUnit( string bi , int unitIndex)
 	{
 		
-		return bi + GetUnit(num);
+		return bi + GetUnit(unitIndex);
 		
 	}
 	
@@ -61,10 +61,10 @@ public static class BigNumberUtil  {
 	/// <summary>
 	/// 数字に合った単位を追加する。
 	/// </summary>
-	static string GetUnit(int num)
+	static string GetUnit(int unitIndex)
 	{
 		string unit = string.Empty;
-		switch(num){
+		switch(unitIndex){
 			
 		case 0:
 			break;
@@ -92,17 +92,17 @@ public static class BigNumberUtil  {
 		
 		
 		string addMoji = string.Empty;
-		// Past T the unit is a repeated letter starting at A: num 5 gives "AA", num 31 gives
-		// "AAA", num 57 gives "EEEE".
-		if(num > 4 ){
-			addMoji = System.Convert.ToChar((num - 5) % 26 + 65).ToString();
+		// Past T the unit is a repeated letter starting at A: unitIndex 5 gives "AA", unitIndex 31 gives
+		// "AAA", unitIndex 57 gives "EEEE".
+		if(unitIndex > 4 ){
+			addMoji = System.Convert.ToChar((unitIndex - 5) % 26 + 65).ToString();
 		}
 		
-		if(num > 4*14){
+		if(unitIndex > 4*14){
 			unit = addMoji + addMoji + addMoji + addMoji;
-		}else if(num > 30){
+		}else if(unitIndex > 30){
 			unit = addMoji + addMoji + addMoji;
-		}else if(num > 4){
+		}else if(unitIndex > 4){
 			unit = addMoji + addMoji;
 		}
 		
