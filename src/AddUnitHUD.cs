@@ -25,7 +25,7 @@ public class AddUnitHUD : MonoBehaviour
 				UIAnchor anchor = content.GetComponent<UIAnchor>();
 				if (anchor != null) content = anchor.gameObject;
 
-				GameObject go = (GameObject)Instantiate(prefab);
+				GameObject go = Instantiate(prefab);
 				Transform t = go.transform;
 				t.parent = content.transform;
 				t.localPosition = Vector3.zero;
