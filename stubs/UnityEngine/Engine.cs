@@ -27,14 +27,14 @@ namespace UnityEngine
 		// ---- messages ----
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-		static MethodInfo Find(Type type, string name, int args)
+		static MethodInfo Find(Type type, string name, int argCount)
 		{
-			var key = (type, name, args);
+			var key = (type, name, argCount);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length == args) { m = mi; break; }
+					if (mi.Name == name && mi.GetParameters().Length == argCount) { m = mi; break; }
 			methods[key] = m;
 			return m;
 		}
@@ -125,9 +125,9 @@ namespace UnityEngine
 			Time.deltaTime = EngineHost.FrameSeconds * Time.timeScale;
 			Time.now += Time.deltaTime;
 			Input.BeginFrame();
-			List<Action> plugin = pluginQueue;
+			List<Action> queued = pluginQueue;
 			pluginQueue = new List<Action>();
-			foreach (Action a in plugin) a();
+			foreach (Action a in queued) a();
 
 			Component[] snap = live.ToArray();
 			foreach (Component c in snap)
