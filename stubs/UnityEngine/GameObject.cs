@@ -8,7 +8,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool self = true, isAsset;
+		internal bool isActive = true, isAsset;
 		readonly Transform m_Transform;
 
 		public int layer;
@@ -25,13 +25,13 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return self; } }
-		public bool activeInHierarchy { get { return self && (ReferenceEquals(m_Transform.par, null) || m_Transform.par.gameObject.activeInHierarchy); } }
+		public bool activeSelf { get { return isActive; } }
+		public bool activeInHierarchy { get { return isActive && (ReferenceEquals(m_Transform.par, null) || m_Transform.par.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
 		{
-			if (self == value) return;
-			self = value;
+			if (isActive == value) return;
+			isActive = value;
 			Engine.RefreshTree(this);
 		}
 
@@ -79,11 +79,11 @@ namespace UnityEngine
 			Collect(this, includeInactive, r);
 			return r.ToArray();
 		}
-		static void Collect<T>(GameObject g, bool inactive, List<T> r)
+		static void Collect<T>(GameObject g, bool includeInactive, List<T> r)
 		{
-			if (!inactive && !g.activeInHierarchy) return;
+			if (!includeInactive && !g.activeInHierarchy) return;
 			foreach (Component c in g.components) if (c is T && !c.destroyed) r.Add((T)(object)c);
-			foreach (Transform t in g.m_Transform.children) Collect(t.gameObject, inactive, r);
+			foreach (Transform t in g.m_Transform.children) Collect(t.gameObject, includeInactive, r);
 		}
 
 		// Calls the method (private too) on every script of this object; without a receiver it logs.

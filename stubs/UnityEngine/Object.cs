@@ -76,7 +76,7 @@ namespace UnityEngine
 		static GameObject CopyTree(GameObject s, Transform parent, Dictionary<Object, Object> map, List<Component> comps)
 		{
 			GameObject g = new GameObject(s.name);
-			g.self = s.self;
+			g.isActive = s.isActive;
 			g.tag = s.tag;
 			g.layer = s.layer;
 			map[s] = g;
