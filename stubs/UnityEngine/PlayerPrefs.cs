@@ -24,7 +24,7 @@ namespace UnityEngine
 			}
 		}
 
-		static Dictionary<string, object> V { get { if (values == null) Load(); return values; } }
+		static Dictionary<string, object> Values { get { if (values == null) Load(); return values; } }
 
 		internal static void Load()
 		{
@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static void Save()
 		{
 			var sb = new StringBuilder();
-			foreach (KeyValuePair<string, object> p in V)
+			foreach (KeyValuePair<string, object> p in Values)
 			{
 				string type = p.Value is int ? "i" : p.Value is float ? "f" : "s";
 				string v = p.Value is float ? ((float)p.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(p.Value, CultureInfo.InvariantCulture);
@@ -68,16 +68,16 @@ namespace UnityEngine
 			return sb.ToString();
 		}
 
-		static T Get<T>(string key, T defaultValue) { object v; return V.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
+		static T Get<T>(string key, T defaultValue) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static string GetString(string key) { return Get(key, ""); }
-		public static void SetInt(string key, int value) { V[key] = value; }
-		public static void SetFloat(string key, float value) { V[key] = value; }
-		public static void SetString(string key, string value) { V[key] = value ?? ""; }
-		public static bool HasKey(string key) { return V.ContainsKey(key); }
-		public static void DeleteKey(string key) { V.Remove(key); }
-		public static void DeleteAll() { V.Clear(); }
+		public static void SetInt(string key, int value) { Values[key] = value; }
+		public static void SetFloat(string key, float value) { Values[key] = value; }
+		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
+		public static bool HasKey(string key) { return Values.ContainsKey(key); }
+		public static void DeleteKey(string key) { Values.Remove(key); }
+		public static void DeleteAll() { Values.Clear(); }
 	}
 }
