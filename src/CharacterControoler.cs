@@ -146,7 +146,7 @@ public class CharacterControoler : MonoBehaviour
 			StartCoroutine ("ChackHPBar");	
 		} else {
 			shakeObj = this.gameObject;
-			GameObject instanceHPbar = Instantiate (HPBar) as GameObject;
+			GameObject instanceHPbar = Instantiate (HPBar);
 			instanceHPbar.GetComponent<UnitHUD> ().target = this.transform;
 			if (playerFlg) {
 				instanceHPbar.transform.parent = unitGenerate.HPPanel [0].transform;

@@ -292,7 +292,7 @@ public class PoolManerger : MonoBehaviour {
 		for(int i = 0; i < objGroop.Length ; i++){
 			if(objGroop[i] == null){
 				
-				GameObject effObj = Instantiate(instanceObj) as GameObject;
+				GameObject effObj = Instantiate(instanceObj);
 				pooledFlg = true;
 				objGroop[i] = effObj;
 				objGroop[i].transform.position = vec;
@@ -317,7 +317,7 @@ public class PoolManerger : MonoBehaviour {
 		
 		if(!pooledFlg){
 			
-			GameObject effObj = Instantiate(instanceObj)as GameObject;
+			GameObject effObj = Instantiate(instanceObj);
 			
 			effObj.transform.position = vec;
 			effObj.transform.rotation = rotate;

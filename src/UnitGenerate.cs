@@ -322,7 +322,7 @@ public class UnitGenerate : MonoBehaviour {
                 unitObjct.GetComponent<CharacterControoler>().unitID = startMemberID[objID];
                 unitObjct.GetComponent<CharacterControoler>().unitIndex = objID;
                 unitObjct.GetComponent<CharacterControoler>().weaponObj = playerWeapon[objID];
-                hpbar = Instantiate(HPbar[0]) as GameObject;
+                hpbar = Instantiate(HPbar[0]);
                 // This holds only the most recent instance for each slot.
                 playerCharacterControoler[objID] = unitObjct.GetComponent<CharacterControoler>();
 
@@ -381,7 +381,7 @@ public class UnitGenerate : MonoBehaviour {
                         break;
                 }
 
-                hpbar = Instantiate(HPbar[1]) as GameObject;
+                hpbar = Instantiate(HPbar[1]);
 				
 			
             }
