@@ -23,7 +23,7 @@ public class ADController : MonoBehaviour {
 
 	public ArratWindow arratWindow;
 
-	private GlobalParam.STEP tmpStep;
+	private GlobalParam.STEP savedStep;
 
 	public BattleControoler battleControoler;
 
@@ -206,7 +206,7 @@ public class ADController : MonoBehaviour {
 	void OnInterstisialsOpen(){
 
 		// Must be saved before nowStep is overwritten; OnInterstisialsClosed restores it.
-		tmpStep = GlobalParam.nowStep;
+		savedStep = GlobalParam.nowStep;
 
 		GlobalParam.nowStep = GlobalParam.STEP.MENUE;
 
@@ -216,7 +216,7 @@ public class ADController : MonoBehaviour {
 
 	void OnInterstisialsClosed(){
 
-		GlobalParam.nowStep = tmpStep;
+		GlobalParam.nowStep = savedStep;
 
 		GlobalParam.menuOpenFlg = false;
 

@@ -27,7 +27,7 @@ public class GameControoler : MonoBehaviour
     public GameObject goldEff;
     public GameObject AreaSkipWindow;
     public UILabel[] areaSkipReword;
-    GlobalParam.STEP tmpStep;
+    GlobalParam.STEP savedStep;
     public ResultController resultController;
 
     bool skipButtonFlg;
@@ -698,7 +698,7 @@ public class GameControoler : MonoBehaviour
                     areaSkipReword[2].text = "x " + GlobalParam.NumChangeString(addGold);
                     // nextStep is switched to TURTREAL and the window flags are set so that battle
                     // input stays blocked until AreaSkipButton runs.
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
                     GlobalParam.menuOpenFlg = true;
                     GlobalParam.WindowOpenFlg = true;

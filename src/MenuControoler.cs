@@ -24,7 +24,7 @@ public class MenuControoler : MonoBehaviour {
 	public GameObject optionWindow;
 
 	public HelpControoler	helpControoler;
-	GlobalParam.STEP	tmpStep;
+	GlobalParam.STEP	savedStep;
 
 	public PrestagePowerWindow PrestagePowerWindow;
 	public FormationControoler formationControoler;
@@ -225,7 +225,7 @@ public class MenuControoler : MonoBehaviour {
 			
 			// Only a battle step can be stored here, because of the gate above. Closing help puts
 			// that step back into nextStep, which cancels the MENUE request.
-			tmpStep = GlobalParam.nowStep;
+			savedStep = GlobalParam.nowStep;
 			GlobalParam.nextStep	= GlobalParam.STEP.MENUE;
 		}
 	}
@@ -237,7 +237,7 @@ public class MenuControoler : MonoBehaviour {
 			helpControoler.gameObject.SetActive(false);
 			soundControoler.SoundPlay(2);
 			
-			GlobalParam.nextStep = tmpStep;
+			GlobalParam.nextStep = savedStep;
 		}
 	}
 

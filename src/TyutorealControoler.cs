@@ -13,7 +13,7 @@ public class TyutorealControoler : MonoBehaviour {
 	/// <summary>
 	/// Holds the step saved when a group opens. It is written back to GlobalParam.nowStep on close.
 	/// </summary>
-	private GlobalParam.STEP tmpStep;
+	private GlobalParam.STEP savedStep;
 
 	/// <summary>
 	/// True while a group is open. CallShowText ignores every call until CloseTyutorealList clears
@@ -208,7 +208,7 @@ public class TyutorealControoler : MonoBehaviour {
 			switch (nowID)
 			{
                 case 0:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -220,7 +220,7 @@ public class TyutorealControoler : MonoBehaviour {
 					InstanceText();
                     break;
                 case 1:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -232,7 +232,7 @@ public class TyutorealControoler : MonoBehaviour {
                     InstanceText();
                     break;
                 case 2:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -248,7 +248,7 @@ public class TyutorealControoler : MonoBehaviour {
 					tyutorealHand[0].SetActive(false);
                     break;
                 case 3:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -260,7 +260,7 @@ public class TyutorealControoler : MonoBehaviour {
                     InstanceText();
                     break;
                 case 4:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -276,7 +276,7 @@ public class TyutorealControoler : MonoBehaviour {
                     tyutorealHand[1].SetActive(false);
                     break;
                 case 5:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -293,7 +293,7 @@ public class TyutorealControoler : MonoBehaviour {
 					             
                     break;
                 case 6:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -308,7 +308,7 @@ public class TyutorealControoler : MonoBehaviour {
 
                     break;
                 case 11:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -322,7 +322,7 @@ public class TyutorealControoler : MonoBehaviour {
 					tyutorealHand[2].SetActive(true);
                     break;
 			default:
-                    tmpStep = GlobalParam.nowStep;
+                    savedStep = GlobalParam.nowStep;
 
                     GlobalParam.nextStep = GlobalParam.STEP.TURTREAL;
 
@@ -351,7 +351,7 @@ public class TyutorealControoler : MonoBehaviour {
 
 		switch (nowID) {
             case 0:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -373,7 +373,7 @@ public class TyutorealControoler : MonoBehaviour {
 				Invoke ("CallTyutoreal1", 10);
                 break;
 		    case 1:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -392,7 +392,7 @@ public class TyutorealControoler : MonoBehaviour {
 				tyutorealHand[0].SetActive(true);
                 break;
             case 2:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -408,7 +408,7 @@ public class TyutorealControoler : MonoBehaviour {
 
                 break;
             case 3:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -426,7 +426,7 @@ public class TyutorealControoler : MonoBehaviour {
 				tyutorealHand[1].SetActive(true);
                 break;
             case 4:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -445,7 +445,7 @@ public class TyutorealControoler : MonoBehaviour {
                 Invoke("CallTyutoreal5", 10);
             break;
             case 6:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -467,7 +467,7 @@ public class TyutorealControoler : MonoBehaviour {
                 magicIcon[2].CheckMagicDo();
             break;
 		    case 11:
-                GlobalParam.nowStep = tmpStep;
+                GlobalParam.nowStep = savedStep;
 
                 if (menuWindow.activeSelf == false)
                 {
@@ -484,7 +484,7 @@ public class TyutorealControoler : MonoBehaviour {
 
 				break;
 			default:
-           	     GlobalParam.nowStep = tmpStep;
+           	     GlobalParam.nowStep = savedStep;
 
 	                if (menuWindow.activeSelf == false)
 	                {
