@@ -68,8 +68,8 @@ public class UnitWindowController : MonoBehaviour
 
     private bool LevelUpDoFlg = false;
 
-    private int LoopCount = 0;
-    private int LoopCount2;
+    private int batchCount = 0;
+    private int levelsPerBatch;
 
 
     void Start()
@@ -297,7 +297,7 @@ public class UnitWindowController : MonoBehaviour
             GlobalParam.WindowOpenFlg2 = true;
              
 
-            LoopCount = 1;
+            batchCount = 1;
 
 
             // 1000 is run as 10 rounds of 100 levels, each round separated by a delay (see
@@ -305,13 +305,13 @@ public class UnitWindowController : MonoBehaviour
             // round of levelUpNum levels.
             if (levelUpNum == 1000)
             {
-                LoopCount = 10;
-                LoopCount2 = 100;
+                batchCount = 10;
+                levelsPerBatch = 100;
             }
             else
             {
-                LoopCount = 1;
-                LoopCount2 = levelUpNum;
+                batchCount = 1;
+                levelsPerBatch = levelUpNum;
             }
 
 
@@ -320,7 +320,7 @@ public class UnitWindowController : MonoBehaviour
     }
 
     /// <summary>
-    /// One round: adds up to LoopCount2 levels to every party member, only counting a level if gold
+    /// One round: adds up to levelsPerBatch levels to every party member, only counting a level if gold
     /// covers the whole party for it. Example: with 3 members needing 10, 12 and 15 gold at the
     /// next level and 40 gold held, one level is bought for 37; a second level is bought only if 3
     /// gold still covers all three.
@@ -344,7 +344,7 @@ public class UnitWindowController : MonoBehaviour
 
         }
 
-        for (int i = 0; i < LoopCount2; i++)
+        for (int i = 0; i < levelsPerBatch; i++)
         {
             LevelUpDoFlg = true;
 
@@ -435,11 +435,11 @@ public class UnitWindowController : MonoBehaviour
 
             goldLabel.text = GlobalParam.NumChangeString(GlobalParam.haveGold);
 
-            // Re-invokes itself until LoopCount reaches 0; WindowOpenFlg2 stays set until
+            // Re-invokes itself until batchCount reaches 0; WindowOpenFlg2 stays set until
             // EndLevelUp clears it.
-            LoopCount--;
+            batchCount--;
 
-            if (LoopCount == 0)
+            if (batchCount == 0)
             {
                 Invoke("EndLevelUp", 0.35f);
             }else{
