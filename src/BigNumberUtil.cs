@@ -93,7 +93,7 @@ public static class BigNumberUtil  {
 		
 		string addMoji = string.Empty;
 		// Past T the unit is a repeated letter starting at A: unitIndex 5 gives "AA", unitIndex 31 gives
-		// "AAA", unitIndex 57 gives "EEEE".
+		// "AAA", unitIndex 57 gives "AAAA".
 		if(unitIndex > 4 ){
 			addMoji = System.Convert.ToChar((unitIndex - 5) % 26 + 65).ToString();
 		}

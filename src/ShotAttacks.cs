@@ -63,7 +63,7 @@ public class ShotAttacks : MonoBehaviour {
 			CapsulScollider = GetComponent<CapsuleCollider>();
 		}
 		if(!GrandPosFlg){
-			// Lifts the shot 0.5 to body height. Line 71 lifts the target point by the same
+			// Lifts the shot 0.5 to body height. The target point below is lifted by the same
 			// amount, so LookAt aims level.
 			gameObject.transform.position = new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z);
 		}
